@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BattleExplorationItem : ExplorationItem
+{
+    public override void OnClicked()
+    {
+        battleUi.OnBattleClicked();
+    }
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+[RequireComponent(typeof(BattleCard))]
+public class BattleUnitDragHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler {
+
+    private Vector3 originalPosition;
+
+    private BattleCard card;
+    private Collider2D area;
+    private Camera cam;
+
+    private Transform originalParent;
+    private Transform temporaryParent;
+    
+    private UnitAI spawnedUnit;
+  
+    private void Awake() {
+        card = GetComponent<BattleCard>();
+        cam = Camera.main;
+        
+        area = BattleService.BattleController.spellSpawnArea;
+    }
+
+    public void OnBeginDrag(PointerEventData eventData) {
+        Transform thisTransform = transform;
+        originalParent = thisTransform.parent;
+        temporaryParent = originalParent.parent.parent;
+        originalPosition = thisTransform.localPosition;
+
+        thisTransform.SetParent(temporaryParent);
+       
+        card.OnStartDrag();
+        if (card.IsSpawned()) {
+            spawnedUnit = BattleService.UnitSpawner.GetUnitBySlotId(card.cardSlotId);
+            spawnedUnit.OnStartDrag();
+        }
+    }
+
+    public void OnDrag(PointerEventData eventData) {
+        Vector3 mousePosition = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, -cam.transform.position.z));
+
+        bool isNotOverUI = VelravexInput.IsPointerNotOverUI();
+        card.dragContent.SetActive(!isNotOverUI);
+        spawnedUnit.gameObject.SetActive(isNotOverUI);
+
+        spawnedUnit.OnDragUnit(mousePosition);
+        transform.position = mousePosition;
+    }
+
+    public void OnEndDrag(PointerEventData eventData) {
+        if (transform.parent == temporaryParent) {
+            transform.SetParent(originalParent);
+        }
+
+        card.SpawnAtPosition(spawnedUnit.lastPosition);
+        
+        card.OnEndDrag();
+        transform.localPosition = originalPosition;
+    }
+}

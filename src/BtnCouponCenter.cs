@@ -1,0 +1,16 @@
+/*
+ * Opens the coupon center dialog on click, passing the string "BtnCouponCenter" to
+ * CouponCenterData.
+ */
+using UnityEngine;
+using uframework;
+
+public class BtnCouponCenter : MonoBehaviour
+{
+    public GameObject redDot;
+
+    public void OnClick()
+    {
+        DialogStateManager.Instance.OpenDialog<DlgCouponCenterState>(new CouponCenterData("BtnCouponCenter"));
+    }
+}

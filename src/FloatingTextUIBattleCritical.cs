@@ -1,0 +1,23 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class FloatingTextUIBattleCritical : FloatingTextUIBattle {
+    protected override Sequence CreateAnimation() {
+        var sequence = DOTween.Sequence();
+        sequence.Append(Move(0, 0.2f, Ease.OutQuad));
+        sequence.Insert(ToSeconds(0.35f), Move(0.5f,0.1f, Ease.OutQuad));
+        sequence.Insert(0, Fade(1, 0.1f, Ease.InOutSine));
+        sequence.Insert(ToSeconds(0.35f), Fade(0, 0.2f, Ease.InOutSine));
+        sequence.Insert(0, Scale(1, 0.1f, Ease.InOutSine));
+        sequence.Insert(ToSeconds(0.35f), Scale(0.5f, 0.2f, Ease.InOutSine));
+        var rotation = Random.Range(0, 2) == 0 ? new Vector3(0, 0, 15)  : new Vector3(0,0,-10);
+        sequence.Insert(ToSeconds(0.1f), Rotate(rotation, 0.2f));
+        sequence.Insert(ToSeconds(0.3f), Rotate(Vector3.zero, 0.2f));
+        sequence.onComplete = OnComplete;
+        return sequence;
+    }
+
+    protected override Vector3 GetStartLocalPosition() {
+        return new Vector3(0, 1.5f, 0);
+    }
+}

@@ -1,0 +1,22 @@
+/*
+ * Starts hidden. After that, Show and Hide only toggle this object's active state.
+ */
+using UnityEngine;
+public class Loading : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,12 @@
+public class PermaBonusesExplorationItem : ExplorationItem
+{
+    public override void OnClicked()
+    {
+        battleUi.OnPermanentBonusClicked();
+    }
+
+    private void Update()
+    {
+        notification.gameObject.SetActive(GameService.PermanentBonusesManager.CanAffordNextBonus());
+    }
+}

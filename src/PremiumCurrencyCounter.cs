@@ -1,0 +1,20 @@
+using Velravex;
+
+public class PremiumCurrencyCounter : CurrencyCounter
+{
+    public UnityEngine.GameObject addButton;
+
+    protected override void Start()
+    {
+        if(addButton != null)
+        {
+            addButton.SetActive(GameService.LandsManager.lastUnlockedLand != LandType.LAND_1);
+        }
+        base.Start();
+    }
+
+    protected override BasicVault GetVault()
+    {
+        return GameService.PremiumCurrencyVault;
+    }
+}

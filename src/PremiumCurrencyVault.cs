@@ -1,0 +1,6 @@
+/// <summary>
+/// Integer vault for premium currency, taking all its behaviour from BasicVault.
+/// </summary>
+public class PremiumCurrencyVault : BasicVault
+{
+}

@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+public class ScratchRandom
+{
+    static XorShift deterministicRandom;
+    
+    public static void Init()
+    {
+        deterministicRandom = new XorShift((int)Random.value);
+    }
+
+    public static int Range(int min, int max)
+    {
+        return deterministicRandom.Range(min, max);
+    }
+    
+    public static float Range(float min, float max)
+    {
+        return deterministicRandom.Range(min, max);
+    }
+    
+    public static float Value()
+    {
+        return deterministicRandom.Value();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShopExplorationItem : ExplorationItem
+{
+    public override void OnClicked()
+    {
+        battleUi.OnShopClicked();
+    }
+}

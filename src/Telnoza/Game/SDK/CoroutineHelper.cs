@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Telnoza.Game.SDK
+{
+    public class CoroutineHelper : MonoSingletonBase<CoroutineHelper>
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using uframework;
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.Events;
+using Torvator;
+
+namespace Telnoza.Game.SDK
+{
+    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
+    public class DlgDailyGetCashCouponUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    {
+        #region implemented abstract members of BaseDialogController
+        public override string[] actions { get { return new string[]{ "DlgClose"}; } }
+
+        #endregion
+        public Text txtGuaziCount;
+        public void SetData()
+        {
+            txtGuaziCount.text = string.Format("<size=41>{0}</size> 张",
+                TSingleton<WithDrawManager>.Instance.info.GetEnergyCount());
+        }
+
+        public void GoGame()
+        {
+            DialogStateManager.Instance.FireAction("DlgClose");
+            DialogStateManager.Instance.CloseDialog<DlgWithDrawNewState>();
+            UBase.Instance.Usage.Record("pv_getOreEverydayGoGameClick");
+        }
+        public void GoTaskWall()
+        {
+            DialogStateManager.Instance.FireAction("DlgClose");
+        }
+
+        public void OnLiheOpenClick()
+        {
+            if (AdZhuiguangHelper.Instance.HasShowedIcon())
+            {
+                DialogStateManager.Instance.CloseAllPresentDialog();
+                AdZhuiguangHelper.Instance.OnIconClick("oreCenter", false);
+            }
+            else
+            {
+                DialogStateManager.Instance.OpenDialog<DlgZgAdGiftDescState>();
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using uframework;
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.Events;
+using Torvator;
+
+namespace Telnoza.Game.SDK
+{
+    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
+    public class DlgMoreRedCoinUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    {
+        #region implemented abstract members of BaseDialogController
+        public override string[] actions { get { return new string[]{ "DlgClose"}; } }
+
+        #endregion
+        public GameObject goLihe;
+
+        public GameObject ojRedCoin;
+
+        public Text txtNum;
+
+
+        public Text txtRedCoinProgress;
+       public Text txtNeedCoin;
+        public Image imgCoinProgress;
+        public void SetData(Goods goods)
+        {
+            goLihe.SetActive (false);
+            if (goods != null) {
+                ojRedCoin.SetActive (true);
+                txtRedCoinProgress.text = string.Format("{0}/{1}",TSingleton<WithDrawManager>.Instance.info.GetUserCoin(),goods.onePremise.coins);
+                txtNeedCoin.text = string.Format ("还需要{0}红包币", goods.onePremise.coins - TSingleton<WithDrawManager>.Instance.info.GetUserCoin ());
+                imgCoinProgress.fillAmount = TSingleton<WithDrawManager>.Instance.info.GetUserCoin() * 1f / goods.onePremise.coins;
+                txtNum.text = goods.name;
+            } else {
+                ojRedCoin.SetActive (false);
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using uframework;
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.Events;
+using Torvator;
+
+namespace Telnoza.Game.SDK
+{
+    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
+    public class DlgNewUserGiftDirectUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    {
+        #region implemented abstract members of BaseDialogController
+        public override string[] actions { get { return new string[]{ "DlgClose"}; } }
+
+        #endregion
+
+        public Text txtReward;
+
+        public void SetData(int reward)
+        {
+            txtReward.text = reward.ToString();
+        }
+    }
+}

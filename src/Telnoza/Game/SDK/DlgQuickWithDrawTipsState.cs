@@ -1,0 +1,50 @@
+using UnityEngine;
+using uframework;
+
+namespace Telnoza.Game.SDK
+{
+    public class DlgQuickWithDrawTipsState : DialogStateBase<DlgQuickWithDrawTipsUIController>
+    {
+        #region implemented abstract members of ScriptableStateBase
+
+        public override string PrefabPath { get { return "Prefabs/Dialogs/DlgQuickWithDrawTips"; } }
+
+        public override void OnEnter(object data = null)
+        {
+            base.OnEnter(data);
+            DialogController.SetData();
+        }
+
+        public override void OnExit()
+        {
+            base.OnExit();
+        }
+
+        public override void OnResume(object data = null)
+        {
+        }
+
+        public override void OnUpdate()
+        {
+        }
+
+        public override bool OnAction(string action, object data = null)
+        {
+            switch(action)
+            {
+                case "FeedBackClick":
+                    TSingleton<RouterMangager>.Instance.JumpToMail (TextConst.FEED_BACK_EMAIL, TextConst.GetFeedbackSubject(), TextConst.GetFeedBackBody());
+                    break;
+                case "DlgClose":
+                    ChangeState(null);
+                    break;
+                default:
+                    Debug.LogWarning("==> " + action + "  not exist in current dialog");
+                    return false;
+            }
+            return true;
+        }
+
+        #endregion
+    }
+}

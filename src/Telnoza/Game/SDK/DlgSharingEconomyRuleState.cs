@@ -1,0 +1,48 @@
+using UnityEngine;
+using uframework;
+using Torvator;
+
+namespace Telnoza.Game.SDK
+{
+    public class DlgSharingEconomyRuleState : DialogStateBase<DlgSharingEconomyRuleUIController>
+    {
+        #region implemented abstract members of ScriptableStateBase
+
+        public override string PrefabPath { get { return "Prefabs/Dialogs/DlgSharingEconomyRule"; } }
+
+        public override void OnEnter(object data = null)
+        {
+            base.OnEnter(data);
+            DialogController.SetData();
+        }
+
+        public override void OnExit()
+        {
+            base.OnExit();
+        }
+
+        public override void OnResume(object data = null)
+        {
+        }
+
+        public override void OnUpdate()
+        {
+        }
+
+        public override bool OnAction(string action, object data = null)
+        {
+            switch(action)
+            {
+                case "DlgClose":
+                    ChangeState(null);
+                    break;
+                default:
+                    Debug.LogWarning("==> " + action + "  not exist in current dialog");
+                    return false;
+            }
+            return true;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using uframework;
+
+namespace Telnoza.Game.SDK
+{
+    public class DlgWithDrawFailTipsState : DialogStateBase<DlgWithDrawFailTipsUIController>
+    {
+        #region implemented abstract members of ScriptableStateBase
+
+        public override string PrefabPath { get { return "Prefabs/Dialogs/DlgWithDrawFailTips"; } }
+
+        public override void OnEnter(object data = null)
+        {
+            base.OnEnter(data);
+            DialogController.SetData((string)data);
+        }
+
+        public override void OnExit()
+        {
+            base.OnExit();
+        }
+
+        public override void OnResume(object data = null)
+        {
+        }
+
+        public override void OnUpdate()
+        {
+        }
+
+        public override bool OnAction(string action, object data = null)
+        {
+            switch(action)
+            {
+                case "DlgClose":
+                    ChangeState(null);
+                    break;
+                case "FeedBackClick":
+                    TSingleton<RouterMangager>.Instance.JumpToMail (TextConst.FEED_BACK_EMAIL, TextConst.GetFeedbackSubject(), TextConst.GetFeedBackBody());
+                    break;
+                default:
+                    Debug.LogWarning("==> " + action + "  not exist in current dialog");
+                    return false;
+            }
+            return true;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,25 @@
+using uframework;
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.Events;
+using Torvator;
+
+namespace Telnoza.Game.SDK
+{
+    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
+    public class DlgWithDrawFailTipsUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    {
+        #region implemented abstract members of BaseDialogController
+        public override string[] actions { get { return new string[]{ "DlgClose", "FeedBackClick"}; } }
+
+        #endregion
+
+        public Text text_desc;
+
+        public void SetData(string desc)
+        {
+            text_desc.text = desc;
+        }
+
+    }
+}

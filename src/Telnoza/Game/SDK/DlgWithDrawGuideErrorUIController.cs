@@ -1,0 +1,22 @@
+using uframework;
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.Events;
+using Torvator;
+
+namespace Telnoza.Game.SDK
+{
+    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
+    public class DlgWithDrawGuideErrorUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    {
+        #region implemented abstract members of BaseDialogController
+        public override string[] actions { get { return new string[]{ "DlgClose"}; } }
+
+        #endregion
+
+        public void SetData()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Telnoza.Game.SDK
+{
+    public class LimitCashDrawResult : WResponseBase{
+
+        /// 限时提现价值（冻结时间过后这个会清除）
+        public int limited_withdraw_amount;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Telnoza.Game.SDK
+{
+    [Serializable]
+    public class MergeRedCoinBody : WBodyBase
+    {
+        public int reward_num;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Telnoza.Game.SDK
+{
+    [Serializable]
+    public class SignBody : WBodyBase
+    {
+        public int ad;
+    }
+}

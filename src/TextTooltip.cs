@@ -1,0 +1,11 @@
+using TMPro;
+using UnityEngine;
+
+[ExecuteAlways]
+public class TextTooltip : Tooltip
+{
+    public override void Update()
+    {
+        base.Update();
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+using Telnoza.Game.SDK;
+
+using Ads;
+
+namespace Torvator
+{
+    /// <summary>
+    /// banner 广告监听
+    /// </summary>
+    public class CTBannerAdListener : CTAdCallBack, IOnClickCallback
+    {
+        /// <summary>
+        /// 广告位Id
+        /// </summary>
+        public int adSlot;
+        /// <summary>
+        /// onShowFailed 广告播放错误回调
+        /// </summary>
+        /// <param name="error">错误详细信息</param>
+        public virtual void onShowFailed (CTAdError error)
+        {
+            Log.LogNormal (this.adSlot + " onShowFailed" + error);
+        }
+
+        /// <summary>
+        /// onClick 点击回调
+        /// </summary>
+        public virtual void onClick ()
+        {
+            Log.LogNormal (this.adSlot + " onAdsClick");
+        }
+    }
+
+}

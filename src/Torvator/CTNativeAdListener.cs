@@ -1,0 +1,37 @@
+using UnityEngine;
+
+using Telnoza.Game.SDK;
+
+using Ads;
+
+namespace Torvator
+{
+    /// <summary>
+    /// 自渲染广告回调
+    /// </summary>
+    public class CTNativeAdListener : CTAdCallBack, IOnClickCallback
+    {
+        /// <summary>
+        /// 广告位Id
+        /// </summary>
+        public int adSlot;
+
+        /// <summary>
+        /// onShowFailed 广告播放错误回调
+        /// </summary>
+        /// <param name="error">错误详细信息</param>
+        public virtual void onShowFailed (CTAdError error)
+        {
+            Log.LogNormal (this.adSlot + " onShowFailed" + error);
+        }
+
+        /// <summary>
+        /// onClick 点击回调
+        /// </summary>
+        public virtual void onClick ()
+        {
+            Log.LogNormal (this.adSlot + " onAdsClick");
+        }
+    }
+
+}

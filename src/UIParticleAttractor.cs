@@ -1,0 +1,8 @@
+/*
+ * Attractor type for UI particles, taking all its behaviour from ParticleAttractor unchanged.
+ */
+using UnityEngine;
+
+public class UIParticleAttractor : ParticleAttractor
+{
+}

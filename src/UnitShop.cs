@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class UnitShop : MonoBehaviour
+{
+	private const int CARDS_SPACING = 28;
+
+	public Transform container;
+
+	public GameObject shopCardPrefab;
+
+	public ScrollRect scroll;
+
+	public CanvasGroup canvasGroup;
+
+	private List<UnitShopCard> cards = new List<UnitShopCard>();
+
+	private void Start()
+	{
+		CenterScroll();
+		GameService.DpsBonusController.OnDpsBonusChanged += OnUnitsDpsChanged;
+	}
+
+	private void OnDestroy()
+	{
+		GameService.DpsBonusController.OnDpsBonusChanged -= OnUnitsDpsChanged;
+	}
+
+	private void OnUnitsDpsChanged()
+	{
+		cards.ForEach(delegate(UnitShopCard c)
+		{
+			c.UpdateDmgText();
+		});
+	}
+
+	public void CreateUnitShop()
+	{
+		foreach (Unit unit in GameService.UnitVault.units)
+		{
+			UnitShopCard component = UnityEngine.Object.Instantiate(shopCardPrefab, container, false).GetComponent<UnitShopCard>();
+			component.Init(unit);
+			cards.Add(component);
+		}
+	}
+
+	public void SetUnitShopVisible(bool isVisible)
+	{
+		canvasGroup.interactable = isVisible;
+		canvasGroup.blocksRaycasts = isVisible;
+		canvasGroup.alpha = (float)(isVisible ? 1 : 0);
+	}
+
+	private void CenterScroll()
+	{
+		UnitShopCard lastUnlockedUnitShopCard = cards.FindLast((UnitShopCard c) => !c.IsLocked());
+		int num = cards.FindIndex((UnitShopCard c) => c == lastUnlockedUnitShopCard);
+		float num2 = (lastUnlockedUnitShopCard.transform as RectTransform).rect.width + 28f;
+		float x = num2 * (float)(num - 1);
+		scroll.content.anchoredPosition = new Vector2(0f - x, scroll.content.anchoredPosition.y);
+	}
+
+	public UnitBuyer GetCardUnitBuyer(UnitID unitId)
+	{
+		return cards.Find((UnitShopCard c) => c.id == unitId).unitBuyer;
+	}
+}
