@@ -8,6 +8,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
+using Telnoza.Game.SDK;
 
 /// <summary>
 /// 跳转到广告，广告未加载展示等待过程

@@ -4,6 +4,7 @@
  * under the common canvas on first use and then reused.
  */
 using UnityEngine;
+using Telnoza.Game.SDK;
 
 /// <summary>
 /// 广告loading外部调用工具类

@@ -29,4 +29,8 @@ public enum AdType
     /// 模板信息流
     /// </summary>
     TEMPLATE,
+
+    // 红包/赚钱激励入口, 同视频广告配置
+    Redpacket = VIDEO,
+    Earn = VIDEO,
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using uframework;
 using Torvator;
 using UnityEngine;
+using Telnoza.Game.SDK;
 
 public abstract class BaseMistouchNativeAdDlgController<A> : AdButtonDlgController<A> where A : DialogUIAnimateBase
 {

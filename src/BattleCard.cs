@@ -2,6 +2,7 @@ using DG.Tweening;
 using Spine.Unity;
 using TMPro;
 using UnityEngine;
+using PK;
 
 public abstract class BattleCard : InventoryCard
 {    

@@ -5,12 +5,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using EnhancedEditor;
 using Ez.Pooly;
 using Pathfinding;
 using QuickEngine.Extensions;
 using UnityEngine.Serialization;
-using UnityEngine.UIElements;
 using Debug = UnityEngine.Debug;
 using Random = UnityEngine.Random;
 
@@ -181,7 +179,7 @@ public class BattleController : VelravexBehaviour {
         } else {
             foreach (BattleSlot usedSlot in slots) {
                 if (!usedSlot.IsEmpty()) {
-                    unitsBar.OnItemAdded(usedSlot);
+                    unitsBar.OnItemAdded(usedSlot, false);
                 }
             }
         }

@@ -60,7 +60,7 @@ public class BattleTimerUI : MonoBehaviour
 
     private string GetTimerText(int secondsRemaining)
     {
-        var timeString = NumberFormatter.FormatTimeSemicolonStyle(secondsRemaining, showMilliseconds: false);
+        var timeString = NumberFormatter.FormatTimeSemicolonStyle(secondsRemaining, precise: false);
 
         return DecorateWithColor(timeString, secondsRemaining);
     }

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using EnvironmentSetup;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,6 +4,7 @@
  */
 using UnityEngine;
 using uframework;
+using Telnoza.Game.SDK;
 
 public class BtnCouponCenter : MonoBehaviour
 {
@@ -11,6 +12,6 @@ public class BtnCouponCenter : MonoBehaviour
 
     public void OnClick()
     {
-        DialogStateManager.Instance.OpenDialog<DlgCouponCenterState>(new CouponCenterData("BtnCouponCenter"));
+        DialogStateManager.Instance.OpenDialog<DlgCouponCenterState>(new CouponCenterData("BtnCouponCenter", null));
     }
 }

@@ -9,6 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using uframework;
 using Torvator;
+using Telnoza.Game.SDK;
 
 public class BtnLimitRedPacket : MonoBehaviour
 {

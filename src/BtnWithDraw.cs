@@ -10,6 +10,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using uframework;
 using Torvator;
+using Telnoza.Game.SDK;
 
 public class BtnWithDraw : MonoBehaviour
 {

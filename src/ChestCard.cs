@@ -4,6 +4,7 @@ using System.Linq;
 using Spine;
 using Spine.Unity;
 using UnityEngine;
+using PK;
 
 public class ChestCard : InventoryCard {
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using uframework;
 using Torvator;
 using UnityEngine;
+using Telnoza.Game.SDK;
 
 public class DailyRedPacketDlgState : DialogStateBase<DailyRedPacketDlgController>
 {
@@ -84,7 +85,7 @@ public class DailyRedPacketDlgState : DialogStateBase<DailyRedPacketDlgControlle
     private void HandleSignClick()
     {
         var coin = TSingleton<WithDrawManager>.Instance.info.GetUserCoin();
-        var dialog = DialogStateManager.Instance.OpenDialog<LandingRedPacketDlgState>(new LandingRedPacketDlgController.DlgData(dlgData.today.coin, coin, TSingleton<WithDrawManager>.Instance.info.GetSignInfo().ad_coin, signInfo.sign_days, new CommonCallback(() =>
+        DialogStateManager.Instance.OpenDialog<LandingRedPacketDlgState>(new LandingRedPacketDlgController.DlgData(dlgData.today.coin, coin, TSingleton<WithDrawManager>.Instance.info.GetSignInfo().ad_coin, signInfo.sign_days, new CommonCallback(() =>
         {
             Sign(1);
 

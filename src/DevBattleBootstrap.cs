@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Cards;
 using DG.Tweening;
 using Ez.Pooly;
 using QuickEngine.Extensions;

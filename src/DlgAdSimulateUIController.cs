@@ -1,5 +1,6 @@
 using uframework;
 using UnityEngine;
+using Telnoza.Game.SDK;
 
 public class AdSimulateDlgData
 {
@@ -13,8 +14,8 @@ public class AdSimulateDlgData
     }
 }
 
-[RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-public class DlgAdSimulateUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+[RequireComponent(typeof(ScaleDialogAnimate))]
+public class DlgAdSimulateUIController : AnimateDialogController<ScaleDialogAnimate>
 {
     public UnityEngine.UI.Text text_content;
     public AdSimulateDlgData _data;

@@ -2,9 +2,10 @@ using System.Collections.Generic;
 using uframework;
 using Torvator;
 using UnityEngine;
+using Telnoza.Game.SDK;
 
-[RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-public class DlgBindWechatTipsUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+[RequireComponent(typeof(ScaleDialogAnimate))]
+public class DlgBindWechatTipsUIController : AnimateDialogController<ScaleDialogAnimate>
 {
     public override string[] actions
     {

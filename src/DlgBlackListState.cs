@@ -3,6 +3,7 @@ using Torvator;
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
+using Telnoza.Game.SDK;
 
 public class DlgBlackListState : DialogStateBase<DlgBlackListUIController>
 {

@@ -1,8 +1,8 @@
 using uframework;
 using UnityEngine;
 
-[RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-public class DlgBlackListUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+[RequireComponent(typeof(ScaleDialogAnimate))]
+public class DlgBlackListUIController : AnimateDialogController<ScaleDialogAnimate>
 {
     public override string[] actions
     {

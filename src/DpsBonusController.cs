@@ -28,15 +28,15 @@ public class DpsBonusController : MonoBehaviour
                 ids.Add(reward.rewardId);
             }
         }
-        return new DpsBonusSnapshot(timedDpsBonusEndTime.DateToString(), timedBonusRewardsEndTime.DateToString(), ids.ToArray());
+        return new DpsBonusSnapshot(NumberFormatter.DateToString(timedDpsBonusEndTime), NumberFormatter.DateToString(timedBonusRewardsEndTime), ids.ToArray());
     }
 
 
     public void ApplySnapshot(DpsBonusSnapshot snapshot)
     {
         if (snapshot == null) return;
-        timedDpsBonusEndTime = snapshot.dpsBonusTimestamp.DateFromString();
-        timedBonusRewardsEndTime = snapshot.timedBonusRewardsTimestamp.DateFromString();
+        timedDpsBonusEndTime = NumberFormatter.DateFromString(snapshot.dpsBonusTimestamp);
+        timedBonusRewardsEndTime = NumberFormatter.DateFromString(snapshot.timedBonusRewardsTimestamp);
         if (!snapshot.rewardsCollectedIDs.IsNullOrEmpty())
         {
             snapshot.rewardsCollectedIDs.ToList().ForEach(r =>

@@ -1,4 +1,3 @@
-using EnvironmentSetup;
 using Spine.Unity;
 using TMPro;
 using UnityEngine;

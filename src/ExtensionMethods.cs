@@ -13,7 +13,6 @@ using UnityEngine;
 using Spine.Unity;
 using TMPro;
 using System;
-using Utils;
 using UnityEngine.UI;
 using DG.Tweening;
 

@@ -42,7 +42,7 @@ public class LandUI : MonoBehaviour
 		{
 			coinsParticles.Emit(number);
 		}
-		else if (currency == Currency.PREMIUM)
+		else if (currency == Currency.PREMIUM_CURRENCY)
 		{
 			premiumParticles.Emit(number);
 		}

@@ -8,7 +8,7 @@ public class PremiumCurrencyCounter : CurrencyCounter
     {
         if(addButton != null)
         {
-            addButton.SetActive(GameService.LandsManager.lastUnlockedLand != LandType.LAND_1);
+            addButton.SetActive(GameService.LandsManager.lastUnlockedLand != Land.LAND_1);
         }
         base.Start();
     }

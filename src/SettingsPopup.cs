@@ -1,7 +1,6 @@
 using Telnoza.Game.SDK;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 public class SettingsPopup : Popup

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Assert = UnityEngine.Assertions.Assert;
 
 /// <summary>
 /// Base shop item model.

@@ -78,7 +78,7 @@ public class UnitQuickBuy : MonoBehaviour
         var vault = GameService.UnitVault;
 
         
-        var unitId = vault.quickBuyUnitId == UnitID.None? vault.units[0].id : vault.quickBuyUnitId;
+        var unitId = vault.quickBuyUnitId == UnitID.NONE? vault.units[0].id : vault.quickBuyUnitId;
 
         unitLevel.SetText((GameService.UnitVault.GetMergeLevel(unitId) + 1).ToString());
 
@@ -87,7 +87,7 @@ public class UnitQuickBuy : MonoBehaviour
 
     private bool CanBuyWithCoins(UnitID id)
     {
-        return id != UnitID.None 
+        return id != UnitID.NONE 
         && !GameService.UnitShopPriceManager.IsLockedForBuying(id) 
         && GameService.Vault.Have(GameService.UnitVault.CalculateNextUpgradeCoinCost(id)) 
         && !GameService.UnitShopPriceManager.IsBoughtWithPremium(id);

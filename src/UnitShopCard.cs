@@ -1,4 +1,3 @@
-using CommandSystem;
 using DG.Tweening;
 using Spine;
 using Spine.Unity;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Telnoza.Game.SDK;
 
 /// <summary>
 /// 基于unity的webview插件

@@ -7,7 +7,7 @@ namespace Torvator
     {
         public ABTest()
         {
-            mABTestManager = TorvaTor.getNativeCore().CallStatic<AndroidJavaObject>("modules").CallStatic<AndroidJavaObject>("ezalter");
+            mABTestManager = UBase.getNativeCore().CallStatic<AndroidJavaObject>("modules").CallStatic<AndroidJavaObject>("ezalter");
         }
 
         public bool BelongsToExperiment(string experimentName)

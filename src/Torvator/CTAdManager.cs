@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using Ads;
+using static Torvator.Ads;
 
 using UnityEngine;
 
@@ -211,14 +211,14 @@ namespace Torvator
 
         public bool HasCache (int adSlot)
         {
-            return TorvaTor.Instance.Ads.HasCache (adSlot);
+            return UBase.Instance.Ads.HasCache (adSlot);
         }
 
         public void RecordADShouldShow (int adSlot)
         {
             Dictionary<string, int> properties = new Dictionary<string, int> { };
             properties.Add ("sdk_id", (int) 1);
-            TorvaTor.Instance.Usage.RecordADShouldShow (adSlot, properties, "eventId");
+            UBase.Instance.Usage.RecordADShouldShow (adSlot, properties, "eventId");
         }
 
         /// <summary>

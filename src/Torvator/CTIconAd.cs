@@ -35,7 +35,7 @@ namespace Torvator
         /// </summary>
         public void Click ()
         {
-            TorvaTor.Instance.Ads.clickIconAd (adSlot);
+            UBase.Instance.Ads.clickIconAd (adSlot);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Torvator
         /// </summary>
         public void RecordShow ()
         {
-            TorvaTor.Instance.Ads.recordIconAdImpression (adSlot);
+            UBase.Instance.Ads.recordIconAdImpression (adSlot);
         }
     }
 

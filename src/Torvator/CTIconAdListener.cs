@@ -1,4 +1,4 @@
-using Ads;
+using static Torvator.Ads;
 
 namespace Torvator
 {

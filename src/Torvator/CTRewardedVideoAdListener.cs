@@ -2,7 +2,7 @@ using UnityEngine;
 
 using Telnoza.Game.SDK;
 
-using Ads;
+using static Torvator.Ads;
 
 namespace Torvator
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using Telnoza.Game.SDK;
 
-using Ads;
+using static Torvator.Ads;
 
 namespace Torvator
 {
@@ -20,8 +20,8 @@ namespace Torvator
         /// </summary>
         public static void loadIconAd (int adSlot, CTIconAdListener listener = null)
         {
-            TorvaTor.Instance.Ads.destroyIconAd (adSlot);
-            TorvaTor.Instance.Ads.fetchIconAdByNetNoImpression (adSlot, listener);
+            UBase.Instance.Ads.destroyIconAd (adSlot);
+            UBase.Instance.Ads.fetchIconAdByNetNoImpression (adSlot, listener);
 
         }
 
@@ -32,18 +32,18 @@ namespace Torvator
         {
             CTIconAd ad = new CTIconAd ();
             ad.adSlot = adSlot;
-            ad.title = TorvaTor.Instance.Ads.getIconAdTitle (adSlot);
-            ad.gifUrl = TorvaTor.Instance.Ads.getIconAdGifUrl (adSlot);
-            ad.iconUrl = TorvaTor.Instance.Ads.getIconAdIconUrl (adSlot);
-            ad.mediaTye = TorvaTor.Instance.Ads.getIconAdMediaType (adSlot);
-            ad.pkgName = TorvaTor.Instance.Ads.getIconAdPackageName (adSlot);
+            ad.title = UBase.Instance.Ads.getIconAdTitle (adSlot);
+            ad.gifUrl = UBase.Instance.Ads.getIconAdGifUrl (adSlot);
+            ad.iconUrl = UBase.Instance.Ads.getIconAdIconUrl (adSlot);
+            ad.mediaTye = UBase.Instance.Ads.getIconAdMediaType (adSlot);
+            ad.pkgName = UBase.Instance.Ads.getIconAdPackageName (adSlot);
 
             return ad;
         }
 
         public static void DestroyIconAd (int adSlot)
         {
-            TorvaTor.Instance.Ads.destroyIconAd (adSlot);
+            UBase.Instance.Ads.destroyIconAd (adSlot);
         }
 
         #region 缓存管理

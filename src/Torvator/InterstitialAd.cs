@@ -27,7 +27,7 @@ namespace Torvator
 
         public static void loadInterstitialAd (int adSlot, CTAdLoadListener listener = null)
         {
-            TorvaTor.Instance.Ads.Request_With_Callback (adSlot, listener);
+            UBase.Instance.Ads.Request_With_Callback (adSlot, listener);
         }
 
         public static void showInterstitialAd (int adSlot, CTInterstitialAdListener listener = null)
@@ -52,19 +52,19 @@ namespace Torvator
                 {
                     CTInterstitialAdListener CTListener = new CTInterstitialAdListener ();
                     CTListener.adSlot = adSlot;
-                    TorvaTor.Instance.Ads.showAdByInterstitial (adSlot, null, CTListener, CTListener, false);
+                    UBase.Instance.Ads.showAdByInterstitial (adSlot, null, CTListener, CTListener, false);
                 }
                 else
                 {
                     listener.adSlot = adSlot;
-                    TorvaTor.Instance.Ads.showAdByInterstitial (adSlot, null, listener, listener, false);
+                    UBase.Instance.Ads.showAdByInterstitial (adSlot, null, listener, listener, false);
                 }
             }
         }
 
         public static bool hasCache (int adSlot)
         {
-            return TorvaTor.Instance.Ads.HasCache (adSlot);
+            return UBase.Instance.Ads.HasCache (adSlot);
         }
 
         public static void loadAndShowInterstitialAd (int adSlot, CTInterstitialAdListener listener = null)

@@ -56,12 +56,12 @@ namespace Torvator
             {
                 CTAdLoadListener CTListener = new CTAdLoadListener ();
                 CTListener.adSlot = adSlot;
-                TorvaTor.Instance.Ads.requestAdsByNative (adSlot, size, CTListener);
+                UBase.Instance.Ads.requestAdsByNative (adSlot, size, CTListener);
             }
             else
             {
                 listener.adSlot = adSlot;
-                TorvaTor.Instance.Ads.requestAdsByNative (adSlot, size, listener);
+                UBase.Instance.Ads.requestAdsByNative (adSlot, size, listener);
             }
         }
 
@@ -88,24 +88,24 @@ namespace Torvator
                 {
                     CTNativeAdListener CTListener = new CTNativeAdListener ();
                     CTListener.adSlot = adSlot;
-                    TorvaTor.Instance.Ads.showAdsByNative (adSlot, style, left, top, size, null, CTListener);
+                    UBase.Instance.Ads.showAdsByNative (adSlot, style, left, top, size, null, CTListener);
                 }
                 else
                 {
                     listener.adSlot = adSlot;
-                    TorvaTor.Instance.Ads.showAdsByNative (adSlot, style, left, top, size, null, listener);
+                    UBase.Instance.Ads.showAdsByNative (adSlot, style, left, top, size, null, listener);
                 }
             }
         }
 
         public static bool hasCache (int adSlot)
         {
-            return TorvaTor.Instance.Ads.HasCache (adSlot);
+            return UBase.Instance.Ads.HasCache (adSlot);
         }
 
         public static void removeNativeAd ()
         {
-            TorvaTor.Instance.Ads.removeAdsByNative ();
+            UBase.Instance.Ads.removeAdsByNative ();
         }
 
         public static void loadAndShowNativeAd (

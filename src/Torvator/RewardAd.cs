@@ -35,7 +35,7 @@ namespace Torvator
         /// <param name="listener">回调监听</param>
         public static void loadRewardedVideoAd (int adSlot, CTAdLoadListener listener = null)
         {
-            TorvaTor.Instance.Ads.Request_With_Callback (adSlot, listener);
+            UBase.Instance.Ads.Request_With_Callback (adSlot, listener);
         }
 
         /// <summary>
@@ -65,19 +65,19 @@ namespace Torvator
                 {
                     CTRewardedVideoAdListener CTListener = new CTRewardedVideoAdListener ();
                     CTListener.adSlot = adSlot;
-                    TorvaTor.Instance.Ads.showAdByReward (adSlot, null, CTListener, CTListener, CTListener, false);
+                    UBase.Instance.Ads.showAdByReward (adSlot, null, CTListener, CTListener, CTListener, false);
                 }
                 else
                 {
                     listener.adSlot = adSlot;
-                    TorvaTor.Instance.Ads.showAdByReward (adSlot, null, listener, listener, listener, false);
+                    UBase.Instance.Ads.showAdByReward (adSlot, null, listener, listener, listener, false);
                 }
             }
         }
 
         public static bool hasCache (int adSlot)
         {
-            return TorvaTor.Instance.Ads.HasCache (adSlot);
+            return UBase.Instance.Ads.HasCache (adSlot);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using UI.Gameplay;
 using System.Collections.Generic;
 using Telnoza.Game.SDK;
 

@@ -4,6 +4,7 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
+using uframework;
 
 namespace Telnoza.Game.SDK
 {

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Torvator;
 using System;
-using Telnoza.Game.Province;
 
 namespace Telnoza.Game.SDK
 {

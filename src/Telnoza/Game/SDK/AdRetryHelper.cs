@@ -5,7 +5,7 @@
  * retries on a timer and makes a last attempt flagged as final. IsAdBtnLoading blocks new requests
  * until one of these attempts ends.
  */
-using Telnoza.Game.Assets;
+using Torvator;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -97,7 +97,7 @@ public class AdRetryHelper{
             yield return new WaitForSeconds(time < 2?3:5);
             time++;
             Debug.Log("==> check reward ad 1");
-            if (AdvertisementHelper.ShowRewardAd(adName, type, userActionData, onReward, onFailed, hasFailNoticeUI, isFinalTry: false,  false, true, adSpace, addEnegy: addEnengy, energyCount:energyCount, energyType: energyType))
+            if (AdvertisementHelper.ShowRewardAd(adName, type, userActionData, onReward, onFailed, hasFailNoticeUI, noCacheToast: false,  false, true, adSpace, addEnegy: addEnengy, energyCount:energyCount, energyType: energyType))
             {
                 hasSuccess = true;
                 if (btnText != null)
@@ -115,7 +115,7 @@ public class AdRetryHelper{
         {
             yield return new WaitForSeconds(3);
             Debug.Log("==> check reward ad 2");
-            var isSucc = AdvertisementHelper.ShowRewardAd(adName, type, userActionData, onReward, onFailed, hasFailNoticeUI, isFinalTry: true, false, true, adSpace, addEnegy: addEnengy, energyCount:energyCount, energyType: energyType);
+            var isSucc = AdvertisementHelper.ShowRewardAd(adName, type, userActionData, onReward, onFailed, hasFailNoticeUI, noCacheToast: true, false, true, adSpace, addEnegy: addEnengy, energyCount:energyCount, energyType: energyType);
 
             if (btnText != null)
             {

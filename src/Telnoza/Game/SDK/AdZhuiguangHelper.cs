@@ -2,8 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Torvator;
-using Ubase.Ads;
-using Ubase.Ads.Base;
+using static Torvator.Ads;
 using UnityEngine;
 
 namespace Telnoza.Game.SDK {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Torvator;
-using Ubase.Ads;
 
 namespace Telnoza.Game.SDK {
     public static class AdvertisementHelper

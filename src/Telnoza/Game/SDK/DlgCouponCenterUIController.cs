@@ -9,8 +9,8 @@ using DG.Tweening;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgCouponCenterUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgCouponCenterUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         #region implemented abstract members of BaseDialogController
 

@@ -8,8 +8,8 @@ using Torvator;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgNetErrorUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgNetErrorUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         #region implemented abstract members of BaseDialogController
         public override string[] actions { get { return new string[]{ "DlgClose"}; } }

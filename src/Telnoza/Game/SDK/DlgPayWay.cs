@@ -1,8 +1,4 @@
-using Welbenix.Game.Proto;
 using System.Collections.Generic;
-using UBaseCore.Crypto;
-using UBaseCore.Security;
-using UBaseCore.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

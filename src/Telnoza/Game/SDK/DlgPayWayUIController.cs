@@ -15,8 +15,8 @@ using uframework;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgPayWayUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgPayWayUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         public Button btnChooseWeChat;
         public Button btnChooseZFB;

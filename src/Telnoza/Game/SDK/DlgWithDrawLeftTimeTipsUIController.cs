@@ -7,8 +7,8 @@ using Torvator;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgWithDrawLeftTimeTipsUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgWithDrawLeftTimeTipsUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         #region implemented abstract members of BaseDialogController
         public override string[] actions { get { return new string[]{ "DlgClose"}; } }

@@ -6,8 +6,8 @@ using Torvator;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgWithDrawLimitUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgWithDrawLimitUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         #region implemented abstract members of BaseDialogController
         public override string[] actions { get { return new string[]{ "DlgClose"}; } }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ubase.Const;
 using uframework;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using TMPro;
-using Ubase.Const;
 using uframework;
 using Unity.Notifications.Android;
 using UnityEngine;
@@ -10,8 +9,8 @@ using UnityEngine.UI;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgWithDrawNewUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgWithDrawNewUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         private static int maxZeroFiveCount = 100;
         public int lastRecordGoodsId
@@ -211,7 +210,7 @@ namespace Telnoza.Game.SDK
 
         public void OnMoreOreClick()
         {
-            DialogStateManager.Instance.OpenDialog<DlgCouponCenterState>(new CouponCenterData("more"));
+            DialogStateManager.Instance.OpenDialog<DlgCouponCenterState>(new CouponCenterData("more", null));
             Dictionary<string, object> param = new Dictionary<string, object>();
             param.Add("way", "more");
             Torvator.UBase.Instance.Usage.Record("v_way_getOreEverydayPopShow", param);

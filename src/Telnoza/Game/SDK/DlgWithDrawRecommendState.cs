@@ -1,5 +1,4 @@
 using uframework;
-using Ubase.Const;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

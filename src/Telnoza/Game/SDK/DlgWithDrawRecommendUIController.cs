@@ -1,12 +1,11 @@
-using TencentAd.Native;
 using uframework;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgWithDrawRecommendUIController : BaseMistouchNativeAdDlgController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgWithDrawRecommendUIController : BaseMistouchNativeAdDlgController<ScaleDialogAnimate>
     {
         public override string[] actions => new string[] {
             "DlgClose",

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgWithDrawSuccessTipUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgWithDrawSuccessTipUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         public override string[] actions => new string[] {
             "DlgClose",

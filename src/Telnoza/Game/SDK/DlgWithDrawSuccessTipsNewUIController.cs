@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TencentAd.Native;
 using uframework;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,8 +21,8 @@ namespace Telnoza.Game.SDK
             this.isFromInvite = isFromInvite;
         }
     }
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgWithDrawSuccessTipsNewUIController : BaseMistouchNativeAdDlgController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgWithDrawSuccessTipsNewUIController : BaseMistouchNativeAdDlgController<ScaleDialogAnimate>
     {
         public override string[] actions => new string[]
         {
@@ -75,14 +74,14 @@ namespace Telnoza.Game.SDK
         public void OnEarnOreClick()
         {
             DialogStateManager.Instance.FireAction("DlgClose");
-            DialogStateManager.Instance.OpenDialog<DlgCouponCenterState>(new CouponCenterData("withdraw_success"));
+            DialogStateManager.Instance.OpenDialog<DlgCouponCenterState>(new CouponCenterData("withdraw_success", null));
             Dictionary<string, object> param = new Dictionary<string, object>();
             param.Add("way", "withdraw_success");
             Torvator.UBase.Instance.Usage.Record("v_way_getOreEverydayPopShow", param);
 
             Dictionary<string, object> param2 = new Dictionary<string, object>();
             param2.Add("continue", "ore");
-            Torvator.UBase.Instance.Usage.Record(Torvator.Const.UsageConst.v_continue_withdrawSuccessClick, param2);
+            Torvator.UBase.Instance.Usage.Record(UsageConst.v_continue_withdrawSuccessClick, param2);
         }
 
         public void OnContinueClick()
@@ -90,7 +89,7 @@ namespace Telnoza.Game.SDK
             DialogStateManager.Instance.FireAction("DlgClose");
             Dictionary<string, object> param = new Dictionary<string, object>();
             param.Add("continue", "continue");
-            Torvator.UBase.Instance.Usage.Record(Torvator.Const.UsageConst.v_continue_withdrawSuccessClick, param);
+            Torvator.UBase.Instance.Usage.Record(UsageConst.v_continue_withdrawSuccessClick, param);
         }
     }
 }

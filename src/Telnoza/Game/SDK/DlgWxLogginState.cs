@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using uframework;
-using Ubase.Const;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

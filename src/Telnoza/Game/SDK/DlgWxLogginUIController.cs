@@ -1,12 +1,11 @@
-using TencentAd.Native;
 using uframework;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgWxLogginUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgWxLogginUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         public override string[] actions => new string[]
         {

@@ -44,7 +44,7 @@ namespace Telnoza.Game.SDK
 			switch(action)
 			{
 				case "DlgClose":
-					this.ChangeState();
+					this.ChangeState(null);
 					break;
 				default:
 					UnityEngine.Debug.LogWarning("==> " + action + "  not exist in current dialog");

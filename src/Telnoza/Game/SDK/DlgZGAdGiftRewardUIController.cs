@@ -9,8 +9,8 @@ using UnityEngine.UI;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgZGAdGiftRewardUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgZGAdGiftRewardUIController : AnimateDialogController<ScaleDialogAnimate>
     {
 	    public Text txtTips;
 	    public Text txtAppName;

@@ -33,7 +33,7 @@ namespace Telnoza.Game.SDK
 			closeCallback = dlgData.callback;
 			if (dlgData.data != null && dlgData.data.Count <= 0)
 			{
-				ChangeState();
+				ChangeState(null);
 				closeCallback?.Invoke();
 				return;
 			}
@@ -82,7 +82,7 @@ namespace Telnoza.Game.SDK
 					{
 						TSingleton<UserInfoManager>.Instance.UserZGNoActionCount += 1;
 					}
-					this.ChangeState();
+					this.ChangeState(null);
 					closeCallback?.Invoke();
 					break;
 				default:

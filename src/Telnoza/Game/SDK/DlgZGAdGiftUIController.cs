@@ -9,8 +9,8 @@ using UnityEngine.UI;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgZGAdGiftUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgZGAdGiftUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         public ZGAppList appList;
         public GameObject[] bg;

@@ -8,8 +8,8 @@ using UnityEngine.UI;
 
 namespace Telnoza.Game.SDK
 {
-    [RequireComponent(typeof(ScaleAlphaDialogAnimate))]
-    public class DlgZgAdGiftDescUIController : AnimateDialogController<ScaleAlphaDialogAnimate>
+    [RequireComponent(typeof(ScaleDialogAnimate))]
+    public class DlgZgAdGiftDescUIController : AnimateDialogController<ScaleDialogAnimate>
     {
         public GameObject goTitle;
 	    public GameObject goDesc;

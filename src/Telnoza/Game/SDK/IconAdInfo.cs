@@ -2,7 +2,6 @@
  * Serializable record describing one icon ad. Copy returns a new instance with every field copied;
  * all fields are ints or immutable strings, so the copy shares nothing mutable with the source.
  */
-using Telnoza.Game.Quintuple;
 using UnityEngine;
 
 namespace Telnoza.Game.SDK

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Welbenix.Game.Proto;
 using uframework;
 using System.Collections.Generic;
 using Torvator;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using uframework;
-using static WithDrawConst;
+using static Telnoza.Game.SDK.WithDrawConst;
 
 namespace Telnoza.Game.SDK
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Welbenix.Game.Proto;
+using uframework;
 using System.Collections;
 
 namespace Telnoza.Game.SDK

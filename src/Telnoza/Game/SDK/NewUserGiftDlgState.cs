@@ -1,4 +1,4 @@
-using Welbenix.Game.Proto;
+using uframework;
 using UnityEngine;
 namespace Telnoza.Game.SDK
 {

@@ -1,4 +1,3 @@
-using Welbenix.Game.Proto;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

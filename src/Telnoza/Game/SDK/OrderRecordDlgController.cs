@@ -1,4 +1,4 @@
-using Welbenix.Game.Proto;
+using uframework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

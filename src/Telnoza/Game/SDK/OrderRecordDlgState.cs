@@ -1,4 +1,4 @@
-using Welbenix.Game.Proto;
+using uframework;
 using UnityEngine;
 using Newtonsoft.Json;
 namespace Telnoza.Game.SDK

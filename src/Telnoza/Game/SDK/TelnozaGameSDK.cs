@@ -1,7 +1,6 @@
 namespace Telnoza.Game.SDK
 {
     using System;
-    using EncryptLibray;
     using Proyecto26;
     using Torvator;
     using UnityEngine;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Game.alluseful;
-using Game.hall;
 using Proyecto26;
 using UnityEngine;
 using UnityEngine.Networking;

@@ -133,7 +133,7 @@ namespace Telnoza.Game.SDK
             Array.Sort(arrKeys, string.CompareOrdinal);
             foreach (String key in arrKeys)
             {
-                Object value = sArray[key];
+                object value = sArray[key];
                 map.Add(key, value);
             }
 

@@ -1,4 +1,3 @@
-using Welbenix.Game.Proto;
 using System.Collections.Generic;
 using UnityEngine;
 

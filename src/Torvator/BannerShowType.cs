@@ -1,0 +1,10 @@
+namespace Torvator
+{
+    // banner 位置
+    public enum BannerShowType
+    {
+        TOP,
+        BOTTOM,
+    }
+
+}

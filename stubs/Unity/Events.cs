@@ -1,0 +1,57 @@
+// Stand-in for UnityEngine.Events: UnityEvent (0-3 args), UnityAction delegates, UnityEventBase.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+	public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+	[Serializable]
+	public abstract class UnityEventBase
+	{
+		internal readonly List<Delegate> m_Calls = new List<Delegate>();
+		protected void AddCall(Delegate d) { if (d != null) m_Calls.Add(d); }
+		protected void RemoveCall(Delegate d) { int i = m_Calls.LastIndexOf(d); if (i >= 0) m_Calls.RemoveAt(i); }
+		public void RemoveAllListeners() => m_Calls.Clear();
+		public int GetPersistentEventCount() => 0;
+		internal int ListenerCount => m_Calls.Count;
+		protected void InvokeAll(Action<Delegate> call)
+		{
+			foreach (var d in m_Calls.ToArray()) call(d);
+		}
+		public override string ToString() => base.ToString() + " " + GetType().FullName;
+	}
+
+	[Serializable]
+	public class UnityEvent : UnityEventBase
+	{
+		public void AddListener(UnityAction call) => AddCall(call);
+		public void RemoveListener(UnityAction call) => RemoveCall(call);
+		public void Invoke() => InvokeAll(d => ((UnityAction)d)());
+	}
+	[Serializable]
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		public void AddListener(UnityAction<T0> call) => AddCall(call);
+		public void RemoveListener(UnityAction<T0> call) => RemoveCall(call);
+		public void Invoke(T0 arg0) => InvokeAll(d => ((UnityAction<T0>)d)(arg0));
+	}
+	[Serializable]
+	public class UnityEvent<T0, T1> : UnityEventBase
+	{
+		public void AddListener(UnityAction<T0, T1> call) => AddCall(call);
+		public void RemoveListener(UnityAction<T0, T1> call) => RemoveCall(call);
+		public void Invoke(T0 arg0, T1 arg1) => InvokeAll(d => ((UnityAction<T0, T1>)d)(arg0, arg1));
+	}
+	[Serializable]
+	public class UnityEvent<T0, T1, T2> : UnityEventBase
+	{
+		public void AddListener(UnityAction<T0, T1, T2> call) => AddCall(call);
+		public void RemoveListener(UnityAction<T0, T1, T2> call) => RemoveCall(call);
+		public void Invoke(T0 arg0, T1 arg1, T2 arg2) => InvokeAll(d => ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2));
+	}
+}
