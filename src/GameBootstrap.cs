@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Telnoza.Game.SDK;
 using UnityEngine;
+using Velravex.LaunchGate;
 
 public class GameBootstrap : VelravexBehaviour {
     public  GameObject         fpsDisplay;
@@ -21,7 +22,7 @@ public class GameBootstrap : VelravexBehaviour {
     void Awake() {
 	    Screen.sleepTimeout = SleepTimeout.NeverSleep;
         CreateAssetFactory();
-
+        LaunchGateService.RegisterForLaunchGateDoneEvent(TelnozaGameSDK.AcceptPrivacyPolicy);
     }
 
     void CreateAssetFactory() {
@@ -41,6 +42,7 @@ public class GameBootstrap : VelravexBehaviour {
     void InitTelnozaSDK() {
         var config = new TelnozaGameConfig.Builder();
         config.SetDebug(GameConfig.isDevBuild);
+        config.SetDelayInit(true);
         TelnozaGameSDK.Init(config.Build());
     }
 

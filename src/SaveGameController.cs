@@ -1,7 +1,8 @@
 /*
  * Loads the global save when the game runs and writes it when the app pauses or quits. The file
  * holds the GlobalSnapshot as JSON, zipped and encoded, the form SavegameParser reads. Land
- * snapshots of lands not active now are kept from the last save.
+ * snapshots of lands not active now are kept from the last save. While playing it saves every
+ * AUTO_SAVE_INTERVAL seconds too, so a killed app loses little.
  */
 using System;
 using System.Collections.Generic;
@@ -15,6 +16,9 @@ public class SaveGameController : MonoBehaviour
     public DateTime lastSaveTimestamp { get; private set; }
 
     private GlobalSnapshot lastSavedGlobalSnapshot;
+
+    private const float AUTO_SAVE_INTERVAL = 10f;
+    private float timeSinceAutoSave;
 
     public static string GetPath()
     {
@@ -62,6 +66,14 @@ public class SaveGameController : MonoBehaviour
     public GlobalSnapshot GetLastSavedGlobalSnapshot()
     {
         return lastSavedGlobalSnapshot;
+    }
+
+    private void Update()
+    {
+        timeSinceAutoSave += Time.unscaledDeltaTime;
+        if (timeSinceAutoSave < AUTO_SAVE_INTERVAL) return;
+        timeSinceAutoSave = 0f;
+        SaveGame();
     }
 
     private void OnApplicationPause(bool pause)

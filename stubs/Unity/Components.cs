@@ -399,10 +399,10 @@ namespace UnityEngine
 		public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => cam == null ? (Vector2)worldPoint : (Vector2)cam.WorldToScreenPoint(worldPoint);
 	}
 
-	// Asset loading: the runtime step installs Loader (Resources path -> asset) and BundleLoader (file path -> assets).
+	// Asset loading: Loader (Resources path -> asset) and BundleLoader (file path -> assets, null when missing) read the JSON data form (Loader.cs).
 	public static class Resources
 	{
-		internal static Func<string, Type, Object> Loader = (path, type) => null;
+		internal static Func<string, Type, Object> Loader = JsonLoader.LoadResource;
 		public static T Load<T>(string path) where T : Object => Loader(path, typeof(T)) as T;
 		public static Object Load(string path) => Loader(path, typeof(Object));
 		public static Object Load(string path, Type systemTypeInstance) => Loader(path, systemTypeInstance);
@@ -415,12 +415,14 @@ namespace UnityEngine
 
 	public class AssetBundle : Object
 	{
-		internal static Func<string, Object[]> BundleLoader = path => new Object[0];
+		internal static Func<string, Object[]> BundleLoader = JsonLoader.LoadBundle;
 		internal static readonly List<AssetBundle> s_Loaded = new List<AssetBundle>();
 		internal Object[] m_Assets = new Object[0];
 		public static AssetBundle LoadFromFile(string path)
 		{
-			var b = new AssetBundle { name = System.IO.Path.GetFileName(path), m_Assets = BundleLoader(path) ?? new Object[0] };
+			var assets = BundleLoader(path);
+			if (assets == null) return null;
+			var b = new AssetBundle { name = System.IO.Path.GetFileName(path), m_Assets = assets };
 			s_Loaded.Add(b);
 			return b;
 		}

@@ -18,10 +18,16 @@ namespace UnityEngine
 		internal static Action<string, LogType> Sink = (s, t) => Console.WriteLine(s);
 		static void Write(LogType type, object message)
 		{
-			var s = message == null ? "Null" : message is string str ? str : Convert.ToString(message, CultureInfo.InvariantCulture);
-			var line = type == LogType.Log ? s : type + ": " + s;
+			var s = message == null ? "Null" : message is string str ? str : message is Exception ex ? ExceptionText(ex) : Convert.ToString(message, CultureInfo.InvariantCulture);
+			var line = type == LogType.Log || type == LogType.Exception ? s : type + ": " + s;
 			Sink?.Invoke(line, type);
 			Application.RaiseLog(s, "", type);
+		}
+		// Unity's console form: "NullReferenceException: message" and the top of the stack.
+		static string ExceptionText(Exception e)
+		{
+			var st = (e.StackTrace ?? "").Split('\n').Select(l => l.TrimEnd()).Where(l => l.Length > 0 && !l.Contains(" System.Reflection.") && !l.Contains(" UnityEngine.StandIn.")).Take(8);
+			return e.GetType().Name + ": " + e.Message + string.Concat(st.Select(l => "\n  " + l.Trim()));
 		}
 		public static bool isDebugBuild => true;
 		public static void Log(object message) => Write(LogType.Log, message);
@@ -81,7 +87,9 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = 30;
 		public static bool runInBackground { get; set; }
 		public static void OpenURL(string url) => Console.WriteLine("[Application.OpenURL] " + url);
-		public static void Quit() { if (s_Quit) return; Console.WriteLine("[Application.Quit]"); s_Quit = true; quitting?.Invoke(); }
+		// The player loop sees the flag, sends OnApplicationQuit, raises quitting and ends.
+		public static void Quit() { if (s_Quit) return; Console.WriteLine("[Application.Quit]"); s_Quit = true; }
+		internal static void RaiseQuitting() => quitting?.Invoke();
 		public static void Quit(int exitCode) => Quit();
 		internal static void RaiseFocus(bool f) { isFocused = f; focusChanged?.Invoke(f); }
 	}

@@ -49,10 +49,10 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)ObjectCloner.Clone(original, null, false, position, rotation);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)ObjectCloner.Clone(original, parent, false, position, rotation);
 
-		// Destroy: marks now; the runtime step defers to end of frame with OnDisable/OnDestroy.
+		// Destroy: the player loop (StandIn.Player) defers it to the end of the frame (or t seconds) with OnDisable/OnDestroy; t < 0 = now.
 		public static void Destroy(Object obj) => Destroy(obj, 0f);
-		public static void Destroy(Object obj, float t) { if (!ReferenceEquals(obj, null)) DestroyHandler(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!ReferenceEquals(obj, null)) DestroyNow(obj); }
+		public static void Destroy(Object obj, float t) { if (!ReferenceEquals(obj, null)) DestroyHandler(obj, Math.Max(0f, t)); }
+		public static void DestroyImmediate(Object obj) { if (!ReferenceEquals(obj, null)) DestroyHandler(obj, -1f); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => DestroyImmediate(obj);
 		internal static Action<Object, float> DestroyHandler = (o, t) => DestroyNow(o);
 		internal static void DestroyNow(Object obj)
@@ -85,7 +85,7 @@ namespace UnityEngine
 			var list = new List<Object>();
 			foreach (var go in GameObject.s_All.ToArray())
 			{
-				if (go.m_Destroyed || !go.activeInHierarchy) continue;
+				if (go.m_Destroyed || !go.activeInHierarchy || !go.InScene) continue;
 				if (type.IsInstanceOfType(go)) { list.Add(go); continue; }
 				foreach (var c in go.m_Components)
 					if (!c.m_Destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) list.Add(c);
@@ -135,15 +135,16 @@ namespace UnityEngine
 	{
 		internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 		internal readonly List<PendingInvoke> m_Invokes = new List<PendingInvoke>();
-		internal bool m_Awoken, m_Started;
+		internal bool m_Awoken, m_Started, m_Active; // m_Active: OnEnable sent, OnDisable not yet
 		internal class PendingInvoke { public string method; public float time; public float repeat = -1; }
 
 		public bool useGUILayout { get; set; } = true;
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
+			if (m_Destroyed || m_GameObject == null || !m_GameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!"); return null; }
 			var c = new Coroutine(this, routine);
-			if (routine != null) { m_Coroutines.Add(c); CoroutineStarted?.Invoke(c); }
-			else c.m_Done = true;
+			m_Coroutines.Add(c); CoroutineStarted?.Invoke(c);
 			return c;
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine == null) return; routine.m_Done = true; m_Coroutines.Remove(routine); }
@@ -202,6 +203,7 @@ namespace UnityEngine
 		public bool CompareTag(string tag) => m_Tag == tag;
 		public bool isStatic { get; set; }
 		public Scene scene => m_Transform.root.gameObject.m_Scene;
+		internal bool InScene => scene.IsValid(); // false for assets (prefabs in bundles / Resources)
 		public bool activeSelf => m_ActiveSelf;
 		public bool activeInHierarchy { get { for (var t = m_Transform; t != null; t = t.m_Parent) if (!t.gameObject.m_ActiveSelf) return false; return true; } }
 		[Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
@@ -311,7 +313,7 @@ namespace UnityEngine
 			string first = slash < 0 ? path : path.Substring(0, slash);
 			foreach (var go in s_All.ToArray())
 			{
-				if (go.m_Destroyed || !go.activeInHierarchy) continue;
+				if (go.m_Destroyed || !go.activeInHierarchy || !go.InScene) continue;
 				if (rooted || slash >= 0) { if (go.m_Transform.m_Parent != null && rooted) continue; }
 				if (slash < 0) { if (go.name == first) return go; continue; }
 				if (go.name != first) continue;
@@ -320,9 +322,9 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => s_All.FirstOrDefault(g => !g.m_Destroyed && g.activeInHierarchy && g.m_Tag == tag);
+		public static GameObject FindWithTag(string tag) => s_All.FirstOrDefault(g => !g.m_Destroyed && g.activeInHierarchy && g.m_Tag == tag && g.InScene);
 		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => s_All.Where(g => !g.m_Destroyed && g.activeInHierarchy && g.m_Tag == tag).ToArray();
+		public static GameObject[] FindGameObjectsWithTag(string tag) => s_All.Where(g => !g.m_Destroyed && g.activeInHierarchy && g.m_Tag == tag && g.InScene).ToArray();
 
 		internal void DestroyInternal()
 		{

@@ -26,6 +26,7 @@ namespace UnityEngine
 			s_UnscaledDeltaTime = dt; s_DeltaTime = dt * timeScale;
 			s_UnscaledTime += dt; s_Realtime += dt; s_Time += s_DeltaTime; s_FrameCount++;
 		}
+		internal static void Reset() { s_Time = s_UnscaledTime = s_Realtime = 0; s_DeltaTime = s_UnscaledDeltaTime = 1f / 30f; s_FrameCount = 0; timeScale = 1f; }
 	}
 
 	public class YieldInstruction { }
@@ -35,6 +36,10 @@ namespace UnityEngine
 		internal readonly MonoBehaviour m_Owner;
 		internal readonly IEnumerator m_Routine;
 		internal bool m_Done;
+		internal object m_Wait;       // what it yielded last
+		internal float m_Until;       // WaitForSeconds: game time to resume at
+		internal int m_Frame = -1;    // frame of its last step
+		internal Coroutine m_Waiter;  // the coroutine waiting for this one
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { m_Owner = owner; m_Routine = routine; }
 	}
 

@@ -150,6 +150,8 @@ namespace Telnoza.Game.SDK
 
         public static string GetDomain()
         {
+            string serverUrl = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            if (!string.IsNullOrEmpty(serverUrl)) return serverUrl;
             if (Platform.Editor)
             {
                 return TEST_DOMAIN;
