@@ -11,7 +11,7 @@ class Program
 		var save = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") ?? Path.Combine(root, ".save");
 		float start = float.TryParse(Environment.GetEnvironmentVariable("PLAY_START_SECONDS"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s) ? s : 8f;
 		System.Reflection.Assembly.Load("Game");
-		Player.FrameSleepMs = 1;
+		Player.FrameSleepMs = int.TryParse(Environment.GetEnvironmentVariable("PLAY_FRAME_SLEEP_MS"), out var ms) ? ms : 1; // lets network replies arrive in step
 		Player.Boot(root, save);
 		Player.Wait(start); // the logo and the loading run before the first command
 		bool piped = Console.IsInputRedirected;

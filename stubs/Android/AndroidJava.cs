@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's AndroidJavaClass/AndroidJavaObject/AndroidJavaProxy: calls are routed by Java class name to C# stand-ins marked [JavaClass]; unknown classes return defaults.
+// Stand-in for UnityEngine's AndroidJavaClass/AndroidJavaObject/AndroidJavaProxy: calls are routed by Java class name to C# stand-ins marked [JavaClass] (objects they return come back wrapped, arguments and results converted); a missing class or member is warned about once and answers a default.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +11,9 @@ namespace UnityEngine
 	// Marks a C# class in stubs/Android as the stand-in of a Java class: instance members answer Call/Get, static members CallStatic/GetStatic.
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	internal sealed class JavaClassAttribute : Attribute { public readonly string Name; public JavaClassAttribute(string name) { Name = name; } }
+
+	// A Java box (java.lang.Integer, Boolean…): its C# value, for conversions.
+	internal interface IJavaBoxed { object Boxed { get; } }
 
 	internal static class JavaRegistry
 	{
@@ -35,7 +38,8 @@ namespace UnityEngine
 		{
 			if (v == null || t.IsInstanceOfType(v)) return v;
 			if (v is AndroidJavaObject j && j.m_Target != null && t.IsInstanceOfType(j.m_Target)) return j.m_Target;
-			if (t == typeof(AndroidJavaObject) || t == typeof(object)) return v;
+			if (t == typeof(AndroidJavaObject)) return AndroidJavaObject.Wrap(v);
+			if (v is IJavaBoxed b) v = b.Boxed;
 			try { return Convert.ChangeType(v, Nullable.GetUnderlyingType(t) ?? t, System.Globalization.CultureInfo.InvariantCulture); } catch { return v; }
 		}
 		internal static MethodBase Pick(IEnumerable<MethodBase> ms, object[] args)
@@ -58,7 +62,20 @@ namespace UnityEngine
 			args = Args(args);
 			var m = Pick(type.GetMethods(flags).Where(x => x.Name.Equals(name, StringComparison.OrdinalIgnoreCase)), args);
 			found = m != null;
-			if (m == null) return null;
+			if (m == null) { Missing(type, name); return null; }
+			try { return m.Invoke(target, Fitted(m, args)); }
+			catch (TargetInvocationException e) { throw new AndroidJavaException(e.InnerException?.Message ?? e.Message, e.InnerException); }
+		}
+		internal static object Construct(Type type, object[] args)
+		{
+			args = Args(args);
+			var c = Pick(type.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance), args);
+			if (c == null) return Activator.CreateInstance(type, true);
+			try { return ((ConstructorInfo)c).Invoke(Fitted(c, args)); }
+			catch (TargetInvocationException e) { throw new AndroidJavaException(e.InnerException?.Message ?? e.Message, e.InnerException); }
+		}
+		static object[] Fitted(MethodBase m, object[] args)
+		{
 			var ps = m.GetParameters();
 			var call = new object[ps.Length];
 			for (int i = 0; i < ps.Length; i++)
@@ -71,16 +88,18 @@ namespace UnityEngine
 				}
 				else call[i] = i < args.Length ? Fit(args[i], ps[i].ParameterType) : ps[i].DefaultValue;
 			}
-			try { return m.Invoke(target, call); }
-			catch (TargetInvocationException e) { throw new AndroidJavaException(e.InnerException?.Message ?? e.Message, e.InnerException); }
+			return call;
 		}
 		internal static object Get(Type type, object target, string name, out bool found)
 		{
 			var flags = Any | (target == null ? BindingFlags.Static : BindingFlags.Instance);
 			var f = type.GetField(name, flags); if (f != null) { found = true; return f.GetValue(target); }
 			var p = type.GetProperty(name, flags); if (p != null) { found = true; return p.GetValue(target); }
-			found = false; return null;
+			found = false; Missing(type, name); return null;
 		}
+		static readonly HashSet<string> s_Missing = new HashSet<string>();
+		// A member the code calls that the stand-in lacks: said once, then the call answers a default as before.
+		static void Missing(Type type, string name) { if (s_Missing.Add(type.FullName + "." + name)) Debug.LogWarning("[Java] no stand-in member " + type.Name + "." + name); }
 		internal static void Set(Type type, object target, string name, object value)
 		{
 			var flags = Any | (target == null ? BindingFlags.Static : BindingFlags.Instance);
@@ -90,8 +109,11 @@ namespace UnityEngine
 		internal static T Result<T>(object v)
 		{
 			if (v is T t) return t;
-			if (v == null) return typeof(T) == typeof(AndroidJavaObject) ? default : default;
+			if (v == null) return default;
 			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)AndroidJavaObject.Wrap(v);
+			if (typeof(T) == typeof(AndroidJavaObject[]) && v is Array arr) return (T)(object)arr.Cast<object>().Select(AndroidJavaObject.Wrap).ToArray();
+			if (v is IJavaBoxed b) v = b.Boxed;
+			if (typeof(T) == typeof(string)) return (T)(object)Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
 			try { return (T)Convert.ChangeType(v, typeof(T), System.Globalization.CultureInfo.InvariantCulture); } catch { return default; }
 		}
 	}
@@ -110,9 +132,7 @@ namespace UnityEngine
 			m_ClassName = className;
 			m_Type = JavaRegistry.Find(className);
 			if (m_Type == null) return;
-			var a = (args ?? new object[0]).Select(x => x is AndroidJavaObject j && !(x is AndroidJavaProxy) && j.m_Target != null ? j.m_Target : x).ToArray();
-			var ctor = JavaRegistry.Pick(m_Type.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance), a);
-			m_Target = ctor != null ? ((ConstructorInfo)ctor).Invoke(a.Length == ctor.GetParameters().Length ? a : ctor.GetParameters().Select((p, i) => i < a.Length ? a[i] : p.DefaultValue).ToArray()) : Activator.CreateInstance(m_Type, true);
+			m_Target = JavaRegistry.Construct(m_Type, args);
 		}
 		internal static AndroidJavaObject Wrap(object target)
 		{
@@ -123,21 +143,24 @@ namespace UnityEngine
 			return new AndroidJavaObject { m_Target = target, m_Type = t, m_ClassName = attr?.Name ?? t.FullName };
 		}
 
+		static readonly HashSet<string> s_Unknown = new HashSet<string>();
+		// False (and said once) when no stand-in answers for this Java class.
+		bool Known() { if (m_Type == null && s_Unknown.Add(m_ClassName ?? "")) Debug.LogWarning("[Java] no stand-in class " + m_ClassName); return m_Type != null; }
 		internal object InvokeInstance(string methodName, object[] args, out bool found)
 		{
 			found = false;
-			if (m_Type == null) return null;
+			if (!Known()) return null;
 			return JavaRegistry.Invoke(m_Type, m_Target, methodName, args, out found);
 		}
 
 		public void Call(string methodName, params object[] args) => InvokeInstance(methodName, args, out _);
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) => JavaRegistry.Result<ReturnType>(InvokeInstance(methodName, args, out _));
-		public void CallStatic(string methodName, params object[] args) { if (m_Type != null) JavaRegistry.Invoke(m_Type, null, methodName, args, out _); }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => m_Type == null ? default : JavaRegistry.Result<ReturnType>(JavaRegistry.Invoke(m_Type, null, methodName, args, out _));
-		public FieldType Get<FieldType>(string fieldName) => m_Type == null || m_Target == null ? default : JavaRegistry.Result<FieldType>(JavaRegistry.Get(m_Type, m_Target, fieldName, out _));
-		public void Set<FieldType>(string fieldName, FieldType val) { if (m_Type != null && m_Target != null) JavaRegistry.Set(m_Type, m_Target, fieldName, val); }
-		public FieldType GetStatic<FieldType>(string fieldName) => m_Type == null ? default : JavaRegistry.Result<FieldType>(JavaRegistry.Get(m_Type, null, fieldName, out _));
-		public void SetStatic<FieldType>(string fieldName, FieldType val) { if (m_Type != null) JavaRegistry.Set(m_Type, null, fieldName, val); }
+		public void CallStatic(string methodName, params object[] args) { if (Known()) JavaRegistry.Invoke(m_Type, null, methodName, args, out _); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => !Known() ? default : JavaRegistry.Result<ReturnType>(JavaRegistry.Invoke(m_Type, null, methodName, args, out _));
+		public FieldType Get<FieldType>(string fieldName) => !Known() || m_Target == null ? default : JavaRegistry.Result<FieldType>(JavaRegistry.Get(m_Type, m_Target, fieldName, out _));
+		public void Set<FieldType>(string fieldName, FieldType val) { if (Known() && m_Target != null) JavaRegistry.Set(m_Type, m_Target, fieldName, val); }
+		public FieldType GetStatic<FieldType>(string fieldName) => !Known() ? default : JavaRegistry.Result<FieldType>(JavaRegistry.Get(m_Type, null, fieldName, out _));
+		public void SetStatic<FieldType>(string fieldName, FieldType val) { if (Known()) JavaRegistry.Set(m_Type, null, fieldName, val); }
 		public IntPtr GetRawObject() => IntPtr.Zero;
 		public IntPtr GetRawClass() => IntPtr.Zero;
 		public void Dispose() { }
@@ -158,7 +181,7 @@ namespace UnityEngine
 		public virtual AndroidJavaObject Invoke(string methodName, object[] args)
 		{
 			args ??= new object[0];
-			var ms = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == methodName && m.DeclaringType != typeof(AndroidJavaProxy) && m.DeclaringType != typeof(object));
+			var ms = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == methodName && m.DeclaringType != typeof(AndroidJavaProxy) && m.DeclaringType != typeof(object));
 			var m = JavaRegistry.Pick(ms, args);
 			if (m == null)
 			{
@@ -178,11 +201,11 @@ namespace UnityEngine
 				{
 					if (pt == typeof(AndroidJavaObject)) a = AndroidJavaObject.Wrap(a);
 					else if (a is AndroidJavaObject j && j.m_Target != null && pt.IsInstanceOfType(j.m_Target)) a = j.m_Target;
-					else try { a = Convert.ChangeType(a, pt, System.Globalization.CultureInfo.InvariantCulture); } catch { }
+					else try { if (a is IJavaBoxed b) a = b.Boxed; a = Convert.ChangeType(a, pt, System.Globalization.CultureInfo.InvariantCulture); } catch { }
 				}
 				call[i] = a ?? (pt.IsValueType ? Activator.CreateInstance(pt) : null);
 			}
-			return AndroidJavaObject.Wrap(m.Invoke(this, call));
+			return AndroidJavaObject.Wrap(m.Invoke(m.IsStatic ? null : this, call));
 		}
 		public virtual AndroidJavaObject Invoke(string methodName, AndroidJavaObject[] javaArgs) => Invoke(methodName, javaArgs?.Cast<object>().ToArray());
 		public virtual bool equals(AndroidJavaObject obj) => ReferenceEquals(obj, this);

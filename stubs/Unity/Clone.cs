@@ -15,7 +15,7 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos = null, Quaternion? rot = null)
 		{
-			if (ReferenceEquals(original, null) || original.m_Destroyed) { Debug.LogError("The Object you want to instantiate is null."); return null; }
+			if (ReferenceEquals(original, null) || original.m_Destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
 			var srcGo = original as GameObject ?? (original as Component)?.gameObject;
 			if (srcGo == null)
 			{

@@ -191,31 +191,59 @@ namespace UnityEngine
 		public bool loop => false;
 	}
 	public class RuntimeAnimatorController : Object { }
+	// What the controller's clips and state behaviours do, given as data: when `when` happens — a parameter set to a value
+	// ("cover_scene=false"), a trigger ("close"), a state played ("state:Idle"), or "" = the animator starts (object activated) —
+	// then after `after` seconds of game time the animation event `send` goes to the object's scripts (SendMessage)
+	// and the StateMachineBehaviour type named `exit` gets OnStateExit.
+	[Serializable]
+	public class AnimatorEventRule { public string when = ""; public float after; public string send; public string exit; }
 	public sealed class Animator : Behaviour
 	{
 		readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
 		int m_State;
+		[SerializeField] internal List<AnimatorEventRule> events = new List<AnimatorEventRule>();
+		internal void Started() => Fire(r => string.IsNullOrEmpty(r.when));
+		void Fire(int id, string value) => Fire(r =>
+		{
+			if (string.IsNullOrEmpty(r.when)) return false;
+			bool state = r.when.StartsWith("state:");
+			int eq = r.when.IndexOf('=');
+			var name = state ? r.when.Substring(6) : eq < 0 ? r.when : r.when.Substring(0, eq);
+			return StringToHash(name.Trim()) == id && (state ? value == "state" : eq < 0 ? value == null : string.Equals(r.when.Substring(eq + 1).Trim(), value, StringComparison.OrdinalIgnoreCase));
+		});
+		void Fire(Func<AnimatorEventRule, bool> match)
+		{
+			foreach (var r in events.ToArray())
+				if (r != null && match(r))
+					StandIn.Player.AfterGame(r.after / Math.Max(speed, 1e-3f), () =>
+					{
+						if (this == null || !isActiveAndEnabled) return;
+						if (!string.IsNullOrEmpty(r.send)) gameObject.SendMessage(r.send, null, SendMessageOptions.DontRequireReceiver);
+						var t = string.IsNullOrEmpty(r.exit) ? null : StandIn.Player.FindType(r.exit);
+						if (t != null && this != null) ((StateMachineBehaviour)ScriptableObject.CreateInstance(t)).OnStateExit(this, GetCurrentAnimatorStateInfo(0), 0);
+					});
+		}
 		public float speed { get; set; } = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public bool applyRootMotion { get; set; }
 		public static int StringToHash(string name) { unchecked { int h = (int)2166136261; foreach (var c in name ?? "") h = (h ^ c) * 16777619; return h; } }
 		public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
-		public void SetBool(int id, bool value) => m_Params[id] = value;
+		public void SetBool(int id, bool value) { m_Params[id] = value; Fire(id, value ? "true" : "false"); }
 		public bool GetBool(string name) => GetBool(StringToHash(name));
 		public bool GetBool(int id) => m_Params.TryGetValue(id, out var v) && v is bool b && b;
 		public void SetFloat(string name, float value) => m_Params[StringToHash(name)] = value;
 		public void SetFloat(int id, float value) => m_Params[id] = value;
 		public float GetFloat(string name) => m_Params.TryGetValue(StringToHash(name), out var v) && v is float f ? f : 0f;
-		public void SetInteger(string name, int value) => m_Params[StringToHash(name)] = value;
-		public void SetInteger(int id, int value) => m_Params[id] = value;
+		public void SetInteger(string name, int value) => SetInteger(StringToHash(name), value);
+		public void SetInteger(int id, int value) { m_Params[id] = value; Fire(id, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 		public int GetInteger(string name) => m_Params.TryGetValue(StringToHash(name), out var v) && v is int i ? i : 0;
 		public void SetTrigger(string name) => SetTrigger(StringToHash(name));
-		public void SetTrigger(int id) => m_Params[id] = true;
+		public void SetTrigger(int id) { m_Params[id] = true; Fire(id, null); }
 		public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
 		public void ResetTrigger(int id) => m_Params.Remove(id);
 		public bool IsInTransition(int layerIndex) => false;
-		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => m_State = StringToHash(stateName);
-		public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) => m_State = stateNameHash;
+		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => Play(StringToHash(stateName), layer, normalizedTime);
+		public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { m_State = stateNameHash; Fire(stateNameHash, "state"); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration) => Play(stateName);
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { m_Name = m_State, m_NormalizedTime = 1f, m_Length = 1f };
 		public void Rebind() { m_Params.Clear(); }

@@ -16,18 +16,28 @@ namespace UnityEngine
 	public static class Debug
 	{
 		internal static Action<string, LogType> Sink = (s, t) => Console.WriteLine(s);
+		static readonly Dictionary<string, int> s_Seen = new Dictionary<string, int>();
 		static void Write(LogType type, object message)
 		{
-			var s = message == null ? "Null" : message is string str ? str : message is Exception ex ? ExceptionText(ex) : Convert.ToString(message, CultureInfo.InvariantCulture);
+			// an error repeated (every frame) is printed three times, then hidden; the key is cheap, the stack trace is not
+			int n = 0;
+			if (type == LogType.Exception || type == LogType.Error)
+			{
+				var key = message is Exception e ? e.GetType() + e.Message + e.TargetSite + e.InnerException?.Message + e.InnerException?.TargetSite : type + ": " + message;
+				s_Seen.TryGetValue(key, out n); s_Seen[key] = ++n;
+			}
+			var s = message == null ? "Null" : message is string str ? str : n > 3 ? message.ToString() : message is Exception ex ? ExceptionText(ex) : Convert.ToString(message, CultureInfo.InvariantCulture);
 			var line = type == LogType.Log || type == LogType.Exception ? s : type + ": " + s;
-			Sink?.Invoke(line, type);
+			if (n == 3) line += "\n  (this repeats; further identical messages are hidden)";
+			if (n <= 3) Sink?.Invoke(line, type);
 			Application.RaiseLog(s, "", type);
 		}
 		// Unity's console form: "NullReferenceException: message" and the top of the stack.
 		static string ExceptionText(Exception e)
 		{
-			var st = (e.StackTrace ?? "").Split('\n').Select(l => l.TrimEnd()).Where(l => l.Length > 0 && !l.Contains(" System.Reflection.") && !l.Contains(" UnityEngine.StandIn.")).Take(8);
-			return e.GetType().Name + ": " + e.Message + string.Concat(st.Select(l => "\n  " + l.Trim()));
+			var st = (e.StackTrace ?? "").Split('\n').Select(l => l.TrimEnd()).Where(l => l.Length > 0 && !l.Contains(" System.Reflection.") && !l.Contains(" UnityEngine.StandIn.") && !l.Contains(" InvokeStub_")).Take(8);
+			var text = e.GetType().Name + ": " + e.Message + string.Concat(st.Select(l => "\n  " + l.Trim()));
+			return e.InnerException == null || e is AggregateException ? text : text + "\n  ---> " + ExceptionText(e.InnerException).Replace("\n", "\n  ");
 		}
 		public static bool isDebugBuild => true;
 		public static void Log(object message) => Write(LogType.Log, message);

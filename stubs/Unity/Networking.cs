@@ -14,6 +14,8 @@ namespace UnityEngine.Networking
 		{
 			try
 			{
+				if (Uri.TryCreate(url, UriKind.Absolute, out var u) && u.IsFile) // as Unity's UnityWebRequest/WWW, file:// reads the file
+					return System.IO.File.Exists(u.LocalPath) ? (200, await System.IO.File.ReadAllBytesAsync(u.LocalPath).ConfigureAwait(false), null) : (404, null, "HTTP/1.1 404 Not Found");
 				using var req = new HttpRequestMessage(new HttpMethod(method), url);
 				if (body != null) { req.Content = new ByteArrayContent(body); if (contentType != null) req.Content.Headers.TryAddWithoutValidation("Content-Type", contentType); }
 				if (headers != null) foreach (var h in headers) if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value)) req.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);

@@ -83,12 +83,16 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			var list = new List<Object>();
-			foreach (var go in GameObject.s_All.ToArray())
+			var all = GameObject.s_All;
+			for (int i = 0; i < all.Count; i++)
 			{
-				if (go.m_Destroyed || !go.activeInHierarchy || !go.InScene) continue;
-				if (type.IsInstanceOfType(go)) { list.Add(go); continue; }
-				foreach (var c in go.m_Components)
+				var go = all[i];
+				if (go.m_Destroyed) continue;
+				int before = list.Count;
+				if (type.IsInstanceOfType(go)) list.Add(go);
+				else foreach (var c in go.m_Components)
 					if (!c.m_Destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) list.Add(c);
+				if (list.Count > before && (!go.activeInHierarchy || !go.InScene)) list.RemoveRange(before, list.Count - before);
 			}
 			return list.ToArray();
 		}
@@ -285,18 +289,21 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
+			bool any = false;
 			foreach (var c in m_Components.ToArray())
 			{
-				if (!(c is MonoBehaviour)) continue;
+				if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
 				for (var t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				{
-					var m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+					var m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length <= 1);
 					if (m == null) continue;
-					var ps = m.GetParameters();
-					m.Invoke(c, ps.Length == 0 ? null : new[] { value });
+					any = true;
+					try { m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }); }
+					catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, c); }
 					break;
 				}
 			}
+			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

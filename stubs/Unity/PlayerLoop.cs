@@ -26,7 +26,7 @@ namespace UnityEngine.StandIn
 		static readonly List<MonoBehaviour> s_Live = new List<MonoBehaviour>();   // awoken behaviours, in wake order
 		static readonly List<Coroutine> s_Routines = new List<Coroutine>();
 		static readonly List<(Object obj, float time)> s_Doomed = new List<(Object, float)>();
-		static readonly List<(float time, Action act)> s_Timers = new List<(float, Action)>();
+		static readonly List<(float time, bool scaled, Action act)> s_Timers = new List<(float, bool, Action)>();
 		static readonly Dictionary<(Type, string), MethodInfo> s_Messages = new Dictionary<(Type, string), MethodInfo>();
 		static bool s_Booted, s_QuitDone;
 
@@ -38,9 +38,13 @@ namespace UnityEngine.StandIn
 		public static int FrameSleepMs { get; set; }
 		internal static event Action OnFrame;
 		// Runs act after `seconds` of unscaled time (for stand-ins that answer "a moment later", e.g. an ad that plays).
-		internal static void After(float seconds, Action act) => s_Timers.Add((Time.s_UnscaledTime + seconds, act));
+		internal static void After(float seconds, Action act) => s_Timers.Add((Time.s_UnscaledTime + seconds, false, act));
+		// The same in game time (scaled; for animation events).
+		internal static void AfterGame(float seconds, Action act) => s_Timers.Add((Time.s_Time + seconds, true, act));
 
+#pragma warning disable CA2255 // the runtime's hooks are in place before any object exists
 		[ModuleInitializer]
+#pragma warning restore CA2255
 		internal static void Install()
 		{
 			GameObject.ActiveChanged = (go, active) => { if (!Live(go)) return; if (active) Activate(go); else Deactivate(go); };
@@ -62,8 +66,9 @@ namespace UnityEngine.StandIn
 		{
 			var env = Environment.GetEnvironmentVariable("GAME_ROOT");
 			if (!string.IsNullOrEmpty(env)) return Path.GetFullPath(env);
-			for (var d = Directory.GetCurrentDirectory(); !string.IsNullOrEmpty(d); d = Path.GetDirectoryName(d))
-				if (File.Exists(Path.Combine(d, "Assets", "Scenes.json"))) return d;
+			foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+				for (var d = Path.GetFullPath(start); !string.IsNullOrEmpty(d); d = Path.GetDirectoryName(d))
+					if (File.Exists(Path.Combine(d, "Assets", "Scenes.json"))) return d;
 			return Directory.GetCurrentDirectory();
 		}
 
@@ -188,7 +193,7 @@ namespace UnityEngine.StandIn
 		static void Activate(GameObject go)
 		{
 			if (go.m_Destroyed || !go.activeInHierarchy) return;
-			foreach (var c in go.m_Components.ToArray()) if (c is MonoBehaviour mb) Wake(mb);
+			foreach (var c in go.m_Components.ToArray()) if (c is MonoBehaviour mb) Wake(mb); else if (c is Animator an && an.enabled) an.Started();
 			foreach (var ch in go.transform.m_Children.ToArray()) if (ch.gameObject.m_ActiveSelf) Activate(ch.gameObject);
 		}
 		// The object's hierarchy went inactive: OnDisable, and its coroutines stop.
@@ -249,7 +254,7 @@ namespace UnityEngine.StandIn
 		}
 		static void RunTimers()
 		{
-			foreach (var t in s_Timers.Where(t => t.time <= Time.s_UnscaledTime + 1e-3f).ToList()) { s_Timers.Remove(t); Guard(t.act); }
+			foreach (var t in s_Timers.Where(t => t.time <= (t.scaled ? Time.s_Time : Time.s_UnscaledTime) + 1e-3f).ToList()) { s_Timers.Remove(t); Guard(t.act); }
 		}
 		static void RunDestroys()
 		{
@@ -337,7 +342,7 @@ namespace UnityEngine.StandIn
 			{
 				switch (cmd)
 				{
-					case "screen": return Describe();
+					case "screen": return Describe(tok.Count > 1 && tok[1] == "all");
 					case "wait": Wait(tok.Count > 1 ? float.Parse(tok[1], CultureInfo.InvariantCulture) : 1f); return "";
 					case "quit": Quit(); return "";
 					case "tap": r = Tap(rest); break;
@@ -348,7 +353,7 @@ namespace UnityEngine.StandIn
 					case "resume": Pause(false); r = "resumed"; break;
 					case "console": r = DevConsole.Console.ExecuteCommand(rest) ? "" : "console: command failed: " + rest; break;
 					case "frames": Frames(tok.Count > 1 ? int.Parse(tok[1]) : 1); return "";
-					case "help": return "commands: screen | tap NAME [X Y] | tap Type.Method [args] | drag FROM TO | type NAME TEXT | key KEYCODE | wait SECONDS | pause | resume | console COMMAND [args] | frames N | quit";
+					case "help": return "commands: screen [all] | tap NAME [X Y] | tap Type.Method [args] | drag FROM TO | type NAME TEXT | key KEYCODE | wait SECONDS | pause | resume | console COMMAND [args] | frames N | quit";
 					default: return "unknown command: " + tok[0] + " (help lists them)";
 				}
 			}
@@ -374,7 +379,7 @@ namespace UnityEngine.StandIn
 		public static GameObject FindObject(string spec, Func<GameObject, bool> prefer = null)
 		{
 			if (string.IsNullOrEmpty(spec)) return null;
-			int nth = 0; var hm = Regex.Match(spec, "^(.*)#(\\d+)$");
+			int nth = 0; var hm = Regex.Match(spec, "^(.*?)\\s*#(\\d+)$");
 			if (hm.Success) { spec = hm.Groups[1].Value; nth = int.Parse(hm.Groups[2].Value); }
 			var live = GameObject.s_All.Where(g => !g.m_Destroyed && g.activeInHierarchy && Live(g)).ToList();
 			foreach (var cmp in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
@@ -383,13 +388,21 @@ namespace UnityEngine.StandIn
 				if (hits.Count == 0 && spec.Contains('/'))
 					hits = live.Where(g => { var p = PathOf(g); return string.Equals(p, spec, cmp) || p.EndsWith("/" + spec, cmp) || string.Equals(Regex.Replace(p, "\\(Clone\\)", ""), spec, cmp); }).ToList();
 				if (hits.Count == 0) continue;
-				if (nth > 0) return nth <= hits.Count ? hits[nth - 1] : null;
-				var ranked = prefer == null ? hits : hits.Where(prefer).DefaultIfEmpty(null).Where(g => g != null).ToList();
+				if (nth > 0) { var order = ScreenOrder(); hits = hits.OrderBy(g => order.TryGetValue(g, out var i) ? i : int.MaxValue).ToList(); return nth <= hits.Count ? hits[nth - 1] : null; }
+				var ranked = prefer == null ? hits : hits.Where(prefer).ToList();
 				return (ranked.Count > 0 ? ranked : hits).OrderBy(g => g.GetInstanceID()).First(); // ids count down: newest first
 			}
 			return null;
 		}
 
+		// Objects in the order `screen` lists them.
+		static Dictionary<GameObject, int> ScreenOrder()
+		{
+			var d = new Dictionary<GameObject, int>();
+			void Walk(GameObject g) { d[g] = d.Count; foreach (var ch in g.transform.m_Children) Walk(ch.gameObject); }
+			foreach (var s in LoadedScenes()) foreach (var r in s.GetRootGameObjects()) Walk(r);
+			return d;
+		}
 		static GameObject Handler<T>(GameObject go) where T : class
 		{
 			for (var t = go.transform; t != null; t = t.parent)
@@ -475,7 +488,8 @@ namespace UnityEngine.StandIn
 					if (c is Button btn)
 					{
 						if (!btn.IsInteractable()) { did.Add("button not interactable"); continue; }
-						Guard(btn.onClick.Invoke); did.Add("button " + clickGo.name);
+						Guard(btn.onClick.Invoke);
+						did.Add("button " + clickGo.name + (Listeners(btn) ? "" : " (it has no listener: the handler is wired in the inspector; use tap Type.Method)"));
 					}
 					else if (c is Toggle tg)
 					{
@@ -560,6 +574,8 @@ namespace UnityEngine.StandIn
 			return "";
 		}
 
+		static readonly Dictionary<string, System.Type> s_Types = new Dictionary<string, System.Type>();
+		internal static System.Type FindType(string name) => s_Types.TryGetValue(name, out var t) ? t : s_Types[name] = AllTypes().FirstOrDefault(x => x.Name == name || x.FullName == name);
 		static IEnumerable<System.Type> AllTypes()
 		{
 			try { Assembly.Load("Game"); } catch { }
@@ -622,32 +638,36 @@ namespace UnityEngine.StandIn
 
 		// ---------- screen ----------
 		// The active objects of the loaded scenes as a tree: an object is shown when it (or something under it) has text,
-		// a button/toggle/slider/input, or a component of the game's own code.
-		public static string Describe()
+		// a button/toggle/slider/input, or — if it is UI, or in the world with a collider, renderer or Spine — a component
+		// of the game's own code (all: any object with one).
+		static bool s_All;
+		public static string Describe(bool all = false)
 		{
+			s_All = all;
 			var sb = new StringBuilder();
 			foreach (var s in LoadedScenes())
 			{
 				var roots = s.GetRootGameObjects().Where(g => g.activeSelf).ToList();
 				if (roots.Count == 0) continue;
 				var body = new StringBuilder();
-				foreach (var r in roots) Node(r, 1, body, false);
+				foreach (var r in roots) Node(r, 1, body);
 				if (body.Length == 0 && s.m_Handle == -1) continue;
 				sb.Append("[").Append(s.m_Handle == -1 ? "DontDestroyOnLoad" : s.name + " (" + s.buildIndex + ")").Append(s == SceneManager.GetActiveScene() ? ", active" : "").AppendLine("]");
 				sb.Append(body);
 			}
 			return sb.Length == 0 ? "(nothing active)" : sb.ToString().TrimEnd();
 		}
-		static void Node(GameObject go, int depth, StringBuilder sb, bool force)
+		static void Node(GameObject go, int depth, StringBuilder sb)
 		{
 			if (!go.activeInHierarchy) return;
 			var info = Info(go);
 			var sub = new StringBuilder();
-			foreach (var ch in go.transform.m_Children.ToArray()) Node(ch.gameObject, depth + 1, sub, false);
-			if (!force && info.Length == 0 && sub.Length == 0) return;
+			foreach (var ch in go.transform.m_Children.ToArray()) Node(ch.gameObject, depth + 1, sub);
+			if (info.Length == 0 && sub.Length == 0) return;
 			sb.Append(' ', depth * 2 - 2).Append(go.name).Append(info).AppendLine();
 			sb.Append(sub);
 		}
+		static bool Listeners(Button b) => b.onClick.ListenerCount + b.onClick.GetPersistentEventCount() > 0;
 		static string Clean(string t) => s_Tags.Replace(t ?? "", "").Replace("\r", "").Replace("\n", " / ").Trim();
 		static string Info(GameObject go)
 		{
@@ -659,16 +679,18 @@ namespace UnityEngine.StandIn
 				{
 					case Text t when Clean(t.text).Length > 0: sb.Append(" \"").Append(Clean(t.text)).Append('"'); break;
 					case TMP_Text t when Clean(t.text).Length > 0: sb.Append(" \"").Append(Clean(t.text)).Append('"'); break;
-					case Button btn: sb.Append(btn.IsInteractable() ? " [button]" : " [button, not interactable]"); break;
+					case Button btn: sb.Append(" [button").Append(btn.IsInteractable() ? "" : ", not interactable").Append(Listeners(btn) || go.GetComponent<IPointerClickHandler>() != null ? "]" : ", no listener]"); break;
 					case Toggle tg: sb.Append(" [toggle ").Append(tg.isOn ? "on" : "off").Append(tg.IsInteractable() ? "" : ", not interactable").Append(']'); break;
 					case Slider sl: sb.Append(" [slider ").Append(sl.value.ToString("0.##", CultureInfo.InvariantCulture)).Append(" of ").Append(sl.minValue.ToString("0.##", CultureInfo.InvariantCulture)).Append("..").Append(sl.maxValue.ToString("0.##", CultureInfo.InvariantCulture)).Append(']'); break;
 					case InputField f: sb.Append(" [input \"").Append(f.text).Append("\"]"); break;
 					case Image im when im.fillAmount < 0.999f: sb.Append(" [fill ").Append(im.fillAmount.ToString("0.##", CultureInfo.InvariantCulture)).Append(']'); break;
-					case CanvasGroup cg when cg.alpha < 0.01f: sb.Append(" [alpha 0]"); break;
+					case CanvasGroup cg when cg.alpha < 0.01f: sb.Append(" [hidden: alpha 0]"); break;
 				}
 			}
 			var own = go.GetComponents<MonoBehaviour>().Where(m => m.GetType().Assembly != typeof(Player).Assembly && m.enabled).Select(m => m.GetType().Name).Distinct().ToList();
-			if (own.Count > 0) sb.Append(" <").Append(string.Join(", ", own)).Append('>');
+			bool seen = s_All || sb.Length > 0 || go.transform is RectTransform || go.GetComponents<Component>().Any(c => c is Collider2D || c is Renderer || c.GetType().Name.StartsWith("Skeleton"));
+			if (own.Count > 0 && seen) sb.Append(" <").Append(string.Join(", ", own)).Append('>');
+			if (own.Count > 0 && seen && go.tag != "Untagged" && go.tag != "MainCamera") sb.Append(" #").Append(go.tag);
 			return sb.ToString();
 		}
 	}
