@@ -53,7 +53,10 @@ public class BattleUnitDragHandler : MonoBehaviour, IBeginDragHandler, IDragHand
             transform.SetParent(originalParent);
         }
 
-        card.SpawnAtPosition(spawnedUnit.lastPosition);
+        // After a swap or a merge the drop has already placed the slots' units and this card is gone.
+        if (GameService.BattleSlotScratchVault.slots[card.cardSlotId].unitId == card.id) {
+            card.SpawnAtPosition(spawnedUnit.lastPosition);
+        }
         
         card.OnEndDrag();
         transform.localPosition = originalPosition;

@@ -9,10 +9,7 @@ public class BattlesSnapshot
     public bool hasAnyBattleLost;
 	public int unitsBeatenCounter;
 	public int bossBeatenCounter;
-	/// <summary>
-	/// A get-only property, so only the constructor can assign it.
-	/// </summary>
-	public int bossAttempts { get; } 
+	public int bossAttempts;
 
     public BattlesSnapshot(bool hasAnyBattleLost, int unitsBeatenCounter, int bossBeatenCounter, int bossAttempts)
 	{

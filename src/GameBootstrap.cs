@@ -17,6 +17,8 @@ public class GameBootstrap : VelravexBehaviour {
     public GameObject sceneCoverPrefab;
     public GameObject gameSceneManagerPrefab;
     public GameObject audioManagerPrefab;
+    public EncourageConfig encourageConfig;
+    public string wxAppId, wxAppName, wxAppGroup;
     
 
     void Awake() {
@@ -43,6 +45,8 @@ public class GameBootstrap : VelravexBehaviour {
         var config = new TelnozaGameConfig.Builder();
         config.SetDebug(GameConfig.isDevBuild);
         config.SetDelayInit(true);
+        config.SetEncourageConfig(encourageConfig);
+        config.SetAccountConfig(new AccountConfig(wxAppId, wxAppName, wxAppGroup));
         TelnozaGameSDK.Init(config.Build());
     }
 
@@ -183,6 +187,7 @@ public class GameBootstrap : VelravexBehaviour {
 	    GameService.SaveGameController.isLoaded = false;
 	    GameService.SceneManager.isSceneLoaded  = false;
 	    var lastLand = GameService.SaveGameController.GetActiveLand();
+	    if (forceShowIntro || lastLand == Land.NONE) InstantiateFromBundle(canvasContainer, "Intro");
 	    if (lastLand == Land.NONE) lastLand = Land.LAND_TUTORIAL;
 	    CreateLandLogic(lastLand);
 	    yield return null;
@@ -240,7 +245,12 @@ public class GameBootstrap : VelravexBehaviour {
 		if (GameService.GameState.isGameStarted) {
 			if (pause) {
 				pauseTime = DateTime.Now;
+				GameService.NotificationsManager.RegisterNotification(Notification.CreateMaxOfflineTimeNotification(pauseTime.Value.AddSeconds(GameService.GameConfig.maxOfflineTime)));
+				if (GameService.DpsBonusController.IsTimedBonusActive())
+					GameService.NotificationsManager.RegisterNotification(Notification.CreateAdTimerNotification(pauseTime.Value.AddSeconds(GameService.DpsBonusController.GetTimedBonusSecondsRemaining())));
+				for (int i = 0; i < 3; i++) GameService.NotificationsManager.RegisterNotification(Notification.CreateReminderNotification(pauseTime, i));
 			} else if (pauseTime != null) {
+				GameService.NotificationsManager.CancelAllNotifications();
 				var elapsedTimeSeconds = (DateTime.Now - pauseTime.Value).TotalSeconds;
 				if (elapsedTimeSeconds >= GameService.GameConfig.minOfflineProductionTime &&
 				    !GameService.AdsManager.IsShowingAd) {

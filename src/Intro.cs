@@ -36,10 +36,12 @@ public class Intro : MonoBehaviour
         }
 
         GameService.AudioManager.StopMusic();
+        GameService.SceneManager.sceneCover.onUncovered += OnSceneCoverUncovered;
     }
 
     private void OnSceneCoverUncovered()
     {
+        GameService.SceneManager.sceneCover.onUncovered -= OnSceneCoverUncovered;
         canAnimate = true;
         StartCoroutine(AnimateNextImage());
     }
@@ -66,6 +68,7 @@ public class Intro : MonoBehaviour
     {
         
         gamePanel.interactable = false;
+        Destroy(gameObject);
     }
 
     IEnumerator AnimateNextImage()

@@ -332,9 +332,9 @@ namespace uframework {
 		}
 
 		public void CloseAllPresentDialog(object data = null) {
-			if(CurrentState != null) {
-				DirectState2Null(CurrentState);
-				_CurrentState = null;
+			// each close (as the dialog's own close does) brings the next one back from the stack
+			while(CurrentState != null) {
+				CurrentState.ChangeState(null, data, true);
 			}
 
 			while(dialogStack.Count > 0) {

@@ -16,7 +16,9 @@ namespace AndroidStandIn
 		static long s_StartedAt = -1, s_PlayedMs;
 		static DateTime s_Day = DateTime.Today;
 
-		public static long Now() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		// The wall clock, unless a caller (a test) sets another, in Unix milliseconds.
+		public static Func<long> Clock;
+		public static long Now() => Clock != null ? Clock() : DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 
 		public static void authenticateUser(string name, string idCard, int policyMode, AndroidJavaProxy callback)
 		{
@@ -46,9 +48,10 @@ namespace AndroidStandIn
 		// A new day starts the count again.
 		static void Roll()
 		{
-			if (DateTime.Today == s_Day) return;
-			s_Day = DateTime.Today; s_PlayedMs = 0;
-			if (s_StartedAt >= 0) s_StartedAt = Math.Max(s_StartedAt, new DateTimeOffset(DateTime.Today).ToUnixTimeMilliseconds());
+			var today = DateTimeOffset.FromUnixTimeMilliseconds(Now()).LocalDateTime.Date;
+			if (today == s_Day) return;
+			s_Day = today; s_PlayedMs = 0;
+			if (s_StartedAt >= 0) s_StartedAt = Math.Max(s_StartedAt, new DateTimeOffset(today).ToUnixTimeMilliseconds());
 		}
 	}
 }

@@ -459,6 +459,7 @@ namespace UnityEngine.StandIn
 		public static string TapObject(GameObject go, Vector2? at = null)
 		{
 			var pos = at ?? ScreenPos(go);
+			EventSystem.s_PointerOver = go;
 			var ev = Pointer(go, pos);
 			var did = new List<string>();
 			MouseDown(pos);
@@ -513,6 +514,7 @@ namespace UnityEngine.StandIn
 			if (cm.Success) pb = new Vector2(float.Parse(cm.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(cm.Groups[2].Value, CultureInfo.InvariantCulture));
 			else { b = FindObject(to, g => Handler<IDropHandler>(g) != null); if (b == null) return "no active object '" + to + "'"; pb = ScreenPos(b); }
 			var pa = ScreenPos(a);
+			EventSystem.s_PointerOver = b == null ? null : Handler<IDropHandler>(b) ?? b;
 			var dragGo = Handler<IDragHandler>(a) ?? Handler<IBeginDragHandler>(a);
 			var ev = Pointer(a, pa); ev.pointerDrag = dragGo;
 			var did = new List<string>();
@@ -543,7 +545,7 @@ namespace UnityEngine.StandIn
 			return did.Count == 0 ? "nothing on " + PathOf(a) + " can be dragged" : "dragged " + a.name + ": " + string.Join(", ", did);
 		}
 
-		// type NAME TEXT: the text of an InputField (or any input component with a text property), then its end-edit event.
+		// type NAME TEXT: the text of an InputField (or any input component with a text property), then its end-edit event; or a Slider's value.
 		public static string TypeInto(string name, string text)
 		{
 			var go = FindObject(name, g => g.GetComponents<Component>().Any(c => c.GetType().Name.Contains("InputField")));
@@ -558,6 +560,7 @@ namespace UnityEngine.StandIn
 				end?.GetType().GetMethod("Invoke", new[] { typeof(string) })?.Invoke(end, new object[] { text });
 				return "typed into " + go.name;
 			}
+			var sl = go.GetComponent<Slider>(); if (sl != null && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var sv)) { Guard(() => sl.value = sv); return "set " + go.name + " to " + sl.value.ToString(CultureInfo.InvariantCulture); }
 			var t = go.GetComponent<Text>(); if (t != null) { t.text = text; return "set the text of " + go.name; }
 			var tm = go.GetComponent<TMP_Text>(); if (tm != null) { tm.text = text; return "set the text of " + go.name; }
 			return go.name + " has no input field";

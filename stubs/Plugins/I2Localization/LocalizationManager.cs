@@ -1,5 +1,5 @@
 // Stand-in for I2 Localization (I2.Loc): terms come from a plain JSON term file, Assets/I2/terms.json:
-// {"languages":[{"name":"English","code":"en"},...], "terms":{"TERM":{"English":"text",...}}} (a translation may be keyed by language name or code).
+// {"languages":[{"name":"English","code":"en"},...], "terms":{"TERM":{"English":"text",...}}} (a translation may be keyed by language name or code), or flat {"TERM":"text"}.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -30,6 +30,8 @@ namespace I2.Loc
                 languages.Add(l.Type == JTokenType.String ? ((string)l, "") : ((string)l["name"], (string)l["code"] ?? ""));
             if (root["terms"] is JObject t)
                 foreach (var p in t.Properties()) terms[p.Name] = p.Value as JObject ?? new JObject();
+            else // a flat {"TERM":"text"} file: the text in every language
+                foreach (var p in root.Properties()) if (p.Value.Type == JTokenType.String) terms[p.Name] = new JObject { [languages.Count > 0 ? languages[0].name : "English"] = p.Value };
         }
 
         public static void Reload() { terms = null; current = null; }

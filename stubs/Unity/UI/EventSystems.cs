@@ -30,10 +30,13 @@ namespace UnityEngine.EventSystems
             if (s_Current == null) s_Current = this;
         }
 
-        // Nothing is laid out, so no UI lies under any point: the results stay empty.
+        // Nothing is laid out: the player's last tap or drag target is under the pointer, and counts when it lies on a Canvas.
+        internal static GameObject s_PointerOver;
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
+            var go = s_PointerOver;
+            if (go != null && go.activeInHierarchy && go.GetComponentInParent<Canvas>() != null) raycastResults.Add(new RaycastResult { gameObject = go });
         }
     }
 

@@ -5,6 +5,7 @@
  */
 namespace Telnoza.Game.SDK
 {
+    [System.Serializable]
     public class EncourageConfig
     {
         public string urlId;

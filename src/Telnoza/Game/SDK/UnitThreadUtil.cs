@@ -25,7 +25,7 @@ namespace Telnoza.Game.SDK
             lock (_queued)
             {
                 _queued.Add(new KeyValuePair<float, Action>(time, action));
-                if (ReferenceEquals(_instance, null))
+                if (_instance == null)   // also true once the object is destroyed (a new start of the player loop)
                 {
                     GameObject go = new GameObject("UnitThreadUtil");
                     DontDestroyOnLoad(go);

@@ -468,7 +468,7 @@ namespace Telnoza.Game.SDK
         {
             var retryRequest = new RequestHelper
             {
-                Uri = TSingleton<WithDrawManager>.Instance.apiUrl.GetQandAUrl(),
+                Uri = TSingleton<WithDrawManager>.Instance.apiUrl.GetDeleteUserInfoUrl(),
                 Retries = 5,
                 RetrySecondsDelay = 1,
             };
