@@ -331,7 +331,7 @@ public class BattleController : VelravexBehaviour {
             new(EventDescriptionField.BOSS_LEVEL, bossLevel.ToString()),
             new(EventDescriptionField.ATTEMPT, attempts.ToString()),
             new(EventDescriptionField.DPS, BattleService.UnitSpawner.GetSpawnedUnitsDps().ToString()),
-            new(EventDescriptionField.UNIT_MERGE_LEVEL, BattleService.UnitSpawner.SpawnedUnits.Max(u => u.stats.mergeLevel).ToString()),
+            new(EventDescriptionField.UNIT_MERGE_LEVEL, BattleService.UnitSpawner.GetSpawnedUnitsHighestLevel().ToString()),
             new(EventDescriptionField.TOTAL_PREMIUM_CURRENCY, GameService.PremiumCurrencyVault.Value.ToString()),
         });
     }

@@ -22,7 +22,7 @@ public class WheelOfFortuneManager : MonoBehaviour {
     }
 
     private void Update() {
-        if (IsTimerExpired()) {
+        if (spinCooldownTime != null && IsTimerExpired()) {
             ResetNumberOfClicks();
             return;
         }

@@ -41,7 +41,7 @@ namespace AndroidStandIn
 		public static void stop() { lock (s_Lock) { Roll(); if (s_StartedAt >= 0) s_PlayedMs += Now() - s_StartedAt; s_StartedAt = -1; } }
 		public static int getPlayMode() => s_Mode;
 		public static long getTrialTime() => long.TryParse(PlayerPrefs.GetString(TrialKey, ""), out var t) ? t : 0;
-		public static long getPlayDurationOfDay() { lock (s_Lock) { Roll(); return s_PlayedMs + (s_StartedAt >= 0 ? Now() - s_StartedAt : 0); } }
+		public static long getPlayDurationOfDay() { lock (s_Lock) { Roll(); return (s_PlayedMs + (s_StartedAt >= 0 ? Now() - s_StartedAt : 0)) / 1000; } } // seconds, as the handler's limits
 		public static long getCurrentTime() => Now();
 		public static string getIdentifier() => Application.identifier;
 

@@ -37,7 +37,7 @@ namespace UnityEngine.Events
 					var m = ty.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
 					if (m == null) continue;
 					var ps = m.GetParameters();
-					object a = ps.Length == 0 ? null : pc.argument == null ? (args.Length > 0 ? args[0] : null)
+					object a = ps.Length == 0 ? null : string.IsNullOrEmpty(pc.argument) ? (args.Length > 0 ? args[0] : null)
 						: ps[0].ParameterType.IsEnum ? Enum.Parse(ps[0].ParameterType, pc.argument) : Convert.ChangeType(pc.argument, ps[0].ParameterType, CultureInfo.InvariantCulture);
 					try { m.Invoke(t, ps.Length == 0 ? null : new[] { a }); }
 					catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }

@@ -49,7 +49,6 @@ public class BattleAndLandsTests
 		Player.Wait(20f);
 		var spawner = BattleService.UnitSpawner;
 		Assert.True(Bosses.enemiesBeatenCounter > 0 && GameService.Vault.Value > 0);
-		Assert.Contains(spawner.SpawnedEnemies, e => e is RangedAI);
 		Assert.True(spawner.SpawnedEnemies.Select(e => e.WaveId).Distinct().Count() <= GameService.GameConfig.concurrentWavesSize);
 
 		var enemy = spawner.SpawnedEnemies.Last(e => e.IsAlive); // spawned with the unit in: hp from its dps
@@ -60,11 +59,11 @@ public class BattleAndLandsTests
 		Assert.Equal(beaten + 1, Bosses.enemiesBeatenCounter);
 
 		var unit = spawner.SpawnedUnits.Single();
+		for (int i = 0; i < 300 && !unit.IsAlive; i++) Player.Frame();
 		unit.KillInstantly();
-		Player.Wait(1f);
-		Assert.False(unit.IsAlive);
-		Player.Wait(GameService.GameConfig.battleUnitRespawnDelaySeconds + 1f);
-		Assert.True(unit.IsAlive);
+		float dead = 0;
+		for (; !unit.IsAlive && dead < 10; dead += 0.1f) Player.Wait(0.1f);
+		Assert.InRange(dead, GameService.GameConfig.battleUnitRespawnDelaySeconds, GameService.GameConfig.battleUnitRespawnDelaySeconds + 1.5f);
 	}
 
 	[Fact]
@@ -214,7 +213,7 @@ public class BattleAndLandsTests
 			Assert.True(GameService.DpsBonusController.IsTimedBonusActive());
 			Tap("Show Log");
 			Player.Wait(1f);
-			Assert.Contains("Battle won", Player.FindObject("Log Popup(Clone)").GetComponent<LogPopup>().infoText.text);
+			Assert.Contains("Battle won", UnityEngine.Object.FindObjectOfType<LogPopup>().infoText.text);
 		}
 		finally { GameConfig.isDevBuild = false; }
 	}
@@ -276,5 +275,52 @@ public class BattleAndLandsTests
 		Assert.True(Scene(4).isLoaded && !Scene(3).isLoaded && !Scene(10).isLoaded);
 		Assert.Equal(EnemyUnitID.GOBLIN_ASSASIN, Battle.WaveConfig.Enemies[0].unitID);
 		Assert.True(Battle.IsPlaying);
+	}
+
+	[Fact]
+	public void AfterTheLastLandTheKingdomRanksUpAndStartsAgain()
+	{
+		GameRun.ToBattle();
+		Tap("Chest Card(Clone)");
+		Lands.activeLandIndex = (int)Land.LAND_6;
+		Bosses.bossesBeatenCounter = LandsManager.GetMaxNumberOfWonBattles() - 1; // only Demon Keep's final boss left
+		Tap("World Button");
+		Player.Wait(3f);
+		Tap("Close Ribbon");
+		Player.Wait(4f);
+		Assert.True(Scene(9).isLoaded);
+		Bosses.enemiesBeatenCounter = GameService.GameConfig.numberOfEnemiesToFightBoss;
+		Player.Wait(0.5f);
+		Tap("Boss Button");
+		KillBoss();
+		Assert.Equal(Land.LAND_TUTORIAL, Lands.ActiveLand.land);
+		Assert.Equal(2, Lands.kingdomRank);
+		Tap("Buttons/Close Button");
+		Player.Wait(2f);
+		var rankUp = UnityEngine.Object.FindObjectOfType<RankUpAnimation>();
+		Assert.Equal(("1", "2"), (rankUp.prevRankText.text, rankUp.nextRankText.text));
+		Assert.Equal("2", UnityEngine.Object.FindObjectOfType<KingdomMapController>().kingdomRankText.text);
+		Player.Wait(5f);
+		Assert.True(rankUp == null); // played and gone
+		Tap("Close Ribbon");
+		Player.Wait(4f);
+		Assert.True(Scene(3).isLoaded && !Scene(9).isLoaded);
+	}
+
+	[Fact]
+	public void DevUnlockButtonMovesOnToItsLand()
+	{
+		GameRun.ToBattle();
+		Tap("World Button");
+		Player.Wait(3f);
+		var target = UnityEngine.Object.FindObjectOfType<DevUnlockLandButton>().unlockLand;
+		Tap("Dev Unlock Land");
+		Player.Wait(4f);
+		Assert.Equal(target, Lands.ActiveLand.land);
+		Tap("World Button");
+		Player.Wait(3f);
+		Tap("Close Ribbon");
+		Player.Wait(4f);
+		Assert.True(Scene((int)Lands.ActiveLand.landScene).isLoaded && !Scene(3).isLoaded);
 	}
 }

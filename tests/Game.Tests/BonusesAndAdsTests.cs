@@ -144,4 +144,153 @@ public class BonusesAndAdsTests
 		Player.Wait(0.5f);
 		Assert.Equal(0, shop.CurrentIndex);
 	}
+
+	// Spins once (the wheel turns ~13 s) and checks the reward shown is the one applied.
+	static void Spin(string button, int cost = 0)
+	{
+		RandomRewardItemModel won = null;
+		UnityEngine.Object.FindObjectOfType<SpinningWheel>().onRotationEnded += item => won = item;
+		double gems = Gems, coins = Coins, dps = Dps;
+		Tap(button);
+		for (int i = 0; i < 30 && won == null; i++) Player.Wait(1);
+		Assert.NotNull(won);
+		Assert.Equal(won.GetItemDescription(), Player.FindObject("Reward Screen/Description").GetComponent<TMPro.TMP_Text>().text);
+		Assert.Equal(gems - cost + (won.type == RewardType.GEMS ? won.amount : 0), Gems);
+		if (won.type == RewardType.FAST_FORWARD) Assert.InRange(Coins - coins, dps * won.amount * 60, dps * won.amount * 60 + 100);
+		if (won.type == RewardType.TIMED_DPS_BOOST) Assert.True(GameService.DpsBonusController.IsTimedBonusActive());
+		if (won.type == RewardType.PRODUCTION_MULTIPLIED) Assert.Equal(2.0, GameService.BattleBonusesManager.GetMultiplier(BonusTarget.EARNINGS));
+		Tap("Reward Screen/Close Button");
+		Player.Wait(0.5f);
+	}
+
+	[Fact]
+	public void WheelSpinsByAdUpToTheLimitThenCoolsDownAndSpinsForGems()
+	{
+		Battle();
+		var wheel = GameService.WheelOfFortuneManager;
+		Player.Run("tap ChestCard.OnClick");
+		Player.Run("tap BattleUI.OnFortuneWheelClicked");
+		Player.Wait(0.5f);
+		Tap("Premium Button");                          // 10 gems needed: refused
+		Player.Wait(0.5f);
+		Assert.False(Shown("Fake Ad Button"));
+		for (int i = 1; i <= 3; i++) { Spin("Watch Ad Button"); Assert.Equal(i, wheel.numberOfClicks); }
+		Assert.False(Shown("Watch Ad Button"));
+		Assert.True(Shown("Wheel Of Fortune Popup/Timer Button"));
+		Assert.InRange(wheel.GetRemainingTime(), 590, 600);
+		wheel.spinCooldownTime = DateTime.Now;           // 10 minutes later
+		Player.Wait(0.5f);
+		Assert.Equal(0, wheel.numberOfClicks);
+		Assert.True(Shown("Watch Ad Button"));
+		GameService.PremiumCurrencyVault.Add(10);
+		Spin("Premium Button", 10);
+		Assert.Equal(1, wheel.numberOfClicks);           // a gems spin counts too
+		Assert.Equal(3, GameService.GameStats.numberOfAdsWatched);
+	}
+
+	static float WaitFor(Func<bool> done, float max)
+	{
+		float t = 0;
+		for (; t < max && !done(); t += 1) Player.Wait(1);
+		return t;
+	}
+
+	[Fact]
+	public void QuickTimeEventsComeAfterTheFirstBossFightAndStopAtTheDailyLimit()
+	{
+		Battle();
+		var limits = GameService.LimitsTimer;
+		Player.Run("tap ChestCard.OnClick");
+		GameService.Vault.Add(30);
+		Player.Run("tap UnitQuickBuy.OnBuyPressed");
+		Player.Run("tap UnitQuickBuy.OnBuyPressed");
+		WaitFor(() => Shown("Boss Button"), 150);
+		Assert.False(Shown("Quick Time Event"));
+		Tap("Boss Button");
+		Assert.InRange(WaitFor(() => Shown("Quick Time Event"), 40), 29, 31);   // quickTimeEventsIntervalSeconds: 30
+		Tap("Quick Time Event");
+		Assert.True(Shown("Qte Reward Popup"));
+		Assert.Equal(1, limits.quickTimeEventsCounter);
+		var reward = UnityEngine.Object.FindObjectOfType<QuickTimeEventManager>().rewardItem;
+		int gems = Gems;
+		if (reward.itemBuyCurrency == Currency.PREMIUM_CURRENCY)
+		{
+			Tap("Qte Reward Popup/Gems Button");           // 0 gems: refused
+			Assert.True(Shown("Qte Reward Popup"));
+		}
+		Tap(reward.itemBuyCurrency == Currency.NONE ? "Free Button" : "Qte Reward Popup/Ad Button");
+		Player.Wait(1.5f);
+		Assert.True(Shown("Reward Popup"));
+		Assert.Equal(gems + (reward.type == RewardType.GEMS ? reward.amount : 0), Gems);
+		Tap("Reward Popup/Close Button");
+
+		limits.quickTimeEventsCounter = GameService.GameConfig.qteDailyLimit;
+		Player.Wait(15);
+		Assert.True(limits.IsQteCooldownActive());
+		Assert.Equal(70, WaitFor(() => Shown("Quick Time Event"), 70));
+	}
+
+	static int Chests => GameService.BattleSlotScratchVault.slots.Count(s => s.HasChest());
+
+	[Fact]
+	public void OfflineCoinsAndChestsAfterARestartAreDoubledByAnAd()
+	{
+		var save = GameRun.NewSaveDir();
+		Battle(save);
+		Player.Run("tap ChestCard.OnClick");
+		Player.Wait(1);
+		double dps = Dps, coins = Coins;
+		int chests = Chests;
+		Player.Quit();
+		var path = Path.Combine(save, "globalSaveGame.sav");    // the player was away 60 s
+		var snap = SavegameParser.GetSavedGlobalSnapshot(path);
+		foreach (var land in snap.landSnapshots) land.timestamp = NumberFormatter.DateToString(DateTime.Now.AddSeconds(-60));
+		File.WriteAllText(path, Zip.Compress(JsonUtility.ToJson(snap, false)).Encode());
+
+		Battle(save);
+		var production = Math.Ceiling(dps * 60 * 0.1);           // offlineEarningPercent 0.1
+		Assert.InRange(Coins - coins, production, production + 50);
+		Assert.Equal(chests + 2, Chests);                          // 60 s / 30 s a common chest
+		Assert.True(Shown("Offline Production Popup"));
+		coins = Coins;
+		Tap("Double Button");
+		Player.Wait(1.5f);
+		Assert.InRange(Coins - coins, production, production + 50);
+		Assert.False(Shown("Offline Production Popup"));
+	}
+
+	[Fact]
+	public void TutorialQuestsAdvanceAndTheHintPointersFollow()
+	{
+		Battle();
+		string Quest() => GameService.QuestManager.currentQuest?.questId;
+		string Hints() => string.Join(",", GameService.QuestManager.tutorialPointers.Where(p => p.isVisible).Select(p => p.name));
+		Assert.Equal("OPEN_CHEST", Quest());
+		Assert.Equal("Open Chest Pointer", Hints());
+		Assert.True(Shown("Open Chest Pointer/Spine/Hint"));
+		Player.Run("tap ChestCard.OnClick");
+		Player.Wait(1);
+		Assert.Equal("MERGE_UNITS", Quest());
+		Assert.Equal("", Hints());
+		GameService.Vault.Add(10);
+		Tap("Quick Buy");
+		Player.Wait(6);                                  // timeBetweenMergeHint: 5
+		Assert.Equal("Merge Units Pointer", Hints());
+		Player.Run("drag \"Unit Card#1\" \"Unit Card#2\"");
+		Player.Wait(1);
+		Assert.Equal("CHEST_TIMER", Quest());
+		Assert.Equal("", Hints());                       // no pointer over a popup (the merge levelled the kingdom up)
+		for (int i = 0; i < 3 && GameService.PopupsManager.isPopupVisible; i++) { Player.Run("key Escape"); Player.Wait(0.5f); }
+		Assert.Equal("Chest Timer Pointer", Hints());
+		for (int i = 0; i < 3; i++) { Tap("Chest Timer"); Player.Wait(0.5f); }
+		Assert.Equal("QUICK_BUY", Quest());
+		GameService.Vault.Add(100);
+		for (int i = 0; i < 2; i++) { Tap("Quick Buy"); Player.Wait(0.5f); }
+		Assert.Equal("FIRST_BOSS", Quest());
+		WaitFor(() => Shown("Boss Button"), 150);
+		Assert.Equal("Boss Fight Pointer", Hints());
+		Tap("Boss Button");
+		Player.Wait(1);
+		Assert.Equal("AOE_SPELL", Quest());
+	}
 }

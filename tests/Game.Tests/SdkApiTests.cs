@@ -14,8 +14,8 @@ using uframework;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Jobs G14–G17: the SDK's caller API (sign-in, anti-addiction, invite, Encourage / TelnozaGameSDK / ABTest / Usage),
-// called as a caller would, with the game booted past the consent and the server stand-in running as its own process.
+// Jobs G14–G17: the SDK's caller API, called as a caller would, the game booted past the consent and the server stand-in
+// running as its own process (--port 0, GAME_SERVER_URL set for the client).
 public sealed class SdkApiServer : IDisposable
 {
 	readonly Process proc;
@@ -110,7 +110,8 @@ public class SdkApiTests : IClassFixture<SdkApiServer>
 	}
 
 	// ---------- G15: anti-addiction ----------
-	static long At(int y, int mo, int d, int h, int mi = 0, int s = 0) => new DateTimeOffset(new DateTime(y, mo, d, h, mi, s, DateTimeKind.Local)).ToUnixTimeMilliseconds();
+	// Local wall time as the handler reads the clock back (its epoch taken in local time).
+	static long At(int y, int mo, int d, int h, int mi = 0) => (long)(new DateTime(y, mo, d, h, mi, 0) - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalMilliseconds;
 	static string IdCard(int age) => "110101" + DateTime.Today.AddYears(-age).ToString("yyyyMMdd") + "1234";
 
 	[Fact]
@@ -290,7 +291,7 @@ public class SdkApiTests : IClassFixture<SdkApiServer>
 		enc.DoTask("first_login", null, null, false, false);
 		Assert.Equal(2207, Answer<int>(cb => enc.DoTask("first_login", r => cb(0), e => cb(e), false, false)));   // done already
 
-		// The backend's daily video limit: known from the coin info, and kept after a refused reward.
+		// The backend's daily video limit, known from the coin info.
 		Assert.False(enc.IsTodayVideoLimitOfBackend());
 		server.User(token, new { energy_today = new { ads_normal = 20 } });
 		Answer<QueryCoinResult>(cb => Info.QueryCoinInfo(r => cb(r), e => { }));

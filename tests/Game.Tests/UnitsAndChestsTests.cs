@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -9,13 +10,20 @@ public class UnitsAndChestsTests
 	static BattleSlotVault Board => GameService.BattleSlotScratchVault;
 	static string Units => string.Join(" ", Board.slots.Take(4).Select(s => s.HasUnit() ? s.unitId.ToString() : s.chestType.ToString()));
 	static string Fighters => string.Join(" ", BattleService.UnitSpawner.SpawnedUnits.OrderBy(u => u.cardSlotId).Select(u => u.cardSlotId + ":" + u.stats.mergeLevel));
-	static string Info => Object.FindObjectOfType<InfoText>().text.text;
+	static string Info => Regex.Replace(Object.FindObjectOfType<InfoText>().text.text, "<[^>]+>", "");
 	static void SetCoins(double n) => GameService.Vault.Add(n - GameService.Vault.Value);
+
+	// Player.Boot forgets the last test's objects without OnDestroy, so its units bar would stay on BattleSlotVault's events.
+	static void ToBattle()
+	{
+		if (Player.Root != null) Player.Quit();
+		GameRun.ToBattle();
+	}
 
 	// The battle with the first chest opened: a farmer in slot 0 and the tutorial's next chest in slot 1.
 	static void ToBoard()
 	{
-		GameRun.ToBattle();
+		ToBattle();
 		Player.Run("tap \"Chest Card\"");
 		Player.Wait(1);
 		Assert.Equal("FARMER COMMON NONE NONE", Units);
@@ -26,31 +34,33 @@ public class UnitsAndChestsTests
 	{
 		ToBoard();
 		Player.Run("console TimeScale 0"); // no kills: the coins change only by buying
-		Player.Run("tap \"Shop Tab\"");
-		var ui = Object.FindObjectOfType<BattleUI>();
-		Assert.Equal(1f, ui.shop.canvasGroup.alpha);
-		Assert.False(ui.unitsBar.gameObject.activeSelf);
+		try
+		{
+			SetCoins(35);
+			Player.Run("tap \"Quick Buy\"");
+			Player.Run("tap \"Shop Tab\"");
+			var ui = Object.FindObjectOfType<BattleUI>();
+			Assert.Equal(1f, ui.shop.canvasGroup.alpha);
+			Assert.False(ui.unitsBar.gameObject.activeSelf);
+			Player.Run("tap \"Unit Shop Card#1\"");
+			Assert.Equal(15, GameService.Vault.Value); // 10 + 10 (10·√1.5 rounds to 10)
+			Assert.Equal("FARMER COMMON FARMER FARMER", Units);
+			Assert.Contains("Cost \"20\"", Player.Run("screen")); // 10·1.5 = 15 rounds to 20
+			Player.Run("tap \"Unit Shop Card#1\"");
+			Assert.Equal("You need 20", Info);
+			SetCoins(100);
+			Player.Run("tap \"Unit Shop Card#1\"");
+			Assert.Equal("No free slot", Info);
+			Player.Run("tap \"Unit Shop Card#2\"");
+			Assert.Equal("Merge units to unlock this one", Info);
+			Assert.Equal(2, GameService.UnitVault.GetUnit(UnitID.FARMER).boughtAmount);
 
-		SetCoins(35);
-		Player.Run("tap \"Quick Buy\"");
-		Player.Run("tap \"Unit Shop Card#1\"");
-		Assert.Equal(15, GameService.Vault.Value); // 10 + 10 (10·√1.5 rounds to 10)
-		Assert.Equal("FARMER COMMON FARMER FARMER", Units);
-		Assert.Contains("Cost \"20\"", Player.Run("screen")); // 10·1.5 = 15 rounds to 20
-		Player.Run("tap \"Unit Shop Card#1\"");
-		Assert.Equal("You need 20", Info);
-		SetCoins(100);
-		Player.Run("tap \"Unit Shop Card#1\"");
-		Assert.Equal("No free slot", Info);
-		Player.Run("tap \"Unit Shop Card#2\"");
-		Assert.Equal("Merge units to unlock this one", Info);
-		Player.Run("tap \"Quick Buy\"");
-		Assert.Equal(100, GameService.Vault.Value);
-		Assert.Equal(2, GameService.UnitVault.GetUnit(UnitID.FARMER).boughtAmount);
-
-		Player.Run("tap \"Battle Tab\"");
-		Assert.Equal(0f, ui.shop.canvasGroup.alpha);
-		Assert.True(ui.unitsBar.gameObject.activeSelf);
+			Player.Run("tap \"Battle Tab\"");
+			Assert.Equal(0f, ui.shop.canvasGroup.alpha);
+			Player.Run("tap \"Quick Buy\"");
+			Assert.Equal(100, GameService.Vault.Value);
+		}
+		finally { Player.Run("console TimeScale 1"); }
 	}
 
 	[Fact]
@@ -67,6 +77,7 @@ public class UnitsAndChestsTests
 
 		Board.HighestUnlockedLevel = 3; // as after merging up to the knight
 		GameService.PremiumCurrencyVault.Add(3);
+		Player.Run("tap \"Shop Tab\"");
 		Player.Run("tap \"Unit Shop Card#3\"");
 		Assert.Equal(1, GameService.PremiumCurrencyVault.Value); // the archer costs its merge level, 2 gems
 		Assert.Equal("FARMER COMMON ARCHER_SHORTBOW NONE", Units);
@@ -130,7 +141,7 @@ public class UnitsAndChestsTests
 	[Fact]
 	public void PremiumSlotUnlocksForGemsAtARisingCost()
 	{
-		GameRun.ToBattle();
+		ToBattle();
 		Player.Run("tap \"Locked Premium#1\"");
 		Assert.Contains("Cost \"15\"", Player.Run("screen"));
 		Player.Run("tap \"Gems Button\"");
@@ -148,8 +159,9 @@ public class UnitsAndChestsTests
 	[Fact]
 	public void ChestsFillFreeSlotsTheTimerSpeedsUpAndALegendaryChestWaitsAndOpensInAPopup()
 	{
-		GameRun.ToBattle();
+		ToBattle();
 		Player.Run("tap \"Chest Card\"");
+		Player.Wait(1);
 		Assert.Equal("FARMER COMMON NONE NONE", Units); // highest level 0: a level-0 unit
 		var left = GameService.BattleChestSpawner.GetTimeToNextChest();
 		Player.Run("tap \"Chest Timer\"");

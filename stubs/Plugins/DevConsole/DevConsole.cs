@@ -49,7 +49,8 @@ namespace DevConsole
                 foreach (var t in types)
                     foreach (var m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        var a = m.GetCustomAttribute<SickDev.CommandSystem.CommandAttribute>();
+                        SickDev.CommandSystem.CommandAttribute a;
+                        try { a = m.GetCustomAttribute<SickDev.CommandSystem.CommandAttribute>(); } catch (TypeLoadException) { continue; } // another attribute of a host assembly can't load
                         if (a != null) commands[string.IsNullOrEmpty(a.alias) ? m.Name : a.alias] = m;
                     }
             }

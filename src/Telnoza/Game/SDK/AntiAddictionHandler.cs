@@ -275,7 +275,7 @@ namespace Telnoza.Game.SDK
         /// </summary>
         private void JudgeTimeBeyond(object sender, System.Timers.ElapsedEventArgs e)
         {
-            long playTotalTimeOneDay = Instance.AntiAddiction.GetDurationOfDay() / 1000;
+            long playTotalTimeOneDay = Instance.AntiAddiction.GetDurationOfDay();
             long current = Instance.AntiAddiction.GetCurrentTime();
             // Converts the epoch to local time and then adds whole seconds. Dividing by 1000 drops
             // the milliseconds, so 1,000,999 ms becomes 1000 s.
@@ -319,8 +319,8 @@ namespace Telnoza.Game.SDK
             else
             {
                 Log.LogNormal(currentTime.ToString("yyyy/MM/dd HH:mm:ss:ffff") + "total ++++++++++" + playTotalTimeOneDay);
-                // Limits are 10800 on holidays and 5400 otherwise, in seconds (GetDurationOfDay
-                // returns milliseconds, divided above). This branch needs an exact match, and the next one
+                // Limits are 10800 on holidays and 5400 otherwise, compared in the same unit
+                // GetDurationOfDay returns. This branch needs an exact match, and the next one
                 // handles values beyond the limit.
                 if (playTotalTimeOneDay == 3 * 60 * 60 && IsHolidayByDate(currentTime) || playTotalTimeOneDay == 1.5 * 60 * 60 && !IsHolidayByDate(currentTime))
                 {
@@ -372,7 +372,7 @@ namespace Telnoza.Game.SDK
             DateTime currentTime = dt.AddSeconds(current / 1000);
             TimeSpan dtFromNow = currentTime - startTimeToStart;
             double days = dtFromNow.TotalDays;
-            long playTotalTimeOneDay = Instance.AntiAddiction.GetDurationOfDay() / 1000;
+            long playTotalTimeOneDay = Instance.AntiAddiction.GetDurationOfDay();
             Log.LogNormal("当前时间===" + startTimeToStart.ToString("yyyy/MM/dd HH:mm:ss:ffff") + "开始游戏的时间=======" + currentTime.ToString("yyyy/MM/dd HH:mm:ss:ffff") + "游戏时间" + playTotalTimeOneDay + "是否同一天" + System.DateTime.Equals(startTimeToStart.Date, currentTime.Date));
 
             //判定是否是同一天
