@@ -542,7 +542,7 @@ namespace UnityEngine.StandIn
 			ev.dragging = false;
 			if (dragGo != null && !dragGo.m_Destroyed && Execute<IEndDragHandler>(dragGo, h => h.OnEndDrag(ev)) > 0) did.Add("end drag");
 			Frame();
-			if (dragGo == null) return "pressed on " + a.name + ", moved the pointer to " + (b != null ? b.name : to) + " and released (no drag handler there: a drag over the world)";
+			if (did.Count == 0 && (object)dragGo == null) return "pressed on " + a.name + ", moved the pointer to " + (b != null ? b.name : to) + " and released (no drag handler there: a drag over the world)";
 			return did.Count == 0 ? "nothing on " + PathOf(a) + " can be dragged" : "dragged " + a.name + ": " + string.Join(", ", did);
 		}
 

@@ -20,6 +20,7 @@ public class BonusesAndAdsTests
 	{
 		CTAdManager.Fill = true;
 		CTAdManager.Events.Clear();
+		if (save == null) GameService.GameStats = new GameStats();   // a fresh process's (GameRun resets only GameState)
 		GameRun.ToBattle(save);
 	}
 
@@ -276,7 +277,8 @@ public class BonusesAndAdsTests
 		Tap("Quick Buy");
 		Player.Wait(6);                                  // timeBetweenMergeHint: 5
 		Assert.Equal("Merge Units Pointer", Hints());
-		Player.Run("drag \"Unit Card#1\" \"Unit Card#2\"");
+		var slots = GameService.BattleSlotScratchVault.slots;
+		Player.Run("drag \"Unit Card#1\" \"Inventory Slot#" + (slots.FindLastIndex(x => x.unitId == slots[0].unitId) + 1) + "\"");
 		Player.Wait(1);
 		Assert.Equal("CHEST_TIMER", Quest());
 		Assert.Equal("", Hints());                       // no pointer over a popup (the merge levelled the kingdom up)

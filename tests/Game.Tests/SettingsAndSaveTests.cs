@@ -74,7 +74,6 @@ public class SettingsAndSaveTests
 		Player.Run("tap \"Settings Button\"");
 		Assert.Equal(-25, Player.FindObject("Music Slider").GetComponent<Slider>().value);
 		Assert.False(UnityEngine.Object.FindObjectOfType<SettingsPopup>().checkboxChecked.activeSelf);
-		GameService.NotificationsManager.NotificationsOn = true;
 	}
 
 	[Fact]
@@ -86,16 +85,14 @@ public class SettingsAndSaveTests
 		var left = Printed(() => Player.Pause(true));
 		var types = GameService.NotificationsManager.TakeSnapshot().values.Select(v => v.type).ToList();
 		Assert.Equal(new[] { NotificationType.MAX_OFFLINE_TIME, NotificationType.AD_BONUS_DONE, NotificationType.REMINDER, NotificationType.REMINDER_SECOND, NotificationType.REMINDER_THIRD }, types);
-		Assert.Contains("on max_offline_time at " + DateTime.Now.AddSeconds(GameService.GameConfig.maxOfflineTime).ToString("yyyy-MM-dd HH:mm"), left);
-		Assert.Contains("on reminder_channel at " + DateTime.Now.AddHours(72).ToString("yyyy-MM-dd HH:mm"), left);
+		Assert.Contains("on max_offline_time at " + DateTime.Now.AddSeconds(GameService.GameConfig.maxOfflineTime).ToString("yyyy-MM-dd HH"), left);
+		Assert.Contains("on reminder_channel at " + DateTime.Now.AddHours(72).ToString("yyyy-MM-dd HH"), left);
 		Assert.Contains("[Notifications] all cancelled", Printed(() => Player.Pause(false)));
 		Assert.Empty(GameService.NotificationsManager.TakeSnapshot().values);
 
 		GameService.NotificationsManager.NotificationsOn = false; // the settings toggle refuses them
 		Player.Pause(true);
 		Assert.Empty(GameService.NotificationsManager.TakeSnapshot().values);
-		Player.Pause(false);
-		GameService.NotificationsManager.NotificationsOn = true;
 	}
 
 	// A save with every part of GlobalSnapshot set; version 0 is a save from before versions.

@@ -172,8 +172,8 @@ public class UnitsAndChestsTests
 		Assert.Equal(new[] { ChestType.LEGENDARY }, Board.queuedItems);
 
 		GameService.BattleChestSpawner.AddChest(ChestType.LEGENDARY); // a second one, as a wheel prize gives
-		Player.Run("tap \"Chest Card#2\"");
-		Assert.InRange(GameService.UnitVault.GetMergeLevel(Board.slots[1].unitId), 1, 2); // highest 3: 0.3·3 to 0.6·3, rounded
+		Player.Run("tap \"Chest Card#2\""); // slot 2's chest came at highest 3: a level of 0.3·3 to 0.6·3, rounded
+		Assert.InRange(GameService.UnitVault.GetMergeLevel(Board.slots[2].unitId), 1, 2);
 
 		Player.Run("drag \"Unit Card#1\" \"Trash Bin\"");
 		Player.Run("tap \"Confirm Button\"");
