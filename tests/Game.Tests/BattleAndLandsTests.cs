@@ -15,11 +15,10 @@ public class BattleAndLandsTests
 	static UnityEngine.SceneManagement.Scene Scene(int index) => UnityEngine.SceneManagement.SceneManager.GetSceneByBuildIndex(index);
 
 	// A fresh battle with one unit from the first chest, and enough enemies beaten for the boss.
-	static void ToBossFight(int gems = 0)
+	static void ToBossFight()
 	{
 		GameRun.ToBattle();
 		Tap("Chest Card(Clone)");
-		GameService.PremiumCurrencyVault.Add(gems);
 		Bosses.enemiesBeatenCounter = GameService.GameConfig.numberOfEnemiesToFightBoss;
 		Player.Wait(0.5f);
 		Tap("Boss Button");
@@ -183,7 +182,7 @@ public class BattleAndLandsTests
 		var slots = GameService.BattleSlotScratchVault.slots;
 		int unlocked = slots.Count(s => s.isUnlocked);
 		Assert.Equal(0, GameService.ExperienceVault.KingdomLevel);
-		Assert.Contains("drop on", Player.Run("drag \"Unit Card(Clone)#1\" \"Unit Card(Clone)#2\""));
+		Assert.Contains("drop on", Player.Run("drag \"Item Container/Unit Card(Clone)#1\" \"Item Container/Unit Card(Clone)#2\""));
 		Assert.Equal(1, GameService.ExperienceVault.KingdomLevel);
 		Assert.Equal(unlocked + 1, slots.Count(s => s.isUnlocked));
 		Assert.Equal(GameService.GameConfig.premiumCurrencyPerLevelUp, GameService.PremiumCurrencyVault.Value);

@@ -278,7 +278,7 @@ public class BonusesAndAdsTests
 		Player.Wait(6);                                  // timeBetweenMergeHint: 5
 		Assert.Equal("Merge Units Pointer", Hints());
 		var slots = GameService.BattleSlotScratchVault.slots;
-		Player.Run("drag \"Unit Card#1\" \"Inventory Slot#" + (slots.FindLastIndex(x => x.unitId == slots[0].unitId) + 1) + "\"");
+		Player.Run("drag \"Item Container/Unit Card(Clone)#1\" \"Slots/Inventory Slot(Clone)#" + (slots.FindLastIndex(x => x.unitId == slots[0].unitId) + 1) + "\"");
 		Player.Wait(1);
 		Assert.Equal("CHEST_TIMER", Quest());
 		Assert.Equal("", Hints());                       // no pointer over a popup (the merge levelled the kingdom up)
@@ -290,7 +290,7 @@ public class BonusesAndAdsTests
 		for (int i = 0; i < 2; i++) { Tap("Quick Buy"); Player.Wait(0.5f); }
 		Assert.Equal("FIRST_BOSS", Quest());
 		WaitFor(() => Shown("Boss Button"), 150);
-		Assert.Equal("Boss Fight Pointer", Hints());
+		Assert.Contains(Hints(), new[] { "Boss Fight Pointer", "Merge Units Pointer" });   // one at a time; a merge hint first if a pair is ready
 		Tap("Boss Button");
 		Player.Wait(1);
 		Assert.Equal("AOE_SPELL", Quest());

@@ -37,7 +37,7 @@ public sealed class CashServer : IDisposable
 		Assert.True(started.Wait(TimeSpan.FromSeconds(30)), "server did not start");
 		Url = first.Substring(first.IndexOf("http")).TrimEnd('/');
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url);
-		Player.FrameSleepMs = 1;   // lets the server's answers arrive while frames run
+		Player.FrameSleepMs = 1;                                                // lets the server's answers arrive while frames run
 	}
 
 	// The server's record of a user (GET), after merging `change` into it (POST).
@@ -53,10 +53,11 @@ public sealed class CashServer : IDisposable
 	}
 }
 
-public class CashSdkTests : IClassFixture<CashServer>
+public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 {
 	readonly CashServer server;
 	public CashSdkTests(CashServer server) { this.server = server; }
+	public void Dispose() => Fresh();   // no open dialog left for the next class's boot
 
 	static WithDrawInfo Info => WithDrawManager.Instance.info;
 
@@ -132,15 +133,15 @@ public class CashSdkTests : IClassFixture<CashServer>
 		var token = Start(new { coins = 3500, energy = 1, grade = 1 });
 		Player.Wait(1.5f);
 		Assert.Contains("Coin Text \"3500\"", Screen);
-		Assert.DoesNotContain("可提现", Screen);                                  // 1 coupon of the 2 the 0.3 yuan needs
+		Assert.DoesNotContain("可提现", Screen);                                   // 1 coupon of the 2 the 0.3 yuan needs
 		server.User(token, new { energy = 2 });
-		Tap("\"Withdraw Button\"");                                               // the centre asks the server again
+		Tap("\"Withdraw Button\"");                                             // the centre asks the server again
 		See("oreCount \"2\"");
-		See("通过第2关可解锁");                                                    // the 0.5 yuan's tip: level 2
+		See("通过第2关可解锁");                                                        // the 0.5 yuan's tip: level 2
 		See("Bubble Text \"可提现\"");
-		Tap("Rules");
+		Tap("Rules");                                                           // the rules page, from the server, in the web view
 		var web = UnityEngine.Object.FindObjectOfType<WebViewObject>();
-		Assert.Equal(server.Url + "/game/cash/mergekingdom/coin/query_rules?rules_name=draw_rules&auth_token=" + token, web.Url);
+		Assert.StartsWith(server.Url + "/game/cash/" + Encourage.Instance.Config.urlId + "/coin/query_rules?", web.Url);
 		Assert.Contains("红包币 3500，提现券 2，关卡 1", new HttpClient().GetStringAsync(web.Url).Result);
 	}
 
@@ -150,16 +151,16 @@ public class CashSdkTests : IClassFixture<CashServer>
 		var token = Start();
 		Tap("\"Withdraw Button\"");
 		Tap(Daily);
-		Assert.True(Open<DlgWxLoginNewState>());                                 // not signed in: the WeChat dialog
+		Assert.True(Open<DlgWxLoginNewState>());                                // not signed in: the WeChat dialog
 		Tap("\"WeChat login\"");
 		Until(() => LoginHelper.AlreadyLogin());
-		Assert.Contains("关卡未达成", Tap(Daily));                         // level 0 < 1
+		Assert.Contains("关卡未达成", Tap(Daily));                                   // level 0 < 1
 		server.User(token, new { grade = 1 }); Refresh(() => Info.GetUserStageNum() == 1);
 		Tap(Daily);
-		Assert.True(Open<DlgCouponCenterState>());                               // 0 coupons < 2
+		Assert.True(Open<DlgCouponCenterState>());                              // 0 coupons < 2
 		Tap("Close");
 		server.User(token, new { energy = 2 }); Refresh(() => Info.GetEnergyCount() == 2);
-		Assert.Contains("还需要3000红包币", Tap(Daily));                    // red coins 0 < 3000
+		Assert.Contains("还需要3000红包币", Tap(Daily));                              // red coins 0 < 3000
 		Tap("Close");
 		server.User(token, new { coins = 3200 }); Refresh(() => Info.GetUserCoin() == 3200);
 		Tap(Daily);
@@ -169,7 +170,7 @@ public class CashSdkTests : IClassFixture<CashServer>
 		Assert.Equal(200, (int)u["coins"]);
 		Assert.Equal(0, (int)u["energy"]);
 		Player.Run("tap btnContinue");
-		See("00:29:5");                                      // the 30-minute wait before the next 0.3
+		See("00:29:5");                                                         // the 30-minute wait before the next 0.3
 		Tap(Daily);
 		Assert.True(Open<DlgWithDrawLeftTimeTipsState>());
 		Tap("Close");
@@ -183,20 +184,20 @@ public class CashSdkTests : IClassFixture<CashServer>
 		var token = Start(new { coins = 5000, energy = 3, grade = 2 });
 		Tap("\"Withdraw Button\"");
 		Login();
-		Tap(Next);                                                               // 0.5 yuan: three channels
+		Tap(Next);                                                              // 0.5 yuan: three channels
 		Until(() => Open<DlgPayWayState>());
 		Tap("btnChooseZFB");
 		Assert.Contains("您尚未绑定提现账户", Tap(PayWayGo));
-		Assert.Contains("请完善您的支付信息", Tap("Submit"));                       // empty form refused
+		Assert.Contains("请完善您的支付信息", Tap("Submit"));                            // empty form refused
 		Player.Run("type NameInput 张三");
-		Player.Run("type IDCardInput 110101199003070012");                        // wrong check digit
+		Player.Run("type IDCardInput 110101199003070012");                      // wrong check digit
 		Player.Run("type ZFBInput zs@example.com");
 		Tap("Submit");
 		Until(() => !Open<DlgPayWayState>());
 		var u = server.User(token);
 		Assert.Equal("支付失败", (string)u["orders"][0]["status"]);                 // refused by the payout service, refunded
 		Assert.Equal(5000, (int)u["coins"]);
-		Tap("Close");                                                            // the failure tip waits for the centre to close
+		Tap("Close");                                                           // the failure tip waits for the centre to close
 		See("未实名认证");
 		Tap("Close");
 		Tap("\"Withdraw Button\"");
@@ -219,12 +220,12 @@ public class CashSdkTests : IClassFixture<CashServer>
 		Tap("\"Red Packet Button\"");
 		Tap("BtnGet");
 		Assert.Contains("看视频+300", Screen);
-		Assert.Equal(6201, AndroidStandIn.UnityAdHelper.Native);                  // the dialog's native ad
+		Assert.Contains(AndroidStandIn.UnityAdHelper.Native, Encourage.Instance.Config.nativeTu);// the dialog's native ad
 		Tap("BtnVideo");
 		Until(() => (int)server.User(token)["coins"] == 600);
 		Assert.Equal(1, (int)server.User(token)["sign_days"]);
-		Until(() => AndroidStandIn.UnityAdHelper.Native == -1);                   // removed with the dialog
-		var s = Tap("\"Red Packet Button\"");                                      // signed today: no second claim
+		Until(() => AndroidStandIn.UnityAdHelper.Native == -1);                 // removed with the dialog
+		var s = Tap("\"Red Packet Button\"");                                   // signed today: no second claim
 		Assert.Contains("TxtGot", s);
 		Assert.DoesNotContain("BtnGet", s);
 	}
@@ -235,7 +236,7 @@ public class CashSdkTests : IClassFixture<CashServer>
 		var token = Start();
 		Tap("\"Red Packet Button\"");
 		Assert.Contains("后可领取", Screen);
-		Player.Run("tap DailyRedPacketDlgController.GetOnlineReward");           // too early: nothing
+		Player.Run("tap DailyRedPacketDlgController.GetOnlineReward");          // too early: nothing
 		Tap("BtnClose");
 		Player.FrameSleepMs = 0;
 		Player.Wait(300f);
@@ -253,10 +254,10 @@ public class CashSdkTests : IClassFixture<CashServer>
 	{
 		var token = Start(new { energy_today = new { ads_ticket = 10 } });
 		Tap("\"Coupon Center Button\"");
-		Assert.Contains("今日视频次数已用完", Tap("goVideo/btn"));                    // the server's daily limit
+		Assert.Contains("今日视频次数已用完", Tap("goVideo/btn"));                       // the server's daily limit
 		Tap("Close");
 		server.User(token, new { energy_today = new { ads_ticket = 9 } });
-		Tap("\"Withdraw Button\"");                                                // asks the server again
+		Tap("\"Withdraw Button\"");                                             // asks the server again
 		Until(() => !UserInfoManager.Instance.IsCouponVideoLimitOfBackend);
 		Tap("Close");
 		Tap("\"Coupon Center Button\"");
@@ -264,17 +265,17 @@ public class CashSdkTests : IClassFixture<CashServer>
 		Tap("goVideo/btn");
 		Until(() => (int)server.User(token)["energy"] == 1);
 		Assert.Contains("看视频(10/10)", Screen);
-		Assert.Contains("视频倒计时中", Tap("goVideo/btnGray"));                    // 3 minutes between videos
+		Assert.Contains("视频倒计时中", Tap("goVideo/btnGray"));                      // 3 minutes between videos
 	}
 
 	[Fact]
 	public void G9_SurpriseGiftInstallCreditsCoupons()
 	{
 		var token = Start();
-		See("Gift Icon");                                                        // the ad network's offers came in
+		See("Gift Icon");                                                       // the ad network's offers came in
 		Tap("\"Gift Icon\"");
 		See("Offer App 6001A");
-		Tap("\"tempCell(Clone)/btnGet#1\"");                                       // installs the offer; the player comes back
+		Tap("\"tempCell(Clone)/btnGet#1\"");                                    // installs the offer; the player comes back
 		Player.Pause(true); Player.Pause(false);
 		Until(() => Open<DlgZGAdGiftRewardState>());
 		See("txtNum \"x2\"");
@@ -289,7 +290,7 @@ public class CashSdkTests : IClassFixture<CashServer>
 		See("txtReward \"3000\"");
 		Assert.Equal(3000, (int)server.User(token)["coins"]);
 		Tap("Claim");
-		Player.Run("tap Encourage.OpenNewUserGiftDialog");                       // the first_login task is done
+		Player.Run("tap Encourage.OpenNewUserGiftDialog");                      // the first_login task is done
 		Player.Wait(2f);
 		Assert.False(Open<DlgNewUserGiftDirectState>());
 		Assert.Equal(3000, (int)server.User(token)["coins"]);

@@ -171,26 +171,40 @@ public class UnitsAndChestsTests
 		Assert.Equal("FARMER COMMON COMMON COMMON", Units); // full: later common chests are dropped
 		Assert.Equal(new[] { ChestType.LEGENDARY }, Board.queuedItems);
 
-		GameService.BattleChestSpawner.AddChest(ChestType.LEGENDARY); // a second one, as a wheel prize gives
 		Player.Run("tap \"Chest Card#2\""); // slot 2's chest came at highest 3: a level of 0.3·3 to 0.6·3, rounded
 		Assert.InRange(GameService.UnitVault.GetMergeLevel(Board.slots[2].unitId), 1, 2);
 
-		Player.Run("drag \"Unit Card#1\" \"Trash Bin\"");
-		Player.Run("tap \"Confirm Button\"");
-		Assert.Equal(ChestType.LEGENDARY, Board.slots[0].chestType); // the freed slot takes a queued chest
-		Player.Run("tap \"Chest Card#1\"");
-		var popup = Object.FindObjectOfType<PremiumChestPopup>();
+		// Three legendary chests (two more as wheel prizes give), each let into slot 0 by deleting its unit.
+		GameService.BattleChestSpawner.AddChest(ChestType.LEGENDARY);
+		GameService.BattleChestSpawner.AddChest(ChestType.LEGENDARY);
+		PremiumChestPopup OpenLegendary()
+		{
+			Player.Run("drag \"Unit Card#1\" \"Trash Bin\"");
+			Player.Run("tap \"Confirm Button\"");
+			Assert.Equal(ChestType.LEGENDARY, Board.slots[0].chestType);
+			Player.Run("tap \"Chest Card#1\"");
+			return Object.FindObjectOfType<PremiumChestPopup>();
+		}
+		string Slot0Level() => (GameService.UnitVault.GetMergeLevel(Board.slots[0].unitId) + 1).ToString();
+
+		var popup = OpenLegendary();
 		var level = popup.unitLevelText.text;
 		Assert.Contains(level, new[] { "3", "4" }); // a common chest's level plus one, at most the highest
-		Assert.False(popup.premiumButton.gameObject.activeSelf); // ads not used up: the upgrade is by ad
 		Player.Run("tap \"Claim Button\"");
-		Assert.Equal(level, (GameService.UnitVault.GetMergeLevel(Board.slots[0].unitId) + 1).ToString());
+		Assert.Equal(level, Slot0Level());
 
-		Player.Run("drag \"Unit Card#1\" \"Trash Bin\"");
-		Player.Run("tap \"Confirm Button\"");
+		popup = OpenLegendary();
+		Assert.Equal("4", popup.premiumUnitLevelText.text); // one level more, at most the highest
+		Assert.False(popup.premiumButton.gameObject.activeSelf);
+		Player.Run("tap \"Ad Button\"");
+		Player.Wait(5);
+		Assert.Equal("4", Slot0Level());
+		Assert.Equal(1, GameService.LimitsTimer.premiumChestAdsCounter);
+
 		GameService.LimitsTimer.premiumChestAdsCounter = GameService.GameConfig.premiumChestAdLimit; // ads used up
-		Player.Run("tap \"Chest Card#1\"");
-		Assert.True(Object.FindObjectOfType<PremiumChestPopup>().premiumButton.gameObject.activeSelf);
+		popup = OpenLegendary();
+		Assert.True(popup.premiumButton.gameObject.activeSelf);
+		Assert.False(popup.adButton.gameObject.activeSelf);
 		Player.Run("tap \"Gems Button\"");
 		Assert.Equal("Not enough gems", Info);
 		GameService.PremiumCurrencyVault.Add(1); // the knight's merge level 3, halved
