@@ -83,9 +83,11 @@ namespace UnityEngine.StandIn
 			SceneManager.Load(0, LoadSceneMode.Single);
 		}
 
-		// Forgets every object, scene, coroutine and the clock (the game's own statics stay as they are).
+		// Forgets every object, scene, coroutine and the clock (the game's own statics stay as they are). The objects get
+		// OnDisable/OnDestroy first, as on unloading, so no static event keeps a handler of the old world.
 		public static void Reset()
 		{
+			foreach (var go in GameObject.s_All.Where(g => g.transform.parent == null).ToArray()) Kill(go);
 			foreach (var go in GameObject.s_All.ToArray()) Object.DestroyNow(go);
 			GameObject.s_All.Clear(); s_Live.Clear(); s_Routines.Clear(); s_Doomed.Clear(); s_Timers.Clear();
 			SceneManager.ResetAll(); Time.Reset(); Input.EndFrame(); Input.s_Keys.Clear(); Array.Clear(Input.s_Mouse, 0, 3);

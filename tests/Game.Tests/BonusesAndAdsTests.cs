@@ -48,7 +48,7 @@ public class BonusesAndAdsTests
 		Tap("Timed Bonuses Shop/Ad Button");
 		Player.Wait(1.5f);
 		Assert.Equal(1, GameService.GameStats.numberOfAdsWatched);
-		Assert.DoesNotContain(CTAdManager.Events, e => e.StartsWith("rewarded") && e.EndsWith("onShowFailed"));
+		Assert.Equal(3, CTAdManager.Events.Count(e => e.StartsWith("rewarded")));
 	}
 
 	[Fact]
@@ -82,6 +82,7 @@ public class BonusesAndAdsTests
 		Assert.Single(GameService.BonusPeriodsManager.rawBonusPeriods);
 
 		var snap = bonus.TakeSnapshot();                 // the milestone cooldown (4 h) runs out
+		Assert.InRange((NumberFormatter.DateFromString(snap.timedBonusRewardsTimestamp).Value - DateTime.Now).TotalHours, 3.99, 4);
 		snap.timedBonusRewardsTimestamp = NumberFormatter.DateToString(DateTime.Now);
 		bonus.ApplySnapshot(snap);
 		Player.Wait(0.5f);
@@ -130,7 +131,7 @@ public class BonusesAndAdsTests
 		Assert.InRange(shop.GetNextItemCooldownTimeLeft(), 55, 60);           // minutesToNextItem: 1
 		Assert.InRange(shop.GetDailyCooldownTimeLeft(), 24 * 3600 - 5, 24 * 3600);
 		Assert.False(Shown("Iap Shop/Ad Button"));
-		Assert.Contains("Timer Button", Tap("Iap Shop/Timer Button"));
+		Assert.True(Shown("Iap Shop/Timer Button"));
 		shop.BuyWithAd(shop.shopItems[1], null);          // on cooldown: refused
 		Player.Wait(1.5f);
 		Assert.Equal(5, Gems);
@@ -175,6 +176,7 @@ public class BonusesAndAdsTests
 		Tap("Premium Button");                          // 10 gems needed: refused
 		Player.Wait(0.5f);
 		Assert.False(Shown("Fake Ad Button"));
+		Assert.Equal(0, wheel.numberOfClicks);
 		for (int i = 1; i <= 3; i++) { Spin("Watch Ad Button"); Assert.Equal(i, wheel.numberOfClicks); }
 		Assert.False(Shown("Watch Ad Button"));
 		Assert.True(Shown("Wheel Of Fortune Popup/Timer Button"));

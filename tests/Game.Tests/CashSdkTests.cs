@@ -220,7 +220,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		Tap("\"Red Packet Button\"");
 		Tap("BtnGet");
 		Assert.Contains("看视频+300", Screen);
-		Assert.Contains(AndroidStandIn.UnityAdHelper.Native, Encourage.Instance.Config.nativeTu);// the dialog's native ad
+		Assert.Contains(AndroidStandIn.UnityAdHelper.Native, Encourage.Instance.Config.nativeTu); // the dialog's native ad
 		Tap("BtnVideo");
 		Until(() => (int)server.User(token)["coins"] == 600);
 		Assert.Equal(1, (int)server.User(token)["sign_days"]);

@@ -13,17 +13,10 @@ public class UnitsAndChestsTests
 	static string Info => Regex.Replace(Object.FindObjectOfType<InfoText>().text.text, "<[^>]+>", "");
 	static void SetCoins(double n) => GameService.Vault.Add(n - GameService.Vault.Value);
 
-	// Player.Boot forgets the last test's objects without OnDestroy, so its units bar would stay on BattleSlotVault's events.
-	static void ToBattle()
-	{
-		if (Player.Root != null) Player.Quit();
-		GameRun.ToBattle();
-	}
-
 	// The battle with the first chest opened: a farmer in slot 0 and the tutorial's next chest in slot 1.
 	static void ToBoard()
 	{
-		ToBattle();
+		GameRun.ToBattle();
 		Player.Run("tap \"Chest Card\"");
 		Player.Wait(1);
 		Assert.Equal("FARMER COMMON NONE NONE", Units);
@@ -34,33 +27,35 @@ public class UnitsAndChestsTests
 	{
 		ToBoard();
 		Player.Run("console TimeScale 0"); // no kills: the coins change only by buying
-		try
-		{
-			SetCoins(35);
-			Player.Run("tap \"Quick Buy\"");
-			Player.Run("tap \"Shop Tab\"");
-			var ui = Object.FindObjectOfType<BattleUI>();
-			Assert.Equal(1f, ui.shop.canvasGroup.alpha);
-			Assert.False(ui.unitsBar.gameObject.activeSelf);
-			Player.Run("tap \"Unit Shop Card#1\"");
-			Assert.Equal(15, GameService.Vault.Value); // 10 + 10 (10·√1.5 rounds to 10)
-			Assert.Equal("FARMER COMMON FARMER FARMER", Units);
-			Assert.Contains("Cost \"20\"", Player.Run("screen")); // 10·1.5 = 15 rounds to 20
-			Player.Run("tap \"Unit Shop Card#1\"");
-			Assert.Equal("You need 20", Info);
-			SetCoins(100);
-			Player.Run("tap \"Unit Shop Card#1\"");
-			Assert.Equal("No free slot", Info);
-			Player.Run("tap \"Unit Shop Card#2\"");
-			Assert.Equal("Merge units to unlock this one", Info);
-			Assert.Equal(2, GameService.UnitVault.GetUnit(UnitID.FARMER).boughtAmount);
+		SetCoins(35);
+		Player.Run("tap \"Quick Buy\"");
+		Player.Run("tap \"Shop Tab\"");
+		var ui = Object.FindObjectOfType<BattleUI>();
+		Assert.Equal(1f, ui.shop.canvasGroup.alpha);
+		Assert.False(ui.unitsBar.gameObject.activeSelf);
+		Player.Run("tap \"Unit Shop Card#1\"");
+		Assert.Equal(15, GameService.Vault.Value); // 10 + 10 (10·√1.5 rounds to 10)
+		Assert.Equal("FARMER COMMON FARMER FARMER", Units);
+		Assert.Contains("Cost \"20\"", Player.Run("screen")); // 10·1.5 = 15 rounds to 20
+		Player.Run("tap \"Unit Shop Card#1\"");
+		Assert.Equal("You need 20", Info);
+		SetCoins(100);
+		Player.Run("tap \"Unit Shop Card#1\"");
+		Assert.Equal("No free slot", Info);
+		Player.Run("tap \"Unit Shop Card#2\"");
+		Assert.Equal("Merge units to unlock this one", Info);
+		Assert.Equal(2, GameService.UnitVault.GetUnit(UnitID.FARMER).boughtAmount);
 
-			Player.Run("tap \"Battle Tab\"");
+		foreach (var (tab, panel) in new[] { ("Boosts Tab", (Component)ui.timedBonusesShop), ("Bonuses Tab", ui.permanentBonusShop), ("Gems Tab", ui.iapShop) })
+		{
+			Player.Run("tap \"" + tab + "\"");
+			Assert.True(panel.gameObject.activeSelf);
 			Assert.Equal(0f, ui.shop.canvasGroup.alpha);
-			Player.Run("tap \"Quick Buy\"");
-			Assert.Equal(100, GameService.Vault.Value);
 		}
-		finally { Player.Run("console TimeScale 1"); }
+		Player.Run("tap \"Battle Tab\"");
+		Assert.False(ui.iapShop.gameObject.activeSelf);
+		Player.Run("tap \"Quick Buy\""); // refused on a full board: the button is not clickable
+		Assert.Equal(100, GameService.Vault.Value);
 	}
 
 	[Fact]
@@ -141,7 +136,7 @@ public class UnitsAndChestsTests
 	[Fact]
 	public void PremiumSlotUnlocksForGemsAtARisingCost()
 	{
-		ToBattle();
+		GameRun.ToBattle();
 		Player.Run("tap \"Locked Premium#1\"");
 		Assert.Contains("Cost \"15\"", Player.Run("screen"));
 		Player.Run("tap \"Gems Button\"");
@@ -159,7 +154,7 @@ public class UnitsAndChestsTests
 	[Fact]
 	public void ChestsFillFreeSlotsTheTimerSpeedsUpAndALegendaryChestWaitsAndOpensInAPopup()
 	{
-		ToBattle();
+		GameRun.ToBattle();
 		Player.Run("tap \"Chest Card\"");
 		Player.Wait(1);
 		Assert.Equal("FARMER COMMON NONE NONE", Units); // highest level 0: a level-0 unit
