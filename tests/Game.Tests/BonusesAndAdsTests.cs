@@ -158,7 +158,7 @@ public class BonusesAndAdsTests
 		Assert.NotNull(won);
 		Assert.Equal(won.GetItemDescription(), Player.FindObject("Reward Screen/Description").GetComponent<TMPro.TMP_Text>().text);
 		Assert.Equal(gems - cost + (won.type == RewardType.GEMS ? won.amount : 0), Gems);
-		if (won.type == RewardType.FAST_FORWARD) Assert.InRange(Coins - coins, dps * won.amount * 60, dps * won.amount * 60 + 100);
+		if (won.type == RewardType.FAST_FORWARD) Assert.InRange(Coins - coins, dps * won.amount * 60, dps * won.amount * 60 + dps * 30 + 100); // kills go on while it spins
 		if (won.type == RewardType.TIMED_DPS_BOOST) Assert.True(GameService.DpsBonusController.IsTimedBonusActive());
 		if (won.type == RewardType.PRODUCTION_MULTIPLIED) Assert.Equal(2.0, GameService.BattleBonusesManager.GetMultiplier(BonusTarget.EARNINGS));
 		Tap("Reward Screen/Close Button");

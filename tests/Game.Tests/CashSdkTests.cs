@@ -100,6 +100,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 	}
 
 	static string Tap(string what) { var r = Player.Run("tap " + what); Player.Wait(1f); return r + "\n" + Player.Run("screen"); }
+	static string Close(string dialog) => Tap("\"" + dialog + "(Clone)/Bg/Close\"");
 	static bool Open<T>() where T : DialogStateAbstract => DialogStateManager.Instance.IsDialogExist<T>();
 
 	static string Screen => Player.Run("screen");
@@ -158,10 +159,10 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		server.User(token, new { grade = 1 }); Refresh(() => Info.GetUserStageNum() == 1);
 		Tap(Daily);
 		Assert.True(Open<DlgCouponCenterState>());                              // 0 coupons < 2
-		Tap("Close");
+		Close("DlgCouponCenter");
 		server.User(token, new { energy = 2 }); Refresh(() => Info.GetEnergyCount() == 2);
 		Assert.Contains("还需要3000红包币", Tap(Daily));                              // red coins 0 < 3000
-		Tap("Close");
+		Close("DlgMoreRedCoin");
 		server.User(token, new { coins = 3200 }); Refresh(() => Info.GetUserCoin() == 3200);
 		Tap(Daily);
 		Until(() => Open<DlgWithDrawSuccessTipsNewState>());
@@ -173,7 +174,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		See("00:29:5");                                                         // the 30-minute wait before the next 0.3
 		Tap(Daily);
 		Assert.True(Open<DlgWithDrawLeftTimeTipsState>());
-		Tap("Close");
+		Close("DlgWithDrawLeftTimeTips");
 		Tap("Records");
 		See("status \"提现成功\"");
 	}
@@ -197,9 +198,9 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		var u = server.User(token);
 		Assert.Equal("支付失败", (string)u["orders"][0]["status"]);                 // refused by the payout service, refunded
 		Assert.Equal(5000, (int)u["coins"]);
-		Tap("Close");                                                           // the failure tip waits for the centre to close
+		Close("DlgWithDrawNew");                                                // the failure tip waits for the centre to close
 		See("未实名认证");
-		Tap("Close");
+		Close("DlgWithDrawFailTips");
 		Tap("\"Withdraw Button\"");
 		Tap(Next);
 		Until(() => Open<DlgPayWayState>());
@@ -255,11 +256,11 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		var token = Start(new { energy_today = new { ads_ticket = 10 } });
 		Tap("\"Coupon Center Button\"");
 		Assert.Contains("今日视频次数已用完", Tap("goVideo/btn"));                       // the server's daily limit
-		Tap("Close");
+		Close("DlgCouponCenter");
 		server.User(token, new { energy_today = new { ads_ticket = 9 } });
 		Tap("\"Withdraw Button\"");                                             // asks the server again
 		Until(() => !UserInfoManager.Instance.IsCouponVideoLimitOfBackend);
-		Tap("Close");
+		Close("DlgWithDrawNew");
 		Tap("\"Coupon Center Button\"");
 		Assert.Contains("看视频(9/10)", Screen);
 		Tap("goVideo/btn");

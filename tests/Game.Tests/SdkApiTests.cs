@@ -288,7 +288,7 @@ public class SdkApiTests : IClassFixture<SdkApiServer>
 		var enc = Encourage.Instance;
 		Assert.False(Answer<bool>(cb => enc.UploadLevel(-1, () => cb(true), () => cb(false))));
 		Assert.True(Answer<bool>(cb => enc.QueryTask("no_such_task", r => cb(false), () => cb(true))));
-		enc.DoTask("first_login", null, null, false, false);
+		Answer<int>(cb => enc.DoTask("first_login", r => cb(0), e => cb(e), false, false));
 		Assert.Equal(2207, Answer<int>(cb => enc.DoTask("first_login", r => cb(0), e => cb(e), false, false)));   // done already
 
 		// The backend's daily video limit, known from the coin info.
