@@ -11,9 +11,11 @@ using Telnoza.Game.SDK;
 using uframework;
 using UnityEngine.StandIn;
 using Xunit;
+using static GameRun;
 
 // Jobs G1–G13: the cash / red-packet SDK played from the game screen against the server stand-in, which the
 // fixture builds and starts as its own process (`--port 0`) and points the client at through GAME_SERVER_URL.
+// SdkApiTests (G14–G17) use the same fixture.
 public sealed class CashServer : IDisposable
 {
 	readonly Process proc;
@@ -91,12 +93,6 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 			Player.Wait(5f);
 		}
 		return token;
-	}
-
-	static void Until(Func<bool> done, double seconds = 20)
-	{
-		var end = DateTime.UtcNow.AddSeconds(seconds);
-		while (!done()) { Assert.True(DateTime.UtcNow < end, "timed out"); Player.Frame(); Thread.Sleep(2); }
 	}
 
 	static string Tap(string what) { var r = Player.Run("tap " + what); Player.Wait(1f); return r + "\n" + Player.Run("screen"); }

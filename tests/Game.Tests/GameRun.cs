@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -27,5 +28,12 @@ public static class GameRun
 		ToTitle(saveDir);
 		Player.Run("tap TitleScreen.StartGame");
 		Player.Wait(5f);
+	}
+
+	// Runs frames until `done` (an answer of the server stand-in, say) or fails after `seconds` of real time.
+	public static void Until(Func<bool> done, double seconds = 20)
+	{
+		var end = DateTime.UtcNow.AddSeconds(seconds);
+		while (!done()) { Assert.True(DateTime.UtcNow < end, "timed out"); Player.Frame(); Thread.Sleep(2); }
 	}
 }

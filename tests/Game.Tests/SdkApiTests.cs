@@ -13,44 +13,14 @@ using Telnoza.Game.SDK;
 using uframework;
 using UnityEngine.StandIn;
 using Xunit;
+using static GameRun;
 
 // Jobs G14–G17: the SDK's caller API, called as a caller would, the game booted past the consent and the server stand-in
-// running as its own process (--port 0, GAME_SERVER_URL set for the client).
-public sealed class SdkApiServer : IDisposable
+// running as its own process (CashServer: --port 0, GAME_SERVER_URL set for the client).
+public class SdkApiTests : IClassFixture<CashServer>
 {
-	readonly Process proc;
-	public readonly string Url;
-	static readonly HttpClient http = new HttpClient();
-
-	public SdkApiServer()
-	{
-		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(Player.FindRoot(), "stubs", "GameServer") + "\" -- --port 0")
-			{ RedirectStandardOutput = true, UseShellExecute = false };
-		var first = new ManualResetEventSlim();
-		string line = null;
-		proc = Process.Start(psi);
-		proc.OutputDataReceived += (_, e) => { if (line == null && e.Data != null && e.Data.Contains("http")) { line = e.Data; first.Set(); } };
-		proc.BeginOutputReadLine();
-		Assert.True(first.Wait(TimeSpan.FromMinutes(2)), "server did not start");
-		Url = line.Substring(line.IndexOf("http")).TrimEnd('/');
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", Url);
-	}
-
-	public JObject User(string token, object change = null) => JObject.Parse(change == null
-		? http.GetStringAsync(Url + "/debug/user?token=" + token).Result
-		: http.PostAsync(Url + "/debug/user?token=" + token, new StringContent(JObject.FromObject(change).ToString(), Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result);
-
-	public void Dispose()
-	{
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		try { proc.Kill(true); } catch (InvalidOperationException) { }
-	}
-}
-
-public class SdkApiTests : IClassFixture<SdkApiServer>
-{
-	readonly SdkApiServer server;
-	public SdkApiTests(SdkApiServer server) { this.server = server; }
+	readonly CashServer server;
+	public SdkApiTests(CashServer server) { this.server = server; }
 
 	static WithDrawInfo Info => WithDrawManager.Instance.info;
 	static WithDrawAction Act => WithDrawManager.Instance.action;
@@ -64,12 +34,6 @@ public class SdkApiTests : IClassFixture<SdkApiServer>
 		Until(() => Encourage.Instance.HasInit());
 		if (battle) { Player.Run("tap TitleScreen.StartGame"); Player.Wait(5f); }
 		return TelnozaGameSDK.GetToken();
-	}
-
-	static void Until(Func<bool> done, double seconds = 20)
-	{
-		var end = DateTime.UtcNow.AddSeconds(seconds);
-		while (!done()) { Assert.True(DateTime.UtcNow < end, "timed out"); Player.Frame(); Thread.Sleep(2); }
 	}
 
 	static T Answer<T>(Action<Action<T>> call) { T got = default; bool done = false; call(v => { got = v; done = true; }); Until(() => done); return got; }
