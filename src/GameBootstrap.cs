@@ -24,7 +24,7 @@ public class GameBootstrap : VelravexBehaviour {
     void Awake() {
 	    Screen.sleepTimeout = SleepTimeout.NeverSleep;
         CreateAssetFactory();
-        LaunchGateService.RegisterForLaunchGateDoneEvent(TelnozaGameSDK.AcceptPrivacyPolicy);
+        LaunchGateService.RegisterForLaunchGateDoneEvent(() => { if (PlayerPrefs.GetInt("launch_gate_confirmed") > 0) TelnozaGameSDK.AcceptPrivacyPolicy(); });
     }
 
     void CreateAssetFactory() {

@@ -58,7 +58,7 @@ public class LevelUpPopup : Popup
 	
     private void SetupText()
     {
-        levelText.text = level.ToString();
+        levelText.text = (level + 1).ToString();
 
         
         // The localized term is a format string whose {0} receives the amount wrapped in highlight

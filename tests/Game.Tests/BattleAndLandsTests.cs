@@ -187,6 +187,7 @@ public class BattleAndLandsTests
 		Assert.Equal(unlocked + 1, slots.Count(s => s.isUnlocked));
 		Assert.Equal(GameService.GameConfig.premiumCurrencyPerLevelUp, GameService.PremiumCurrencyVault.Value);
 		Assert.True(Shown("Level Up Popup"));
+		Assert.Equal(UnityEngine.Object.FindObjectOfType<XPCounterUI>().kingdomLevelText.text, UnityEngine.Object.FindObjectOfType<LevelUpPopup>().levelText.text);
 	}
 
 	[Fact]

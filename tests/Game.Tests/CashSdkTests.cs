@@ -47,6 +47,9 @@ public sealed class CashServer : IDisposable
 		? http.GetStringAsync(Url + "/debug/user?token=" + token).Result
 		: http.PostAsync(Url + "/debug/user?token=" + token, new StringContent(JObject.FromObject(change).ToString(), Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result);
 
+	// The tokens of the users the server has heard of.
+	public string Users() => http.GetStringAsync(Url + "/debug/user").Result;
+
 	public void Dispose()
 	{
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
@@ -84,7 +87,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		Fresh();
 		var save = GameRun.NewSaveDir();
 		File.WriteAllText(Path.Combine(save, "PlayerPrefs.json"), "{\"bbase_token\":\"" + token + "\"}");
-		GameRun.ToTitle(save);
+		GameRun.ToTitle(save, server.Url);
 		Player.Run("tap \"Confirm Button\"");
 		if (battle)
 		{
@@ -105,6 +108,28 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 	static void Refresh(Func<bool> arrived) { Player.Pause(true); Player.Pause(false); Until(arrived); Player.Wait(0.5f); }
 	static string See(string text) { Until(() => Screen.Contains(text)); return Screen; }
 	static void Login() { Tap(Daily); Tap("\"WeChat login\""); Until(() => LoginHelper.AlreadyLogin()); Player.Wait(1f); }
+
+	// The SDK's consent comes only from an accepted launch gate: with no server the gate closes itself and gives none,
+	// and on the next launch, the server up, no request is sent until "Accept".
+	[Fact]
+	public void ConsentOnlyFromTheAcceptedLaunchGate()
+	{
+		var token = Guid.NewGuid().ToString("N");
+		var save = GameRun.NewSaveDir();
+		File.WriteAllText(Path.Combine(save, "PlayerPrefs.json"), "{\"bbase_token\":\"" + token + "\"}");
+		Fresh();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:9");
+		try { GameRun.ToTitle(save, "http://127.0.0.1:9"); }
+		finally { Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url); }
+		Assert.DoesNotContain("Confirm Button", Screen);
+
+		Fresh();
+		GameRun.ToTitle(save, server.Url);
+		Assert.Contains("Confirm Button", Screen);
+		Assert.DoesNotContain(token, server.Users());
+		Player.Run("tap \"Confirm Button\"");
+		Until(() => server.Users().Contains(token));
+	}
 
 	[Fact]
 	public void G1_InitAfterConsentLoadsTheAccountAndBlocksARiskyUser()

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
+using UnityEngine;
 using UnityEngine.StandIn;
+using Velravex.LaunchGate;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -16,10 +19,17 @@ public static class GameRun
 		return dir;
 	}
 
-	public static void ToTitle(string saveDir = null)
+	// `gateServer`: where the launch gate downloads its two documents (the data names the server stand-in's usual port).
+	public static void ToTitle(string saveDir = null, string gateServer = null)
 	{
 		GameService.GameState = new GameState();
 		Player.Boot(Player.FindRoot(), saveDir ?? NewSaveDir());
+		if (gateServer != null)
+		{
+			var settings = Resources.Load<LaunchGateSettings>("Game/LaunchGateSettings");
+			foreach (var (field, page) in new[] { ("_privacyPolicyLink", "/privacy-policy.html"), ("_termsOfServiceLink", "/terms-of-service.html") })
+				typeof(LaunchGateSettings).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, gateServer + page);
+		}
 		Player.Wait(8f);
 	}
 

@@ -26,10 +26,10 @@ public class SdkApiTests : IClassFixture<CashServer>
 	static WithDrawAction Act => WithDrawManager.Instance.action;
 
 	// Title screen, the launch gate's consent, the SDK's init calls answered by the server; then the battle, if asked.
-	static string Boot(bool battle = false)
+	string Boot(bool battle = false)
 	{
 		if (DialogStateManager.CurrentState != null) DialogStateManager.Instance.CloseAllPresentDialog();   // its state is static: close an earlier run's dialogs
-		GameRun.ToTitle();
+		GameRun.ToTitle(null, server.Url);
 		Player.Run("tap \"Confirm Button\"");
 		Until(() => Encourage.Instance.HasInit());
 		if (battle) { Player.Run("tap TitleScreen.StartGame"); Player.Wait(5f); }
