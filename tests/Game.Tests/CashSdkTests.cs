@@ -267,6 +267,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		Tap("\"Red Packet Button\"");
 		Tap("btnOnlineGet");
 		Until(() => (int)server.User(token)["coins"] == 200);
+		See("Coin Text \"200\"");                                               // after the red coin's fly to the withdraw button
 		Assert.Equal(1, (int)server.User(token)["tasks_today"]["redpacket_300"]);
 		Assert.Contains("后可领取", Screen);                                        // the 10-minute stage counts down
 	}
