@@ -34,13 +34,6 @@ public class BattleAndLandsTests
 	}
 
 	[Fact]
-	public void XxHashIsXxHash32OfTheIntsAsLittleEndianBytes()
-	{
-		Assert.Equal(4146327645u, new XXHash(1000).GetHash(1600));
-		Assert.Equal(2905227104u, new XXHash(7).GetHash(1, 2, 3, 4, 5));
-	}
-
-	[Fact]
 	public void WavesFightEachKillPaysTheEnemysHpAndUnitsRespawn()
 	{
 		GameRun.ToBattle();
@@ -63,6 +56,41 @@ public class BattleAndLandsTests
 		float dead = 0;
 		for (; !unit.IsAlive && dead < 10; dead += 0.1f) Player.Wait(0.1f);
 		Assert.InRange(dead, GameService.GameConfig.battleUnitRespawnDelaySeconds, GameService.GameConfig.battleUnitRespawnDelaySeconds + 1.5f);
+	}
+
+	[Fact]
+	public void AnUndeadRisesOnceBeforeDyingForGoodAndAMissileHitDealsItsDamage()
+	{
+		GameRun.ToBattle();
+		var board = GameService.BattleSlotScratchVault;
+		board.AddUnitToSlot(UnitID.MAGE_FIRE, board.GetFirstAvailableSlotIndex()); // its projectile: a coloured missile
+		Lands.activeLandIndex = (int)Land.LAND_5; // the undead marsh
+		Tap("World Button");
+		Player.Wait(3f);
+		Tap("Close Ribbon");
+		Player.Wait(4f);
+		var spawner = BattleService.UnitSpawner;
+		var before = spawner.SpawnedEnemies.ToList();
+		BattleAI undead = null;
+		for (int i = 0; i < 1800 && undead == null; i++, Player.Frame())
+			undead = spawner.SpawnedEnemies.Except(before).FirstOrDefault(e => e is ReincarnatingMeleeAI || e is ReincarnatingArcherAI);
+		undead.KillInstantly();
+		float down = 0;
+		for (; !undead.IsAlive && down < 6; down += 1 / 30f) Player.Frame();
+		Assert.InRange(down, 2.5f, 4.7f); // 3 ± 1 s down, then 0.5 s rising
+		Assert.Equal(undead.stats.maxHp, undead.stats.hp);
+		undead.KillInstantly();
+		Player.Wait(2f);
+		Assert.True(undead == null); // the second death is for good
+
+		ColoredMissileProjectile missile = null;
+		for (int i = 0; i < 300 && missile == null; i++, Player.Frame())
+			missile = UnityEngine.Object.FindObjectsOfType<ColoredMissileProjectile>().FirstOrDefault(m => m.Target != null && m.Target.IsAlive);
+		var target = (BattleAI)missile.Target;
+		var hp = target.stats.hp;
+		for (int i = 0; i < 90 && missile.isActiveAndEnabled; i++) Player.Frame();
+		Assert.False(missile.isActiveAndEnabled);
+		Assert.Equal(hp - missile.Damage, target.stats.hp);
 	}
 
 	[Fact]

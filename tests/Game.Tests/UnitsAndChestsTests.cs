@@ -68,7 +68,7 @@ public class UnitsAndChestsTests
 			Board.HighestUnlockedLevel = highest;
 			return string.Concat(GameService.UnitVault.units.Select(u => shop.IsLockedForBuying(u.id) ? "L" : shop.IsBoughtWithPremium(u.id) ? "g" : "c"));
 		}
-		Assert.Equal(new[] { "cLLLLL", "cLLLLL", "ccLLLL", "ccgLLL", "ccggLL", "cccggL" }, Enumerable.Range(0, 6).Select(Rule));
+		Assert.Equal(new[] { "cLLLLLL", "cLLLLLL", "ccLLLLL", "ccgLLLL", "ccggLLL", "cccggLL" }, Enumerable.Range(0, 6).Select(Rule));
 
 		Board.HighestUnlockedLevel = 3; // as after merging up to the knight
 		GameService.PremiumCurrencyVault.Add(3);
