@@ -1,4 +1,4 @@
-// Stand-in for the ad network on the Java side (com.cootek.business.ad.CTAdManager, com.cootek.business.func.carrack.UnityAdHelper, com.hanbridge.ads.NativeAdsHelper): every space is filled; a video or interstitial "plays" for PlaySeconds of unscaled time and reports onShown, then onReward (rewarded only) and onClose through the listener proxy; banners and native ads report onShown; icon ads offer a few local apps.
+// Stand-in for the ad network on the Java side (com.cootek.business.ad.CTAdManager, com.cootek.business.func.carrack.UnityAdHelper, com.hanbridge.ads.NativeAdsHelper): a space has an ad only after a load for it succeeded (LoadSeconds later, when Fill), and showing it uses it up; a video or interstitial "plays" for PlaySeconds of unscaled time and reports onShown, then onReward (rewarded only) and onClose through the listener proxy; banners and native ads report onShown; icon ads offer a few local apps.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,17 +15,23 @@ namespace AndroidStandIn
 		public static float LoadSeconds = 0.2f, PlaySeconds = 1f;
 		public static readonly List<string> Events = new List<string>();   // "rewarded 101 onReward", … in the order reported
 		static readonly CTAdManager s_Instance = new CTAdManager();
+		static readonly HashSet<int> s_Loaded = new HashSet<int>();   // the spaces holding an ad not shown yet
 		public static CTAdManager getInstance() => s_Instance;
-		internal static bool hasCacheFor(int adSpace) => Fill;
+		internal static bool hasCacheFor(int adSpace) => Fill && s_Loaded.Contains(adSpace);
+		internal static bool Use(int adSpace) => hasCacheFor(adSpace) && s_Loaded.Remove(adSpace);
 
-		public bool hasCache(int adSpace) => Fill;
-		public void loadInterstitialAd(int adSpace, AndroidJavaProxy listener) => Player.After(LoadSeconds, () => Report(listener, "load", adSpace, Fill ? "onSuccess" : "onFailed"));
+		public bool hasCache(int adSpace) => hasCacheFor(adSpace);
+		public void loadInterstitialAd(int adSpace, AndroidJavaProxy listener) => Player.After(LoadSeconds, () =>
+		{
+			if (Fill) s_Loaded.Add(adSpace);
+			Report(listener, "load", adSpace, Fill ? "onSuccess" : "onFailed");
+		});
 		public void showRewardedVideoAd(int adSpace, AndroidJavaProxy listener) => Play("rewarded", adSpace, listener);
 		public void showInterstitialAd(int adSpace, AndroidJavaProxy listener) => Play("interstitial", adSpace, listener);
 
 		static void Play(string kind, int adSpace, AndroidJavaProxy listener)
 		{
-			if (!Fill) { Debug.Log("[Ad] " + kind + " " + adSpace + ": nothing to show"); Player.After(0f, () => Report(listener, kind, adSpace, "onShowFailed", 2)); return; }
+			if (!Use(adSpace)) { Debug.Log("[Ad] " + kind + " " + adSpace + ": nothing to show"); Player.After(0f, () => Report(listener, kind, adSpace, "onShowFailed", 2)); return; }
 			Debug.Log("[Ad] " + kind + " " + adSpace + ": playing for " + PlaySeconds + " s");
 			Player.After(0f, () => Report(listener, kind, adSpace, "onShown"));
 			Player.After(PlaySeconds, () =>
@@ -54,7 +60,7 @@ namespace AndroidStandIn
 		public static void removeNativeAd(object activity) { if (Native >= 0) Debug.Log("[Ad] native removed"); Native = -1; }
 		static void Show(string kind, int adSpace, AndroidJavaProxy listener)
 		{
-			if (!CTAdManager.Fill) { Player.After(0f, () => CTAdManager.Report(listener, kind, adSpace, "onShowFailed", 2)); return; }
+			if (!CTAdManager.Use(adSpace)) { Player.After(0f, () => CTAdManager.Report(listener, kind, adSpace, "onShowFailed", 2)); return; }
 			Debug.Log("[Ad] " + kind + " " + adSpace + ": shown");
 			Player.After(0f, () => CTAdManager.Report(listener, kind, adSpace, "onShown"));
 		}

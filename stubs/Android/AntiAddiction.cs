@@ -1,4 +1,4 @@
-// Stand-in for the anti-addiction service (com.telsaren.game.antiaddiction.AntiAddictionSDK): real-name sign-up succeeds a moment later (age from an 18-digit ID's birth date, else an adult), kept in PlayerPrefs; play time is counted from start to stop on the wall clock.
+// Stand-in for the anti-addiction service (com.telsaren.game.antiaddiction.AntiAddictionSDK): real-name sign-up answers a moment later: a name and a valid ID card number (IdCard.cs) pass, the age from its birth date, kept in PlayerPrefs; play time is counted from start to stop on the wall clock.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -22,10 +22,9 @@ namespace AndroidStandIn
 
 		public static void authenticateUser(string name, string idCard, int policyMode, AndroidJavaProxy callback)
 		{
-			bool ok = !string.IsNullOrWhiteSpace(name) && !string.IsNullOrWhiteSpace(idCard);
-			int age = AdultAge;
-			if (ok && idCard.Length == 18 && DateTime.TryParseExact(idCard.Substring(6, 8), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var birth))
-				{ age = DateTime.Today.Year - birth.Year; if (birth > DateTime.Today.AddYears(-age)) age--; }
+			bool ok = IdCard.Valid(idCard, out var birth) && !string.IsNullOrWhiteSpace(name);
+			int age = DateTime.Today.Year - birth.Year;
+			if (birth > DateTime.Today.AddYears(-age)) age--;
 			if (ok) { PlayerPrefs.SetInt(AuthKey, 1); PlayerPrefs.SetInt(AgeKey, age); }
 			Debug.Log("[AntiAddiction] real-name " + (ok ? "verified, age " + age : "rejected"));
 			Player.After(0.3f, () => callback?.Invoke("onAuthenticated", new object[] { ok }));

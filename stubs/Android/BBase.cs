@@ -116,7 +116,7 @@ namespace AndroidStandIn
 			Debug.Log("[BBase] permissions granted: " + wanted);
 			Player.After(0.2f, () => callback.Invoke("onGranted", new object[] { wanted }));
 		}
-		// Of the candidate spaces, the first (all are filled here, so priority and eCPM agree).
+		// Of the candidate spaces, the first holding an ad, else the first (priority and eCPM agree here).
 		public static int getHighestPriorityMaterialSpace(JavaArrayList candidates) => First(candidates);
 		public static int getHighestEcpmMaterialSpace(JavaArrayList candidates) => First(candidates);
 		static int First(JavaArrayList l)

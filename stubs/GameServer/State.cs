@@ -192,16 +192,6 @@ namespace GameServer
             return (0, "ok", o);
         }
 
-        // The second-generation ID card number: 17 digits, then a check character over them (GB 11643).
-        public static bool ValidIdCard(string id)
-        {
-            if (id == null || id.Length != 18 || !id.Take(17).All(char.IsDigit)) return false;
-            int[] w = { 7, 9, 10, 5, 8, 4, 2, 1, 6, 3, 7, 9, 10, 5, 8, 4, 2 };
-            int sum = 0;
-            for (int i = 0; i < 17; i++) sum += (id[i] - '0') * w[i];
-            return char.ToUpperInvariant(id[17]) == "10X98765432"[sum % 11];
-        }
-
         // ---- query_coin: the whole account as QueryCoinResult fields ----
         public static JObject CoinInfo(User u)
         {

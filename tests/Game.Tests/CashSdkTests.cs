@@ -243,6 +243,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		Tap("BtnGet");
 		Assert.Contains("看视频+300", Screen);
 		Assert.Contains(AndroidStandIn.UnityAdHelper.Native, Encourage.Instance.Config.nativeTu); // the dialog's native ad
+		Assert.NotNull(Player.FindObject("DlgLandingRedPacket(Clone)/AdPanel"));      // its panel opened: the ad was loaded first
 		Tap("BtnVideo");
 		Until(() => (int)server.User(token)["coins"] == 600);
 		Assert.Equal(1, (int)server.User(token)["sign_days"]);
@@ -268,7 +269,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		Tap("btnOnlineGet");
 		Until(() => (int)server.User(token)["coins"] == 200);
 		Assert.Equal(1, (int)server.User(token)["tasks_today"]["redpacket_300"]);
-		Assert.Contains("后可领取", Screen);                                        // the 10-minute stage counts down
+		See("后可领取");                                                          // the 10-minute stage counts down
 	}
 
 	[Fact]

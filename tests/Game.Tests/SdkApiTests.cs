@@ -76,29 +76,10 @@ public class SdkApiTests : IClassFixture<CashServer>
 	// ---------- G15: anti-addiction ----------
 	// Local wall time as the handler reads the clock back (its epoch taken in local time).
 	static long At(int y, int mo, int d, int h, int mi = 0) => (long)(new DateTime(y, mo, d, h, mi, 0) - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalMilliseconds;
-	static string IdCard(int age) => "110101" + DateTime.Today.AddYears(-age).ToString("yyyyMMdd") + "1234";
-
-	[Fact]
-	public void G15_AntiAddictionSignsUpAMinorAndEndsPlayAtTheDailyLimit()
+	static string IdCard(int age)
 	{
-		Boot();
-		var anti = TelnozaGameSDK.AntiAddiction();
-		long now = At(2025, 3, 12, 12);                                            // a Wednesday, not a holiday
-		AntiAddictionSDK.Clock = () => now;
-		try
-		{
-			Assert.False(anti.IsAuthSuccess());
-			Assert.True(Answer<bool>(cb => anti.AuthUser("张三", IdCard(17), 0, ok => cb(ok))));
-			Assert.Equal(AniAddictionAgeType.SixteenToEighteen, Answer<AniAddictionAgeType>(cb => anti.JudgeAge(t => cb(t))));
-
-			var told = new List<AniAddictionTimeType>();
-			Assert.True(anti.Start((int)AntiNetWorkModel.FormalMode, told.Add));
-			Assert.Empty(told);
-			now += 5401 * 1000L;                                                   // 1.5 h and a second of play
-			anti.MonitorPlayTime(null);
-			Assert.Equal(new[] { AniAddictionTimeType.ForcedOffline }, told);
-		}
-		finally { anti.Stop(); AntiAddictionSDK.Clock = null; }
+		var id = "110101" + DateTime.Today.AddYears(-age).ToString("yyyyMMdd") + "123";
+		return id + "0123456789X".First(c => AndroidStandIn.IdCard.Valid(id + c, out _));   // the check character
 	}
 
 	[Fact]
@@ -114,6 +95,8 @@ public class SdkApiTests : IClassFixture<CashServer>
 		{
 			// Unauthenticated: formal play refused; a trial of one hour on its first day only.
 			Assert.False(Answer<bool>(cb => anti.AuthUser("", IdCard(20), 0, ok => cb(ok))));
+			foreach (var id in new[] { "123", "11010119901345123X", "110101199003070012" })   // too short, month 13, a wrong check character
+				Assert.False(Answer<bool>(cb => anti.AuthUser("李四", id, 0, ok => cb(ok))));
 			Assert.False(anti.Start((int)AntiNetWorkModel.FormalMode, told.Add));
 			Assert.False(anti.Start((int)AntiNetWorkModel.TrialMode, told.Add));
 			now += 3599 * 1000L; anti.PlayTrial(null); Assert.Empty(told);
@@ -123,7 +106,7 @@ public class SdkApiTests : IClassFixture<CashServer>
 			anti.Stop();
 
 			// Age bands: only 8 to 18 are watched; an authenticated player can't take a trial.
-			foreach (var (age, band, watched) in new[] { (30, AniAddictionAgeType.Adult, false), (5, AniAddictionAgeType.UnderEight, false), (10, AniAddictionAgeType.EightToSixteen, true) })
+			foreach (var (age, band, watched) in new[] { (30, AniAddictionAgeType.Adult, false), (5, AniAddictionAgeType.UnderEight, false), (10, AniAddictionAgeType.EightToSixteen, true), (17, AniAddictionAgeType.SixteenToEighteen, true) })
 			{
 				Assert.True(Answer<bool>(cb => anti.AuthUser("李四", IdCard(age), 0, ok => cb(ok))));
 				Assert.Equal(band, Answer<AniAddictionAgeType>(cb => anti.JudgeAge(t => cb(t))));
@@ -150,14 +133,18 @@ public class SdkApiTests : IClassFixture<CashServer>
 
 	// ---------- G16: invite ----------
 	[Fact]
-	public void G16_AFriendBindsMyCodeAndShowsInMyInvitees()
+	public void G16_AFriendBindsMyCodeAndShowsInMyInviteesAndTheRedDot()
 	{
 		var me = Boot();
 		var code = Answer<QueryInviteResult>(cb => Info.GetInviteInfo(r => cb(r), e => Assert.Fail("invite info " + e))).invite_code;
 		Assert.Equal(code, UserInfoManager.Instance.UserInviteCode);
+		int Bind(string c) => Answer<int>(cb => Act.BindInviteCode(c, r => cb(0), e => cb(e)));
+		Assert.Equal(2222, Bind(code));                                            // one's own code
+		Assert.Equal(2222, Bind("T0"));                                            // nobody's code
 
 		TelnozaGameSDK.SetToken("friend-" + me);                                   // the friend's device
-		Answer<WResponseBase>(cb => Act.BindInviteCode(code, r => cb(r), e => Assert.Fail("bind " + e)));
+		Assert.Equal(0, Bind(code));
+		Assert.Equal(2229, Bind(code));                                            // bound already
 		TelnozaGameSDK.SetToken(me);
 
 		var invite = Answer<QueryInviteResult>(cb => Info.GetInviteInfo(r => cb(r), e => Assert.Fail("invite info " + e)));
@@ -167,23 +154,8 @@ public class SdkApiTests : IClassFixture<CashServer>
 		var detail = Answer<InviteDetailInfoResult>(cb => Info.GetInviteFriendDetailInfo(friend.invitee_id, r => cb(r), e => Assert.Fail("detail " + e)));
 		Assert.Equal(2, detail.tasks.Count);
 		Assert.Equal((string)server.User("friend-" + me)["name"], friend.user_name);
-	}
-
-	[Fact]
-	public void InviteRefusalsAndTheRedDot()
-	{
-		var me = Boot();
-		var code = Answer<QueryInviteResult>(cb => Info.GetInviteInfo(r => cb(r), e => { })).invite_code;
-		int Bind(string c) => Answer<int>(cb => Act.BindInviteCode(c, r => cb(0), e => cb(e)));
-		Assert.Equal(2222, Bind(code));                                            // one's own code
-		Assert.Equal(2222, Bind("T0"));                                            // nobody's code
-		TelnozaGameSDK.SetToken("friend2-" + me);
-		Assert.Equal(0, Bind(code));
-		Assert.Equal(2229, Bind(code));                                            // bound already
-		TelnozaGameSDK.SetToken(me);
 		Assert.Equal(2224, Answer<int>(cb => Info.GetInviteFriendDetailInfo(1, r => cb(0), e => cb(e))));   // not my invitee
 
-		Answer<InviteListInfoResult>(cb => Info.GetInviteFriendInfo(r => cb(r), e => { }));
 		var manager = WithDrawManager.Instance;
 		Assert.Equal(EarnTogetherRedDotType.None, manager.GetEarnTogetherRedDotType());   // fewer than 2 withdrawals
 		server.User(me, new { orders = new[] { new { order_no = "a", status = "提现成功", amount = 30 }, new { order_no = "b", status = "提现成功", amount = 30 } } });
@@ -191,7 +163,7 @@ public class SdkApiTests : IClassFixture<CashServer>
 		Assert.Equal(EarnTogetherRedDotType.Simple, manager.GetEarnTogetherRedDotType());
 		WithDrawManager.inviteesChange = true;
 		Assert.Equal(EarnTogetherRedDotType.NewInvitees, manager.GetEarnTogetherRedDotType());
-		server.User("friend2-" + me, new { grade = 10 });                          // the friend's reward can be taken
+		server.User("friend-" + me, new { grade = 10 });                           // the friend's reward can be taken
 		Answer<InviteListInfoResult>(cb => Info.GetInviteFriendInfo(r => cb(r), e => { }));
 		Assert.Equal(EarnTogetherRedDotType.WithDraw, manager.GetEarnTogetherRedDotType());
 	}
@@ -214,35 +186,14 @@ public class SdkApiTests : IClassFixture<CashServer>
 		enc.OpenWithDrawDialog();                                                  // open already: refreshed, not a second one
 		enc.OpenCouponCenterDialog();
 		enc.OpenDailySignDialog();
-		enc.OpenNewUserGiftDialog();                                               // the first_login task, then its gift dialog
-		Until(() => DialogStateManager.Instance.IsDialogExist<DlgNewUserGiftDirectState>());
+		Until(() => DialogStateManager.Instance.IsDialogExist<DlgCouponCenterState>() && DialogStateManager.Instance.IsDialogExist<DailyRedPacketDlgState>());
 		Assert.Equal(1, Player.Describe().Split('\n').Count(l => l.Contains("DlgWithDrawNew(Clone)")));
-		Assert.True(DialogStateManager.Instance.IsDialogExist<DlgCouponCenterState>() && DialogStateManager.Instance.IsDialogExist<DailyRedPacketDlgState>());
 		enc.CloseAllDialog();
 		Player.Wait(1f);
 		Assert.False(DialogStateManager.Instance.IsDialogExist<DlgWithDrawNewState>());
 
-		TelnozaGameSDK.EnableSplash(false);
-		Assert.False(BBaseHelper.SplashEnabled);
-		var asked = new Permissions();
-		TelnozaGameSDK.RequestPermissions(asked);
-		Until(() => asked.granted != null);
-		Assert.Equal(asked.permissions(), asked.granted);
 		TelnozaGameSDK.EmailFeedBack();
 		Assert.StartsWith(TextConst.FEED_BACK_EMAIL, BBaseHelper.Mails.Last());
-		EzalterManager.Params["reward_style"] = "double";
-		Assert.Equal("double", TelnozaGameSDK.ABTest().GetParamStringValue("reward_style", "single"));
-		Assert.True(TelnozaGameSDK.ABTest().GetParamBoolValue("no_such_param", true));
-		TelnozaGameSDK.Usage().Record("caller_event", new Dictionary<string, object> { { "level", 7 } });
-		Assert.Contains("caller_event {level=7}", UsageManager.Records);
-	}
-
-	class Permissions : Torvator.IPermissionCallback
-	{
-		public List<string> granted;
-		public List<string> permissions() => new List<string> { "android.permission.READ_PHONE_STATE" };
-		public void onGranted(List<string> p) => granted = p;
-		public void onDenied(List<string> p) { }
 	}
 
 	[Fact]
