@@ -18,7 +18,7 @@ namespace AndroidStandIn
 		static readonly HashSet<int> s_Loaded = new HashSet<int>();   // the spaces holding an ad not shown yet
 		public static CTAdManager getInstance() => s_Instance;
 		internal static bool hasCacheFor(int adSpace) => Fill && s_Loaded.Contains(adSpace);
-		internal static bool Use(int adSpace) => hasCacheFor(adSpace) && s_Loaded.Remove(adSpace);
+		internal static bool Use(int adSpace) => Fill && s_Loaded.Remove(adSpace);
 
 		public bool hasCache(int adSpace) => hasCacheFor(adSpace);
 		public void loadInterstitialAd(int adSpace, AndroidJavaProxy listener) => Player.After(LoadSeconds, () =>

@@ -79,14 +79,21 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		((System.Collections.IDictionary)m.GetField("singleTaskDialogs", S).GetValue(null)).Clear();
 	}
 
+	// A save folder whose device token is `token` (the UBase stand-in keeps it in PlayerPrefs).
+	static string SaveWithToken(string token)
+	{
+		var save = GameRun.NewSaveDir();
+		File.WriteAllText(Path.Combine(save, "PlayerPrefs.json"), "{\"bbase_token\":\"" + token + "\"}");
+		return save;
+	}
+
 	// A first launch whose device token is `token`, with the server's user set up first; consent, then the battle.
 	string Start(object user = null, bool battle = true)
 	{
 		var token = Guid.NewGuid().ToString("N");
 		if (user != null) server.User(token, user);
 		Fresh();
-		var save = GameRun.NewSaveDir();
-		File.WriteAllText(Path.Combine(save, "PlayerPrefs.json"), "{\"bbase_token\":\"" + token + "\"}");
+		var save = SaveWithToken(token);
 		GameRun.ToTitle(save, server.Url);
 		Player.Run("tap \"Confirm Button\"");
 		if (battle)
@@ -115,8 +122,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 	public void ConsentOnlyFromTheAcceptedLaunchGate()
 	{
 		var token = Guid.NewGuid().ToString("N");
-		var save = GameRun.NewSaveDir();
-		File.WriteAllText(Path.Combine(save, "PlayerPrefs.json"), "{\"bbase_token\":\"" + token + "\"}");
+		var save = SaveWithToken(token);
 		Fresh();
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:9");
 		try { GameRun.ToTitle(save, "http://127.0.0.1:9"); }
