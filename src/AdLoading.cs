@@ -22,7 +22,7 @@ public class AdLoading : MonoBehaviour
     Vector3 startPos;
     public GameObject iconObj;
     bool hasHide = false;
-    void Start()
+    void Awake()
     {
         gameObject.SetActive(false);
         // Captured once so that Reset can move the result image back after IHide has shifted it
@@ -33,6 +33,11 @@ public class AdLoading : MonoBehaviour
     public void Show(int adSpace)
     {
         hasHide = false;
+        StopAllCoroutines();
+        imgResult.transform.DOKill();
+        imgResult.DOKill();
+        txtResult.DOKill();
+        gameObject.GetComponent<Image>().DOKill();
         Reset();
         gameObject.SetActive(true);
         goLoading.SetActive(true);

@@ -4,8 +4,7 @@
 using UnityEngine;
 public class Loading : MonoBehaviour
 {
-    // Start is called before the first frame update
-    void Start()
+    void Awake()
     {
         gameObject.SetActive(false);
     }

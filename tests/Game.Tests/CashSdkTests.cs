@@ -252,6 +252,7 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		Assert.NotNull(Player.FindObject("DlgLandingRedPacket(Clone)/AdPanel"));      // its panel opened: the ad was loaded first
 		Tap("BtnVideo");
 		Until(() => (int)server.User(token)["coins"] == 600);
+		See("Reward Text \"+1\"");                                               // the ad overlay shown over the video
 		Assert.Equal(1, (int)server.User(token)["sign_days"]);
 		Until(() => AndroidStandIn.UnityAdHelper.Native == -1);                 // removed with the dialog
 		var s = Tap("\"Red Packet Button\"");                                   // signed today: no second claim
