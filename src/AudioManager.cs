@@ -197,6 +197,7 @@ public class AudioManager : MonoBehaviour
         if (currentMusic != null)
         {
             currentMusic.Stop();
+            currentMusic = null;
         }
     }
 
