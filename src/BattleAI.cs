@@ -220,7 +220,7 @@ public abstract class BattleAI : BattleTarget
 
     private bool IsAnimationPlayable(string animationName, bool loop)
     {
-        return !loop || !this.currentAnimation.Equals(GetFullAnimationName(animationName));
+        return !loop || !GetFullAnimationName(animationName).Equals(this.currentAnimation);
     }
 
     protected void FindTarget()
@@ -308,8 +308,7 @@ public abstract class BattleAI : BattleTarget
         return battleAi.IsKillable() &&
                battleAi.IsAlive &&
                BattleService.BattleController.unitsTargetArea.OverlapPoint(battleAi.transform.position) &&
-               BattleService.BattleController.unitsTargetArea.OverlapPoint(transform.position) &&
-               !isAlly;
+               BattleService.BattleController.unitsTargetArea.OverlapPoint(transform.position);
     }
 
     public override bool IsKillable()
