@@ -112,7 +112,7 @@ public class BattleSlotVault
 
 	private void UpdateQueue(int slotId)
 	{
-		if (queuedItems.Count > 0)
+		if (queuedItems.Count > 0 && slots[slotId].IsEmpty())
 		{
 			AddChestToSlot(slotId, queuedItems.Dequeue());
 		}
@@ -258,7 +258,7 @@ public class BattleSlotVault
 		// Picks the first locked slot that is not premium, in index order.
 		int num = slots.FindIndex((BattleSlot s) => !s.isUnlocked && !s.isPremiumSlot);
 		
-		if (num > 0)
+		if (num >= 0)
 		{
 			UnlockSlot(num);
 		}

@@ -159,6 +159,8 @@ public class SettingsAndSaveTests
 			Assert.Equal(version == 0 ? unlocked : 1, slots.Take(10).Count(s => s.isUnlocked));
 			Assert.Equal(version == 0 ? 2 : 0, slots.Count(s => s.isPremiumSlot));
 			Assert.Equal(UnitID.ARCHER_SHORTBOW, slots[0].unitId);
+			Assert.Equal(ChestType.NONE, slots[0].chestType);                   // the queued chest goes to an empty slot
+			Assert.Equal(version == 0 ? ChestType.COMMON : ChestType.NONE, slots[1].chestType);
 		}
 	}
 
