@@ -284,7 +284,7 @@ public class BattleUI : MonoBehaviour
     private void SetCoinRainParticleDuration(float time)
     {
         var main = coinRain.main;
-        main.duration += time;
+        main.duration = time;
         coinRain.Play();
     }
 }
