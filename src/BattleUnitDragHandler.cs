@@ -31,9 +31,12 @@ public class BattleUnitDragHandler : MonoBehaviour, IBeginDragHandler, IDragHand
         thisTransform.SetParent(temporaryParent);
        
         card.OnStartDrag();
+        spawnedUnit = null;
         if (card.IsSpawned()) {
             spawnedUnit = BattleService.UnitSpawner.GetUnitBySlotId(card.cardSlotId);
-            spawnedUnit.OnStartDrag();
+            if (spawnedUnit != null) {
+                spawnedUnit.OnStartDrag();
+            }
         }
     }
 
@@ -42,9 +45,11 @@ public class BattleUnitDragHandler : MonoBehaviour, IBeginDragHandler, IDragHand
 
         bool isNotOverUI = VelravexInput.IsPointerNotOverUI();
         card.dragContent.SetActive(!isNotOverUI);
-        spawnedUnit.gameObject.SetActive(isNotOverUI);
+        if (spawnedUnit != null) {
+            spawnedUnit.gameObject.SetActive(isNotOverUI);
 
-        spawnedUnit.OnDragUnit(mousePosition);
+            spawnedUnit.OnDragUnit(mousePosition);
+        }
         transform.position = mousePosition;
     }
 
@@ -54,7 +59,7 @@ public class BattleUnitDragHandler : MonoBehaviour, IBeginDragHandler, IDragHand
         }
 
         // After a swap or a merge the drop has already placed the slots' units and this card is gone.
-        if (GameService.BattleSlotScratchVault.slots[card.cardSlotId].unitId == card.id) {
+        if (spawnedUnit != null && GameService.BattleSlotScratchVault.slots[card.cardSlotId].unitId == card.id) {
             card.SpawnAtPosition(spawnedUnit.lastPosition);
         }
         

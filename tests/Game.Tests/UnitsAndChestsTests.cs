@@ -118,6 +118,9 @@ public class UnitsAndChestsTests
 	public void TrashBinDeletesOnConfirmAndAFighterMovesWhereDropped()
 	{
 		ToBoard();
+		BattleService.UnitSpawner.DespawnUnitWithSlotId(0);                     // fallen: its card brings it back
+		Player.Run("drag \"Unit Card\" \"2,3\"");
+		Assert.Equal("0:0", Fighters);
 		var before = BattleService.UnitSpawner.GetUnitBySlotId(0).transform.position;
 		Player.Run("drag \"Unit Card\" \"3,4\"");
 		Assert.NotEqual(before, BattleService.UnitSpawner.GetUnitBySlotId(0).transform.position);
