@@ -76,7 +76,10 @@ public class BonusPeriodsManager : VelravexBehaviour
 	public void RemoveBonusPeriod(BonusPeriod period)
 	{
 		rawBonusPeriods.Remove(period);
-		bonusPeriods.RemoveAll((BonusPeriod b) => b.Intersects(period) && b.type == period.type);
+		List<BonusPeriod> list = new List<BonusPeriod>(rawBonusPeriods);
+		bonusPeriods.Clear();
+		rawBonusPeriods.Clear();
+		list.ForEach(StartBonusPeriod);
 		ReapplyBonusPeriods();
 	}
 
@@ -109,7 +112,7 @@ public class BonusPeriodsManager : VelravexBehaviour
 		{
 			StartBonusPeriod(p.AddMinutes(0f - minutes));
 		});
-		timer.RemoveAllBonusPeriodBonuses();
+		ReapplyBonusPeriods();
 	}
 
 	public void ReapplyBonusPeriods()
