@@ -8,6 +8,8 @@ public class BonusPeriodsTimeTracker : VelravexBehaviour
 
 	private List<KeyValuePair<BonusPeriod, EffectsBundle>> currentEffects = new List<KeyValuePair<BonusPeriod, EffectsBundle>>();
 
+	private List<BonusPeriod> pendingPeriods = new List<BonusPeriod>();
+
 	private DateTime GetEndTime(DateTime? currentTime, int bonusHours)
 	{
 		return (IsTimerRunning(currentTime) ? currentTime : new DateTime?(DateTime.Now)).Value.AddHours(bonusHours);
@@ -34,10 +36,23 @@ public class BonusPeriodsTimeTracker : VelravexBehaviour
 			effectsBundle.Apply(period.effectTarget);
 			currentEffects.Add(new KeyValuePair<BonusPeriod, EffectsBundle>(period, effectsBundle));
 		}
+		else if (!period.IsExpired())
+		{
+			pendingPeriods.Add(period);
+		}
 	}
 
 	private void Update()
 	{
+		for (int i = pendingPeriods.Count - 1; i >= 0; i--)
+		{
+			BonusPeriod pending = pendingPeriods[i];
+			if (pending.IsExpired() || pending.IsStarted())
+			{
+				pendingPeriods.RemoveAt(i);
+				StartBonusPeriod(pending);
+			}
+		}
 		currentEffects.RemoveAll(CheckEffect);
 	}
 
@@ -69,5 +84,6 @@ public class BonusPeriodsTimeTracker : VelravexBehaviour
 			e.Value.Unapply();
 		});
 		currentEffects.Clear();
+		pendingPeriods.Clear();
 	}
 }

@@ -191,6 +191,19 @@ public class BonusesAndAdsTests
 		Assert.Equal(3, GameService.GameStats.numberOfAdsWatched);
 	}
 
+	[Fact]
+	public void OverlappingEarningBoostsKeepTheLongerOnesTailAfterTheShorterEnds()
+	{
+		Battle();
+		var now = DateTime.Now;
+		GameService.BonusPeriodsManager.StartBonusPeriod(new BonusPeriod(now, now.AddSeconds(1), 2f, EffectsBundle.EffectTypes.EarningBoost, 2, BonusType.REWARD_ITEM));
+		GameService.BonusPeriodsManager.StartBonusPeriod(new BonusPeriod(now.AddMilliseconds(200), now.AddSeconds(60), 3f, EffectsBundle.EffectTypes.EarningBoost, 2, BonusType.REWARD_ITEM));
+		Player.Frame();
+		System.Threading.Thread.Sleep(1300);             // the bonus clock is the real one
+		Player.Frame();
+		Assert.Equal(3.0, GameService.BattleBonusesManager.GetMultiplier(BonusTarget.EARNINGS));
+	}
+
 	static float WaitFor(Func<bool> done, float max)
 	{
 		float t = 0;
