@@ -80,14 +80,14 @@ public class ExperienceVault : MonoBehaviour {
     }
 
     public int CalculateKingdomLevel(int experience) {
-        if (IsMaxLevel() || IsLevelUnchaged()) {
+        if (levelExpMap[KingdomLevel] <= experience && (IsMaxLevel() || IsLevelUnchaged())) {
             return KingdomLevel;
         }
         return levelExpMap.FindLastIndex(el => el <= experience);
     }
 
     private bool IsLevelUnchaged() {
-        return levelExpMap[KingdomLevel] > Experience;
+        return levelExpMap[KingdomLevel + 1] > Experience;
     }
 
     private bool IsMaxLevel() {
