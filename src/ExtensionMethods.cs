@@ -220,9 +220,11 @@ public static class ExtensionMethods
 
     public static void SetVisible(this CanvasGroup canvasGroup, bool visible, bool animate)
     {
-        // Without animation only the active state changes; alpha is left as it is.
+        // Without animation any running fade is completed, alpha jumps to the target and the active state changes.
         if (!animate)
         {
+            canvasGroup.DOComplete();
+            canvasGroup.alpha = visible ? FADE_VISIBLE : FADE_INVISIBLE;
             canvasGroup.gameObject.SetActive(visible);
             return;
         }
