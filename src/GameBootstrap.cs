@@ -209,7 +209,7 @@ public class GameBootstrap : VelravexBehaviour {
 
     public void CreateLandLogic(Land land) {
        if ( GameService.GameState.isGameStarted )
-           Destroy( GameService.BattleChestSpawner );
+           Destroy( GameService.BattleChestSpawner.gameObject );
         CreateBattleChestSpawner();
     }
 
