@@ -87,6 +87,7 @@ public class GameSceneManager : MonoBehaviour
         if (isSecondarySceneLoaded && targetSceneIndex == lastSceneIndex)
         {
             StartCoroutine(UnloadSecondaryScene());
+            return;
         }
 
         if (secondarySceneIndex != (int) Scenes.Logo && !isSecondarySceneLoaded)
