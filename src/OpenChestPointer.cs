@@ -23,6 +23,7 @@ public class OpenChestPointer : UIPointer
 	{
 		yield return null;
 		var slotWithChest = GameService.BattleSlotScratchVault.slots.Find(s => s.HasChest());
+		if (slotWithChest == null) yield break;
 		var slotTransformPosition = BattleService.BattleController.unitsBar.inventorySlots
 				.Find(s => s.id == slotWithChest.slotId).transform.localPosition;
 		transform.localPosition = slotTransformPosition;
