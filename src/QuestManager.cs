@@ -136,7 +136,7 @@ public class QuestManager : MonoBehaviour
 		else
 		{
 			int num = quests.IndexOf(quest);
-			if (questsSnapshot.GetClaimedQuests().Contains(quest.questId))
+			if (questsSnapshot != null && questsSnapshot.GetClaimedQuests().Contains(quest.questId))
 			{
 				num++;
 			}
