@@ -8,7 +8,7 @@ public class ScratchRandom
     
     public static void Init()
     {
-        deterministicRandom = new XorShift((int)Random.value);
+        deterministicRandom = new XorShift(Random.Range(1, int.MaxValue));
     }
 
     public static int Range(int min, int max)
