@@ -83,7 +83,7 @@ public class SpinningWheel : VelravexBehaviour {
     }
 
     private static void SetTransformRotation(Transform transform, float rotation) {
-        var r = transform.rotation;
+        var r = transform.eulerAngles;
         transform.rotation = Quaternion.Euler(r.x, r.y, rotation);
     }
 
