@@ -20,6 +20,6 @@ public class TapFX : MonoBehaviour
 	{
 		Transform tapFx = Pooly.Spawn(tapFxPrefab.transform, pos, Quaternion.identity);
 		tapFx.parent = transform;
-		tapFx.transform.localPosition = pos;
+		tapFx.transform.position = pos;
 	}
 }
