@@ -115,6 +115,13 @@ public class AdMonoHelper : MonoSingletonBase<AdMonoHelper>
                 
             }, (int errorcode) =>
             {
+                index += 1;
+                if (index >= energyTypeList.Count)
+                {
+                    var dd = new Dictionary<string, object>();
+                    dd.Add("number", energyCount);
+                    Torvator.UBase.Instance.Usage.Record(UsageConst.v_number_nageTaskFinish, dd);
+                }
             }, GetEnergyType(type), adName, userActionData);
         }
         // Passes false so the coroutine grants no extra energy, and null for the action data since
