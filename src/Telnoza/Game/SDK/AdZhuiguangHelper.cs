@@ -260,6 +260,7 @@ namespace Telnoza.Game.SDK {
                 ObjArgs e = new ObjArgs();
                 e.data = item;
                 TSingleton<EventManager>.Instance.DispatchEvent(EventDefine.ADZhuiguangUpdateInfo, null, e);
+                openedAppList.Add(item.packageName);
                 MonoSingletonBase<LoadingUtil>.Instance.Show();
                 TSingleton<WithDrawManager>.Instance.action.AddEnergy((res) => {
                     MonoSingletonBase<LoadingUtil>.Instance.Hide();
@@ -276,9 +277,10 @@ namespace Telnoza.Game.SDK {
                     UBase.Instance.Usage.Record(UsageConst.v_number_getOre, dic);
                 }, (error) => {
                     MonoSingletonBase<LoadingUtil>.Instance.Hide();
+                    openedAppList.Remove(item.packageName);
+                    TSingleton<EventManager>.Instance.DispatchEvent(EventDefine.ADZhuiguangUpdateList);
                 }, "zhuiguang_activate", adName + "_Open", Instance.userActionData);
                 Debug.Log("==> ad zg: after open app");
-                openedAppList.Add(item.packageName);
                 TSingleton<EventManager>.Instance.DispatchEvent(EventDefine.ADZhuiguangUpdateList);
             }
             else if (mediaType == 0)
