@@ -1,6 +1,6 @@
 /*
  * Shows a rewarded video from a button while enforcing a cooldown and retrying when no ad is
- * ready. ShowRewardAd checks the cooldown stored in PlayerPrefs, then tries once immediately. On
+ * ready. ShowRewardAd checks the cooldown from the last reward's time, then tries once immediately. On
  * failure it starts CheckAndShowRewardAd on the owning MonoBehaviour, which relabels the button,
  * retries on a timer and makes a last attempt flagged as final. IsAdBtnLoading blocks new requests
  * until one of these attempts ends.
@@ -33,14 +33,14 @@ public class AdRetryHelper{
     {
 
         //广告请求过热处理
-        var lastTime = PlayerPrefs.GetFloat("AD_COLD_REWARD_TIME", 0);
+        double lastTime = AdvertisementHelper.lastRewardAdTime > 0 ? AdvertisementHelper.lastRewardAdTime : PlayerPrefs.GetFloat("AD_COLD_REWARD_TIME", 0);
         Debug.Log("cold time：" + lastTime + " need cold time: "+ AdvertisementHelper.AD_COLD_REWARD_TIME +" current time: "+ TimeUtils.GetSecondTimeStamp());
         // lastTime above 1 skips the check when no time was ever stored, since the default is 0.
         // Example: stored 1000, cooldown 30 and now 1012.4 leave ceil(17.6) = 18 seconds shown in
         // the toast.
         if (TimeUtils.GetSecondTimeStamp() < lastTime + AdvertisementHelper.AD_COLD_REWARD_TIME && lastTime > 1)
         {
-            var res = Mathf.CeilToInt(lastTime + AdvertisementHelper.AD_COLD_REWARD_TIME - TimeUtils.GetSecondTimeStamp());
+            var res = Mathf.CeilToInt((float)(lastTime + AdvertisementHelper.AD_COLD_REWARD_TIME - TimeUtils.GetSecondTimeStamp()));
             ToastUtils.Instance.Show($"广告请求过于频繁，请在{res}秒后再试");
             return;
         }

@@ -7,6 +7,8 @@ namespace Telnoza.Game.SDK {
     {
 
         public static float AD_COLD_REWARD_TIME = 1;
+
+        public static double lastRewardAdTime = 0;
         
         
         public static void SetColdRewardTime(float cd)
@@ -65,10 +67,11 @@ namespace Telnoza.Game.SDK {
             bool recordShouldShow = true, bool skipColdTime = false, int preferAdSpace = 0, bool addEnegy = true,
             int energyCount = 1,EnergyType energyType=EnergyType.ads_normal)
         {
-            float lastTimer = PlayerPrefs.GetFloat("AD_COLD_REWARD_TIME", 0);
-            Debug.Log("cold time：" + lastTimer + " need cold time: " + AD_COLD_REWARD_TIME + " current time: " + TimeUtils.GetSecondTimeStamp());
-            if (!skipColdTime && TimeUtils.GetSecondTimeStamp() < lastTimer + AD_COLD_REWARD_TIME && lastTimer>1) {
-                int leftT = Mathf.CeilToInt(lastTimer + AD_COLD_REWARD_TIME - TimeUtils.GetSecondTimeStamp());
+            double lastTimer = lastRewardAdTime > 0 ? lastRewardAdTime : PlayerPrefs.GetFloat("AD_COLD_REWARD_TIME", 0);
+            double nowTime = TimeUtils.GetSecondTimeStamp();
+            Debug.Log("cold time：" + lastTimer + " need cold time: " + AD_COLD_REWARD_TIME + " current time: " + nowTime);
+            if (!skipColdTime && nowTime < lastTimer + AD_COLD_REWARD_TIME && lastTimer>1) {
+                int leftT = Mathf.CeilToInt((float)(lastTimer + AD_COLD_REWARD_TIME - nowTime));
                 MonoSingletonBase<ToastUtils>.Instance.Show(string.Format("广告请求过于频繁，请在{0}秒后再试", leftT));
                 return false;
             }
@@ -78,6 +81,7 @@ namespace Telnoza.Game.SDK {
 
             //如果成功弹出则更新最后弹出的时间
             if (result) {
+                lastRewardAdTime = TimeUtils.GetSecondTimeStamp();
                 PlayerPrefs.SetFloat("AD_COLD_REWARD_TIME", TimeUtils.GetSecondTimeStamp());
                 return result;
             }
