@@ -130,10 +130,10 @@ namespace Telnoza.Game.SDK
                 callback = cb;
             }
             /// <summary>
-            /// The field is static, so every proxy shares one slot. Each new proxy overwrites it,
-            /// and all pending results go to the most recently supplied callback.
+            /// Each proxy keeps its own callback, so each result goes to the callback supplied
+            /// with its request.
             /// </summary>
-            public static AuthCallback callback;
+            public AuthCallback callback;
             /**
     * 认证结果回调
     */
