@@ -18,9 +18,17 @@ namespace Telnoza.Game.SDK
         
         public GameObject GoStar;
         public Material uiGrayMaterial;
+
+        private bool coinColorSaved;
+        private Color coinColor;
         
         public void UpdateUI(bool hasGot, int coin, bool isToday)
         {
+            if (!coinColorSaved)
+            {
+                coinColor = TxtCoin.color;
+                coinColorSaved = true;
+            }
             int signCoin = 0;
             if (WithDrawManager.Instance.info.GetSignInfo() != null)
             {
@@ -47,6 +55,13 @@ namespace Telnoza.Game.SDK
                 Got.SetActive(false);
                 GetComponent<Image>().material = null;
                 RedPacket.GetComponent<Image>().material = null;
+                TxtCoin.color = coinColor;
+                if (Day7Desc != null && Day7Img != null && Day7Light != null)
+                {
+                    Day7Desc.material = null;
+                    Day7Img.material = null;
+                    Day7Light.material = null;
+                }
             }
 
             GoStar.SetActive(isToday && !hasGot);
