@@ -147,7 +147,7 @@ namespace Telnoza.Game.SDK
                 }
             }
 
-             int centerHeight = (mVideoDatas.Count - hiddeCount) * 112 + (mVideoDatas.Count - 1) * 20 +  164;   
+             int centerHeight = (mVideoDatas.Count - hiddeCount) * 112 + Math.Max(0, mVideoDatas.Count - hiddeCount - 1) * 20 +  164;   
             videoContentRect.sizeDelta = new Vector2 (videoContentRect.sizeDelta.x, centerHeight);;
             videoRect.sizeDelta = new Vector2 (videoRect.sizeDelta.x, centerHeight);
             LayoutRebuilder.ForceRebuildLayoutImmediate (videoListRect);
