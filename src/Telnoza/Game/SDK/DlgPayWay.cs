@@ -139,7 +139,10 @@ namespace Telnoza.Game.SDK
             btnBindZFB.gameObject.SetActive(!hadBindZFB);
             btnWithDraw.gameObject.SetActive(hadBindZFB);
 
-            selectedPlatform = platformDatas["wxpay"];
+            if (!platformDatas.TryGetValue("wxpay", out selectedPlatform))
+            {
+                platformDatas.TryGetValue("yun_wxpay", out selectedPlatform);
+            }
         }
 
         public void OnWithDrawClick()
