@@ -84,7 +84,7 @@ namespace Telnoza.Game.SDK
                 this.dailyGoodItem.SetData(new GoodsItemData(dailyGoods,0,true,null));
             }
             shopEntrance.SetActive(false);
-            btnQuickWithDrawTips.SetActive(currentIndex >= goodsResult.dynamic_initial_count);
+            btnQuickWithDrawTips.SetActive(commonGoods.FindIndex(g => g.is_done == false) >= goodsResult.dynamic_initial_count);
             UnityEngine.UI.LayoutRebuilder.ForceRebuildLayoutImmediate(banner.GetComponent<RectTransform>());
             int toAdd = 0;
             goodListRect.offsetMax = new Vector2(goodListRect.offsetMax.x, -50 - banner.GetComponent<RectTransform>().sizeDelta.y + toAdd);
