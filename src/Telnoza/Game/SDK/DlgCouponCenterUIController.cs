@@ -72,7 +72,7 @@ namespace Telnoza.Game.SDK
             int progress = TSingleton<WithDrawManager>.Instance.info.GetEnergyCount();
             txtCurWithDrawProgress.text = string.Format("提现券进度：<color=#57ae01>{0}</color>/{1}",progress,mGoods.onePremise.guazi);
             txtCurWithDrawOreNum.text = string.Format("我的提现券: {0}个",progress);
-            imgProgress.fillAmount = progress * 1f / mGoods.onePremise.guazi;
+            imgProgress.fillAmount = mGoods.onePremise.guazi == 0 ? 1f : progress * 1f / mGoods.onePremise.guazi;
         }
 
         public void SetData(CouponCenterData data)

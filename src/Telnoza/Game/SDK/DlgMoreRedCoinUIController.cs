@@ -30,7 +30,7 @@ namespace Telnoza.Game.SDK
                 ojRedCoin.SetActive (true);
                 txtRedCoinProgress.text = string.Format("{0}/{1}",TSingleton<WithDrawManager>.Instance.info.GetUserCoin(),goods.onePremise.coins);
                 txtNeedCoin.text = string.Format ("还需要{0}红包币", goods.onePremise.coins - TSingleton<WithDrawManager>.Instance.info.GetUserCoin ());
-                imgCoinProgress.fillAmount = TSingleton<WithDrawManager>.Instance.info.GetUserCoin() * 1f / goods.onePremise.coins;
+                imgCoinProgress.fillAmount = goods.onePremise.coins == 0 ? 1f : TSingleton<WithDrawManager>.Instance.info.GetUserCoin() * 1f / goods.onePremise.coins;
                 txtNum.text = goods.name;
             } else {
                 ojRedCoin.SetActive (false);

@@ -122,7 +122,7 @@ namespace Telnoza.Game.SDK
                 txtOldQuanConsume.text = string.Format(": <color={0}>{1}</color>/{2}", quanEnough ? (isDailyGood ? "#ffffff" : "#aa5e19") : (isDailyGood ? "#aa1c00" : "#be1600"), TSingleton<WithDrawManager>.Instance.info.GetEnergyCount(), goods.onePremise.guazi);
             }
 
-            coinProgress.fillAmount = (float)TSingleton<WithDrawManager>.Instance.info.GetUserCoin() / (float)goods.onePremise.coins;
+            coinProgress.fillAmount = goods.onePremise.coins == 0 ? 1f : (float)TSingleton<WithDrawManager>.Instance.info.GetUserCoin() / (float)goods.onePremise.coins;
 
             canWithDraw = gradeEnough && signEnough && coinEnough && quanEnough;
 
