@@ -31,7 +31,7 @@ namespace Telnoza.Game.SDK
 			base.OnEnter(data);
 			DlgData dlgData = (DlgData)data;
 			closeCallback = dlgData.callback;
-			if (dlgData.data != null && dlgData.data.Count <= 0)
+			if (dlgData.data == null || dlgData.data.Count <= 0)
 			{
 				ChangeState(null);
 				closeCallback?.Invoke();
