@@ -39,6 +39,9 @@ namespace Telnoza.Game.SDK
         // icon容器的Image组件
         Image adContainerImg;
 
+        // 当前由本组件创建的Sprite
+        Sprite mSprite;
+
         #region MonoBehaviour相关
 
         void Awake()
@@ -79,6 +82,11 @@ namespace Telnoza.Game.SDK
             Sprite sprite = Sprite.Create(texture, rect, new Vector2(0.5f, 0.5f), 100);
 
             adContainerImg.sprite = sprite;
+            if (mSprite != null)
+            {
+                Destroy(mSprite);
+            }
+            mSprite = sprite;
         }
 
         // 协程方法，从指定路径拉取gif图片
@@ -106,6 +114,7 @@ namespace Telnoza.Game.SDK
                     }
                     else
                     {
+                        mGifTexList = null;
                         Texture2D texture = www.texture;
 
                         if (texture != null)
@@ -152,6 +161,11 @@ namespace Telnoza.Game.SDK
             {
                 // Icon广告数据保存进缓存
                 IconAd.addIconCache(adSlot, iconAd);
+            }
+
+            if (iconAd == null)
+            {
+                return;
             }
 
             // 广告展示记录：完成Icon展示统计
