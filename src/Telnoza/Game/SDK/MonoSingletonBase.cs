@@ -20,7 +20,8 @@ namespace Telnoza.Game.SDK
                     DontDestroyOnLoad(go);
                 }
 
-                if (go.GetComponent<T>() == null)
+                _instance = go.GetComponent<T>();
+                if (_instance == null)
                     _instance = go.AddComponent<T>();
 
                 return _instance;
