@@ -18,7 +18,7 @@ namespace Telnoza.Game.SDK
         {
             UnitThreadUtil.QueueOnMainThread(() =>
             {
-                _ShowDialog(errorCode, msg, false);
+                _ShowDialog(errorCode, msg, isLocal);
             }, 0f);
         }
 
