@@ -41,7 +41,7 @@ namespace Telnoza.Game.SDK
         IEnumerator RefreshLoading()
         {
             string dot = "";
-            while (TxtGet.gameObject.activeInHierarchy)
+            while (TxtOpening.gameObject.activeInHierarchy)
             {
                 dot += ".";
                 if (dot.Length > 3)
