@@ -127,6 +127,9 @@ namespace Telnoza.Game.SDK
                 }
             }
 
+            if (selIndex == 0)
+                return 0;
+
             return int.Parse(rpList[Mathf.Max(0, selIndex - 1)].name.Replace("redpacket_", ""));
         }
     }
