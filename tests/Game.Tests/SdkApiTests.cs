@@ -203,7 +203,12 @@ public class SdkApiTests : IClassFixture<CashServer>
 		var enc = Encourage.Instance;
 		Assert.False(Answer<bool>(cb => enc.UploadLevel(-1, () => cb(true), () => cb(false))));
 		Assert.True(Answer<bool>(cb => enc.QueryTask("no_such_task", r => cb(false), () => cb(true))));
-		Answer<int>(cb => enc.DoTask("first_login", r => cb(0), e => cb(e), false, false));
+		server.User(token, new { sign_index = ((int)server.User(token)["sign_index"] + 3) % 10 });     // a stale signing index: 2006, then one retry
+		var calls = new List<string>();
+		enc.DoTask("first_login", r => calls.Add("ok"), e => calls.Add("fail" + e), false, false);
+		Until(() => calls.Count > 0);
+		Player.Wait(3f);
+		Assert.Equal(new[] { "ok" }, calls);                                                       // answered once
 		Assert.Equal(2207, Answer<int>(cb => enc.DoTask("first_login", r => cb(0), e => cb(e), false, false)));   // done already
 
 		// The backend's daily video limit, known from the coin info.

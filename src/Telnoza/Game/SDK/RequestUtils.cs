@@ -19,6 +19,7 @@ namespace Telnoza.Game.SDK
             if (SecurityHelper.CheckIsProxyOrVpn())
             {
                 Application.Quit();
+                return;
             }
             RecordRequest(taskID, url);
             RestClient.Get<PromisedT>(url)
@@ -40,6 +41,7 @@ namespace Telnoza.Game.SDK
             if (SecurityHelper.CheckIsProxyOrVpn())
             {
                 Application.Quit();
+                return;
             }
             string url = request.Uri.ToString();
             RecordRequest(taskID, url);
@@ -64,6 +66,7 @@ namespace Telnoza.Game.SDK
             if (SecurityHelper.CheckIsProxyOrVpn())
             {
                 Application.Quit();
+                return;
             }
             string url = request.Uri.ToString();
             RecordRequest(taskID, url);
@@ -97,7 +100,6 @@ namespace Telnoza.Game.SDK
                 .Then(res =>
                 {
                     RecordRequestStatus<T>(taskID, url, res, null);
-                    onResolved(res.GetResult());
                     
                     if (res is WithdrawResponseV2<T> responseV2)
                     {
@@ -114,12 +116,19 @@ namespace Telnoza.Game.SDK
                                     requestNew.Params = new Dictionary<string, string>() { { "data", withDrawRequestBodyV2.data } };
                                     Get<PromisedT, T>(taskID, request, withDrawRequestBodyV2, onResolved, onRejected);
                                 }
+                                else
+                                {
+                                    onResolved(res.GetResult());
+                                }
                             }, errorCode =>
                             {
+                                onResolved(res.GetResult());
 
                             });
+                            return;
                         }
                     }
+                    onResolved(res.GetResult());
                 })
                 .Catch(err =>
                 {
@@ -134,6 +143,7 @@ namespace Telnoza.Game.SDK
             if (SecurityHelper.CheckIsProxyOrVpn())
             {
                 Application.Quit();
+                return;
             }
             RecordRequest(taskID, request.Uri.ToString());
             var newRequest = request;
@@ -172,7 +182,6 @@ namespace Telnoza.Game.SDK
                 .Then(res =>
                 {
                     RecordRequestStatus<T>(taskID, request.Uri.ToString(), res, null);
-                    onResolved(res.GetResult());
                     
                     if (res is WithdrawResponseV2<T> responseV2)
                     {
@@ -185,12 +194,17 @@ namespace Telnoza.Game.SDK
                                 SecurityConst.RandomIndex = str.Substring(str.Length - 2, 2);
                                 if(request.Body is WithDrawRequestBodyV2 bodyV2 && bodyV2.ResetBody())
                                     Post<PromisedT, T>(taskID,request, onResolved, onRejected);
+                                else
+                                    onResolved(res.GetResult());
                             }, errorCode =>
                             {
+                                onResolved(res.GetResult());
 
                             });
+                            return;
                         }
                     }
+                    onResolved(res.GetResult());
                 })
                 .Catch(err =>
                 {
@@ -205,6 +219,7 @@ namespace Telnoza.Game.SDK
             if (SecurityHelper.CheckIsProxyOrVpn())
             {
                 Application.Quit();
+                return;
             }
             RecordRequest(taskID, request.Uri.ToString());
 
@@ -227,6 +242,7 @@ namespace Telnoza.Game.SDK
             if (SecurityHelper.CheckIsProxyOrVpn())
             {
                 Application.Quit();
+                return;
             }
             RecordRequest(taskID, request.Uri.ToString());
 
