@@ -88,7 +88,7 @@ namespace Telnoza.Game.SDK
             {
                 var jarray = obj as JArray;
                 var jarrayStringList = new List<string>();
-                foreach (var jvalue in jarray.Values())
+                foreach (var jvalue in jarray)
                 {
                     if (jvalue.GetType() == typeof(JObject))
                     {
