@@ -99,7 +99,7 @@ namespace Telnoza.Game.SDK
             {
                 TryResetStage();
                 CurTime += 1;
-                TimeTick = 0;
+                TimeTick -= 1f;
             }
 
         }

@@ -75,7 +75,7 @@ namespace Telnoza.Game.SDK
                     ResetAllCD();
                 }
 
-                TimeTick = 0;
+                TimeTick -= 1f;
             }
 
             TimeTick += Time.deltaTime;
