@@ -520,13 +520,13 @@ namespace Telnoza.Game.SDK
 
             if (!string.IsNullOrEmpty(query))
             {
-                var pairs = query.Split('&');
+                var pairs = query.TrimStart('?').Split('&');
                 foreach (var pair in pairs)
                 {
-                    var keyValue = pair.Split('=');
+                    var keyValue = pair.Split(new[] { '=' }, 2);
                     if (keyValue.Length > 1)
                     {
-                        queryParams.Add(keyValue[0], keyValue[1]);
+                        queryParams[keyValue[0]] = keyValue[1];
                     }
                 }
             }
