@@ -10,7 +10,7 @@ namespace Telnoza.Game.SDK
     {
         public static void Get<T>(string url, Action<WNetResult<T>> callback) where T : WResponseBase
         {
-
+            bool answered = false;
             Proyecto26.RestClient.Get<T>(url).Then(
                 res =>
                 {
@@ -36,11 +36,13 @@ namespace Telnoza.Game.SDK
                             @params.Add("msg", res.msg);
                         }
                         UBase.Instance.Usage.Record(WUsageConst.Network, @params);
+                        answered = true;
                         callback.Invoke(result);
                     }
                 }).Catch(
                 err =>
                 {
+                    if (answered) { Debug.LogError(err.Message); return; }
                     if (callback != null)
                     {
                         WNetResult<T> result = new WNetResult<T>
@@ -64,6 +66,7 @@ namespace Telnoza.Game.SDK
 
         public static void Post<T>(string url, object body, Action<WNetResult<T>> callback) where T : WResponseBase
         {
+            bool answered = false;
             Proyecto26.RestClient.Post<T>(new Proyecto26.RequestHelper
             {
                 Uri = url,
@@ -97,12 +100,14 @@ namespace Telnoza.Game.SDK
                                 @params.Add("msg", res.msg);
                             }
                             UBase.Instance.Usage.Record(WUsageConst.Network, @params);
+                            answered = true;
                             callback.Invoke(result);
                         }
                     })
                 .Catch(
                     err =>
                     {
+                        if (answered) { Debug.LogError(err.Message); return; }
                         if (callback != null)
                         {
                             WNetResult<T> result = new WNetResult<T>
