@@ -221,7 +221,7 @@ namespace Telnoza.Game.SDK
                     {
                         DialogStateManager.Instance.CloseDialog<DlgPayWayState>();
                         payInfo.onFail(errorCode);
-                    }, payInfo.source, payInfo.isV3, payInfo.good_type, payInfo.invitees_id);
+                    }, payInfo.source, payInfo.isV3, payInfo.good_type, payInfo.invitees_id, payInfo.sortIndex);
             }
             else if (selectedPlatform.name == "yun_wxpay" && userInfo != null && userInfo.HasUserIdCard())
             {

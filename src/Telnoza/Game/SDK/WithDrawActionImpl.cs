@@ -278,13 +278,13 @@ namespace Telnoza.Game.SDK
                 List<WithdrawPlatform> channles = response.response.channels;
                 if (channles == null || channles.Count == 0)
                 {
-                    WithDrawOld(goodsId, amount, onePremise, onSuccess, onFail, source, isV3, goods_type, invitees_id, 0);
+                    WithDrawOld(goodsId, amount, onePremise, onSuccess, onFail, source, isV3, goods_type, invitees_id, sortIndex);
                     return;
                 }
 
                 if (channles.Count == 1 && channles[0].name == "wxpay")
                 {
-                    WithDrawOld(goodsId, amount, onePremise, onSuccess, onFail, source, isV3, goods_type, invitees_id, 0);
+                    WithDrawOld(goodsId, amount, onePremise, onSuccess, onFail, source, isV3, goods_type, invitees_id, sortIndex);
                     return;
                 }
                 
