@@ -44,6 +44,7 @@ namespace Telnoza.Game.SDK
                     RetrySecondsDelay = WithdrawUtil.NET_POST_RETRY_DELAY
                 };
             }
+            bool answered = false;
             RestClient.Get<WithdrawResponse<T>>(request)
                 .Then(res =>
                 {
@@ -69,9 +70,11 @@ namespace Telnoza.Game.SDK
                     }
 
                     RecordHolder.Record(WithdrawUtil.Network, recordParams);
+                    answered = true;
                     callback?.Invoke(warpRes);
                 }).Catch(err =>
                 {
+                    if (answered) { Debug.LogError(err.StackTrace ?? err.Message); return; }
                     var warpRes = new WithdrawResponse<T>
                     {
                         response = null,
@@ -105,6 +108,7 @@ namespace Telnoza.Game.SDK
                 Retries = WithdrawUtil.NET_POST_RETRIES,
                 RetrySecondsDelay = WithdrawUtil.NET_POST_RETRY_DELAY
             };
+            bool answered = false;
             RestClient.Post<WithdrawResponse<T>>(request)
                 .Then(res =>
                 {
@@ -131,9 +135,11 @@ namespace Telnoza.Game.SDK
 
                     RecordHolder.Record(WithdrawUtil.Network, recordParams);
 
+                    answered = true;
                     callback?.Invoke(warpRes);
                 }).Catch(err =>
                 {
+                    if (answered) { Debug.LogError(err.StackTrace ?? err.Message); return; }
                     var warpRes = new WithdrawResponse<T>
                     {
                         response = null,
