@@ -380,13 +380,13 @@ namespace Torvator
 
         private class CTAdLoadListener : AndroidJavaProxy
         {
-            static private IOnFetchCallback mFetchCallback = null;
+            private IOnFetchCallback mFetchCallback = null;
             public CTAdLoadListener(IOnFetchCallback fetchCallback) : base("com.cootek.business.ad.CTAdManager$CTAdLoadListener")
             {
                 mFetchCallback = fetchCallback;
             }
 
-            static public void onSuccess()
+            public void onSuccess()
             {
                 if(mFetchCallback != null)
                 {
@@ -394,7 +394,7 @@ namespace Torvator
                 }
             }
 
-            static public void onFailed()
+            public void onFailed()
             {
                 if (mFetchCallback != null)
                 {
@@ -405,10 +405,10 @@ namespace Torvator
 
         private class CTAdListener : AndroidJavaProxy
         {
-            static private IOnClickCallback mClickCallback = null;
-            static private IOnCloseCallback mCloseCallback = null;
-            static private IOnShownCallback mShownCallback = null;
-            static private IOnRewardCallback mRewardCallback = null;
+            private IOnClickCallback mClickCallback = null;
+            private IOnCloseCallback mCloseCallback = null;
+            private IOnShownCallback mShownCallback = null;
+            private IOnRewardCallback mRewardCallback = null;
 
 
             public CTAdListener(string listenerName, IOnShownCallback shown, IOnClickCallback click, IOnCloseCallback close, IOnRewardCallback reward = null) : base(listenerName)
@@ -419,7 +419,7 @@ namespace Torvator
                 mRewardCallback = reward;
             }
 
-            static public void onShown()
+            public void onShown()
             {
                 if (mShownCallback != null)
                 {
@@ -427,7 +427,7 @@ namespace Torvator
                 }
             }
 
-            static public void onClick()
+            public void onClick()
             {
                 if (mClickCallback != null)
                 {
@@ -435,7 +435,7 @@ namespace Torvator
                 }
             }
 
-            static public void onClose()
+            public void onClose()
             {
                 if (mCloseCallback != null)
                 {
@@ -447,7 +447,7 @@ namespace Torvator
             {
             }
 
-            static public void onReward()
+            public void onReward()
             {
                 if (mRewardCallback != null)
                 {
@@ -728,7 +728,7 @@ namespace Torvator
                 Monitor.Enter(msgQueue);
                 msgQueue.Enqueue(log);
                 Monitor.Exit(msgQueue);
-                if (autoResetEventFlag) aEvent.Set();
+                aEvent.Set();
             }
             
             PrintLog(log);
@@ -742,7 +742,7 @@ namespace Torvator
                 Monitor.Enter(msgQueue);
                 msgQueue.Enqueue(log);
                 Monitor.Exit(msgQueue);
-                if (autoResetEventFlag) aEvent.Set();
+                aEvent.Set();
             }
 
             PrintLog(log);
@@ -756,7 +756,7 @@ namespace Torvator
                 Monitor.Enter(msgQueue);
                 msgQueue.Enqueue(log);
                 Monitor.Exit(msgQueue);
-                if (autoResetEventFlag) aEvent.Set();
+                aEvent.Set();
             }
             
             PrintLog(log);
