@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 namespace Torvator{
     public class Utility
@@ -69,12 +70,12 @@ namespace Torvator{
                     }
                     else if(dict[key] is float)
                     {
-                        AndroidJavaObject value = new AndroidJavaObject("java.lang.Float", dict[key].ToString());
+                        AndroidJavaObject value = new AndroidJavaObject("java.lang.Float", Convert.ToString(dict[key], CultureInfo.InvariantCulture));
                         hashMap.Call<AndroidJavaObject>("put", key, value);
                     }
                     else if (dict[key] is double)
                     {
-                        AndroidJavaObject value = new AndroidJavaObject("java.lang.Double", dict[key].ToString());
+                        AndroidJavaObject value = new AndroidJavaObject("java.lang.Double", Convert.ToString(dict[key], CultureInfo.InvariantCulture));
                         hashMap.Call<AndroidJavaObject>("put", key, value);
                     }
                     else if (dict[key] is long)
@@ -168,7 +169,7 @@ namespace Torvator{
             for (int i = 0; i < num.Length; i++)
             {
                 int temp = num[i];
-                int randomIndex = UnityEngine.Random.Range(0, num.Length);
+                int randomIndex = UnityEngine.Random.Range(i, num.Length);
                 num[i] = num[randomIndex];
                 num[randomIndex] = temp;
             }
