@@ -23,7 +23,7 @@ public class TypeTool
                 // implementers of an interface T are never found, and T itself is not added.
                 if (parent.Name == rootType.Name)
                 {
-                    var tmpType = Type.GetType(type.FullName, true);
+                    var tmpType = type;
                     tmpList.Add(tmpType);
                     break;
                 }
