@@ -74,12 +74,14 @@ namespace Velravex.LaunchGate
                 if (!string.IsNullOrEmpty(privacyRequest.error))
                 {
                     Debug.LogError($"[LaunchGate] {privacyRequest.error}");
+                    privacyRequest.Dispose();
                     _uiLaunchGateController.Hide();
                     CloseLaunchGate();
                     yield break;
                 }
 
                 _launchGateSettings.PrivacyPolicyText = privacyRequest.downloadHandler.text;
+                privacyRequest.Dispose();
             }
 
             if (_launchGateSettings.UseTermsOfService)
@@ -90,12 +92,14 @@ namespace Velravex.LaunchGate
                 if (!string.IsNullOrEmpty(privacyRequest.error))
                 {
                     Debug.LogError($"[LaunchGate] {privacyRequest.error}");
+                    privacyRequest.Dispose();
                     _uiLaunchGateController.Hide();
                     CloseLaunchGate();
                     yield break;
                 }
 
                 _launchGateSettings.TermsOfServiceText = privacyRequest.downloadHandler.text;
+                privacyRequest.Dispose();
             }
 
             _uiLaunchGateController.OpenMainWindow();
