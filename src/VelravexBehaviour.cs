@@ -25,7 +25,7 @@ public abstract class VelravexBehaviour : MonoBehaviour {
     }
 
     protected GameObject InstantiateFromPool(Transform prefab, Transform parent) {
-        return InstantiateSame(gameObject, parent);
+        return InstantiateSame(prefab.gameObject, parent);
     }
 
     protected GameObject InstantiateSame(GameObject prefab) {
