@@ -613,7 +613,7 @@ public class WithDrawInfoImpl : WithDrawInfo
             }
             else
             {
-                onFail(res.error_code);
+                onFail(res != null ? res.error_code : 999);
             }
         }, err =>
         {
