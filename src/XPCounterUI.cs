@@ -15,6 +15,7 @@ public class XPCounterUI : VelravexBehaviour
     public float fillSpeed = 10;
     private ExperienceVault vault;
     int lastExperience;
+    private Coroutine fillRoutine;
 
     // Start is called before the first frame update
     void Start()
@@ -46,7 +47,8 @@ public class XPCounterUI : VelravexBehaviour
 
             xpText.text = (xpData.experience - xpData.expForCurrentLevel).ToString() + " / " + (xpData.expForNextLevel - xpData.expForCurrentLevel).ToString();
             float normalizedXP = (float)(xpData.experience- xpData.expForCurrentLevel) / ((float)xpData.expForNextLevel - (float)xpData.expForCurrentLevel);
-            StartCoroutine(UpdateFill(normalizedXP));
+            if (fillRoutine != null) StopCoroutine(fillRoutine);
+            fillRoutine = StartCoroutine(UpdateFill(normalizedXP));
             lastExperience = xpData.experience;
         }
     }
