@@ -28,6 +28,7 @@ namespace uframework
         public void RegisterClick(string action, object data = null)
         {
             Action = action;
+            ClickGameAction = action;
             UserActionData = data;
             _data = data;
         }
@@ -35,6 +36,7 @@ namespace uframework
         public void UnregisterClick()
         {
             ClickGameAction = "";
+            Action = "";
         }
 
         public void UnregisterCancel()
@@ -93,6 +95,8 @@ namespace uframework
 
         protected override bool CanTriggerPointerClick()
         {
+            if (string.IsNullOrEmpty(Action)) return false;
+
             if (!CanTouch()) return false;
             return true;
         }
