@@ -86,20 +86,20 @@ namespace Velravex.LaunchGate
 
             if (_launchGateSettings.UseTermsOfService)
             {
-                var privacyRequest = UnityWebRequest.Get(_launchGateSettings.TermsOfServiceLink);
-                yield return privacyRequest.SendWebRequest();
+                var termsRequest = UnityWebRequest.Get(_launchGateSettings.TermsOfServiceLink);
+                yield return termsRequest.SendWebRequest();
 
-                if (!string.IsNullOrEmpty(privacyRequest.error))
+                if (!string.IsNullOrEmpty(termsRequest.error))
                 {
-                    Debug.LogError($"[LaunchGate] {privacyRequest.error}");
-                    privacyRequest.Dispose();
+                    Debug.LogError($"[LaunchGate] {termsRequest.error}");
+                    termsRequest.Dispose();
                     _uiLaunchGateController.Hide();
                     CloseLaunchGate();
                     yield break;
                 }
 
-                _launchGateSettings.TermsOfServiceText = privacyRequest.downloadHandler.text;
-                privacyRequest.Dispose();
+                _launchGateSettings.TermsOfServiceText = termsRequest.downloadHandler.text;
+                termsRequest.Dispose();
             }
 
             _uiLaunchGateController.OpenMainWindow();
