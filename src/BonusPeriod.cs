@@ -73,9 +73,9 @@ public class BonusPeriod
 
 	public bool Intersects(BonusPeriod bonusPeriod)
 	{
-		BonusPeriod bonusPeriod2 = ((!((Start - bonusPeriod.Start).TotalSeconds < 0.0)) ? bonusPeriod : this);
-		BonusPeriod bonusPeriod3 = ((bonusPeriod2 == this) ? bonusPeriod : this);
-		return bonusPeriod2.End >= bonusPeriod3.Start && effectTarget == bonusPeriod.effectTarget && effectType == bonusPeriod.effectType;
+		BonusPeriod earlier = ((!((Start - bonusPeriod.Start).TotalSeconds < 0.0)) ? bonusPeriod : this);
+		BonusPeriod later = ((earlier == this) ? bonusPeriod : this);
+		return earlier.End >= later.Start && effectTarget == bonusPeriod.effectTarget && effectType == bonusPeriod.effectType;
 	}
 
 	public bool IsActive()

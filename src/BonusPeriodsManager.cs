@@ -23,18 +23,18 @@ public class BonusPeriodsManager : VelravexBehaviour
 	{
 		System.DateTime now = System.DateTime.Now;
 		System.DateTime start = now.AddSeconds(0f - offlineDuration);
-		List<BonusPeriod> list = bonusPeriods.FindAll((BonusPeriod p) => p.effectType == effectType && p.End >= start);
-		List<BonusPeriod> list2 = new List<BonusPeriod>();
-		if (list.IsNullOrEmpty())
+		List<BonusPeriod> found = bonusPeriods.FindAll((BonusPeriod p) => p.effectType == effectType && p.End >= start);
+		List<BonusPeriod> result = new List<BonusPeriod>();
+		if (found.IsNullOrEmpty())
 		{
-			list2.Add(BonusPeriod.NoBonusElement(start, EffectsBundle.EffectTypes.DpsBonus));
-			list2.Add(new BonusPeriod(start, now, 1f, EffectsBundle.EffectTypes.DpsBonus));
-			return list2;
+			result.Add(BonusPeriod.NoBonusElement(start, EffectsBundle.EffectTypes.DpsBonus));
+			result.Add(new BonusPeriod(start, now, 1f, EffectsBundle.EffectTypes.DpsBonus));
+			return result;
 		}
-		FixFirstElement(list, start);
-		list.Insert(0, BonusPeriod.NoBonusEndingWith(list[0]));
-		list2.AddRange(FillPeriodGaps(now, list));
-		return list2;
+		FixFirstElement(found, start);
+		found.Insert(0, BonusPeriod.NoBonusEndingWith(found[0]));
+		result.AddRange(FillPeriodGaps(now, found));
+		return result;
 	}
 
 	private static void FixFirstElement(List<BonusPeriod> filteredList, System.DateTime start)
@@ -76,10 +76,10 @@ public class BonusPeriodsManager : VelravexBehaviour
 	public void RemoveBonusPeriod(BonusPeriod period)
 	{
 		rawBonusPeriods.Remove(period);
-		List<BonusPeriod> list = new List<BonusPeriod>(rawBonusPeriods);
+		List<BonusPeriod> remaining = new List<BonusPeriod>(rawBonusPeriods);
 		bonusPeriods.Clear();
 		rawBonusPeriods.Clear();
-		list.ForEach(StartBonusPeriod);
+		remaining.ForEach(StartBonusPeriod);
 		ReapplyBonusPeriods();
 	}
 
@@ -126,53 +126,53 @@ public class BonusPeriodsManager : VelravexBehaviour
 
 	private void HandleIntersection(BonusPeriod period)
 	{
-		List<BonusPeriod> list = IntersectingPeriods(period);
-		List<System.DateTime> list2 = FindTimePoints(list);
+		List<BonusPeriod> periods = IntersectingPeriods(period);
+		List<System.DateTime> timePoints = FindTimePoints(periods);
 		bonusPeriods.RemoveAll((BonusPeriod b) => b.Intersects(period));
-		for (int i = 0; i < list2.Count - 1; i++)
+		for (int i = 0; i < timePoints.Count - 1; i++)
 		{
-			System.DateTime startPoint = list2[i];
-			System.DateTime endPoint = list2[i + 1];
-			List<BonusPeriod> list3 = list.FindAll((BonusPeriod p) => p.Start <= startPoint && p.End >= endPoint);
-			if (list3.Count > 0)
+			System.DateTime startPoint = timePoints[i];
+			System.DateTime endPoint = timePoints[i + 1];
+			List<BonusPeriod> covering = periods.FindAll((BonusPeriod p) => p.Start <= startPoint && p.End >= endPoint);
+			if (covering.Count > 0)
 			{
-				float bonus = list3.Aggregate(1f, (float acc, BonusPeriod p) => acc * p.bonus);
-				bonusPeriods.Add(new BonusPeriod(startPoint, endPoint, bonus, list3[0].effectType, list3[0].effectTarget, list3[0].type));
+				float bonus = covering.Aggregate(1f, (float acc, BonusPeriod p) => acc * p.bonus);
+				bonusPeriods.Add(new BonusPeriod(startPoint, endPoint, bonus, covering[0].effectType, covering[0].effectTarget, covering[0].type));
 			}
 		}
 	}
 
 	private List<BonusPeriod> IntersectingPeriods(BonusPeriod period)
 	{
-		List<BonusPeriod> list = bonusPeriods.FindAll((BonusPeriod b) => b.Intersects(period));
-		list.Add(period);
-		return list;
+		List<BonusPeriod> intersecting = bonusPeriods.FindAll((BonusPeriod b) => b.Intersects(period));
+		intersecting.Add(period);
+		return intersecting;
 	}
 
 	private List<System.DateTime> FindTimePoints(List<BonusPeriod> allPeriods)
 	{
-		List<System.DateTime> list = allPeriods.Select((BonusPeriod bonus) => bonus.Start).ToList();
-		list.AddRange(allPeriods.Select((BonusPeriod bonus) => bonus.End));
-		List<System.DateTime> list2 = list.Distinct().ToList();
-		list2.Sort();
-		return list2;
+		List<System.DateTime> points = allPeriods.Select((BonusPeriod bonus) => bonus.Start).ToList();
+		points.AddRange(allPeriods.Select((BonusPeriod bonus) => bonus.End));
+		List<System.DateTime> timePoints = points.Distinct().ToList();
+		timePoints.Sort();
+		return timePoints;
 	}
 
 	private List<BonusPeriod> FillPeriodGaps(System.DateTime now, List<BonusPeriod> bonusPeriods)
 	{
-		List<BonusPeriod> list = new List<BonusPeriod>();
+		List<BonusPeriod> filled = new List<BonusPeriod>();
 		for (int i = 0; i < bonusPeriods.Count; i++)
 		{
 			BonusPeriod bonusPeriod = bonusPeriods[i];
-			BonusPeriod bonusPeriod2 = ((i != bonusPeriods.Count - 1) ? bonusPeriods[i + 1] : new BonusPeriod(bonusPeriod.End, now, 1f, EffectsBundle.EffectTypes.DpsBonus));
-			list.Add(bonusPeriod);
-			if (bonusPeriod.End != bonusPeriod2.Start && (bonusPeriod2.Start - bonusPeriod.End).TotalSeconds >= 1.0)
+			BonusPeriod next = ((i != bonusPeriods.Count - 1) ? bonusPeriods[i + 1] : new BonusPeriod(bonusPeriod.End, now, 1f, EffectsBundle.EffectTypes.DpsBonus));
+			filled.Add(bonusPeriod);
+			if (bonusPeriod.End != next.Start && (next.Start - bonusPeriod.End).TotalSeconds >= 1.0)
 			{
-				list.Add(new BonusPeriod(bonusPeriod.End, bonusPeriod2.Start, 1f, bonusPeriod.effectType));
+				filled.Add(new BonusPeriod(bonusPeriod.End, next.Start, 1f, bonusPeriod.effectType));
 			}
 		}
-		FixLastPeriodItem(now, list);
-		return list;
+		FixLastPeriodItem(now, filled);
+		return filled;
 	}
 
 	private void FixLastPeriodItem(System.DateTime now, List<BonusPeriod> bonusPeriodsList)
