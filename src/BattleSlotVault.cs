@@ -47,10 +47,10 @@ public class BattleSlotVault
 		GameConfig gameConfig = GameService.GameConfig;
 		// Example: with 9 slots, 2 premium and 3 unlocked, slots 7 and 8 are premium and slots 0
 		// to 2 start unlocked.
-		int num = gameConfig.totalNumberOfSlots - gameConfig.numberOfPremiumSlots;
+		int firstPremiumSlot = gameConfig.totalNumberOfSlots - gameConfig.numberOfPremiumSlots;
 		for (int i = 0; i < gameConfig.totalNumberOfSlots; i++)
 		{
-			slots.Add(BattleSlot.CreateBattleSlot(i, i >= num, i < gameConfig.unlockedSlots));
+			slots.Add(BattleSlot.CreateBattleSlot(i, i >= firstPremiumSlot, i < gameConfig.unlockedSlots));
 		}
 	}
 
@@ -256,11 +256,11 @@ public class BattleSlotVault
 	public void UnlockNextSlot()
 	{
 		// Picks the first locked slot that is not premium, in index order.
-		int num = slots.FindIndex((BattleSlot s) => !s.isUnlocked && !s.isPremiumSlot);
+		int slotId = slots.FindIndex((BattleSlot s) => !s.isUnlocked && !s.isPremiumSlot);
 		
-		if (num >= 0)
+		if (slotId >= 0)
 		{
-			UnlockSlot(num);
+			UnlockSlot(slotId);
 		}
 	}
 

@@ -66,27 +66,27 @@ public class QuestManager : MonoBehaviour
 
 	public QuestsSnapshot TakeSnapshot()
 	{
-		List<string> list = new List<string>(completedQuests);
+		List<string> completedIds = new List<string>(completedQuests);
 		// The second list holds the completed ids without the current quest's id.
-		List<string> list2 = new List<string>(completedQuests);
+		List<string> claimedIds = new List<string>(completedQuests);
 
 		if (currentQuest != null)
 		{
-			list2.Remove(currentQuest.questId);
+			claimedIds.Remove(currentQuest.questId);
 		}
 
-		return new QuestsSnapshot(list, list2);
+		return new QuestsSnapshot(completedIds, claimedIds);
 	}
 
 	private void NextQuest()
 	{
 		// The timer is reset only when moving to a following quest; past the last quest the
 		// current quest becomes null and GetQuestStatus reports NO_QUEST.
-		int num = quests.IndexOf(currentQuest);
-		if (num + 1 < quests.Count)
+		int index = quests.IndexOf(currentQuest);
+		if (index + 1 < quests.Count)
 		{
 			timeSinceUpdate = 0f;
-			AssignCurrentQuest(quests[num + 1]);
+			AssignCurrentQuest(quests[index + 1]);
 		}
 		else
 		{
@@ -135,15 +135,15 @@ public class QuestManager : MonoBehaviour
 		}
 		else
 		{
-			int num = quests.IndexOf(quest);
+			int questIndex = quests.IndexOf(quest);
 			if (questsSnapshot != null && questsSnapshot.GetClaimedQuests().Contains(quest.questId))
 			{
-				num++;
+				questIndex++;
 			}
 
 			// An index equal to the count means the last quest was completed and claimed, so there
 			// is no current quest.
-			quest = IsLastQuest(num) ? null : quests[num];
+			quest = IsLastQuest(questIndex) ? null : quests[questIndex];
 		}
 
 		return quest;

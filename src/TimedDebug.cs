@@ -12,10 +12,10 @@ public class TimedDebug : MonoBehaviour
 	{
 		if (GameConfig.isDevBuild)
 		{
-			string text2 = DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss.fff tt") + " " + text;
-			Debug.Log(text2);
+			string stamped = DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss.fff tt") + " " + text;
+			Debug.Log(stamped);
 			// Each entry adds a line, so the string holds every message of the session.
-			log = log + text2 + "\n";
+			log = log + stamped + "\n";
 		}
 	}
 }

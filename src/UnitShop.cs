@@ -51,15 +51,15 @@ public class UnitShop : MonoBehaviour
 	{
 		canvasGroup.interactable = isVisible;
 		canvasGroup.blocksRaycasts = isVisible;
-		canvasGroup.alpha = (float)(isVisible ? 1 : 0);
+		canvasGroup.alpha = isVisible ? 1 : 0;
 	}
 
 	private void CenterScroll()
 	{
 		UnitShopCard lastUnlockedUnitShopCard = cards.FindLast((UnitShopCard c) => !c.IsLocked());
-		int num = cards.FindIndex((UnitShopCard c) => c == lastUnlockedUnitShopCard);
-		float num2 = (lastUnlockedUnitShopCard.transform as RectTransform).rect.width + 28f;
-		float x = num2 * (float)(num - 1);
+		int index = cards.FindIndex((UnitShopCard c) => c == lastUnlockedUnitShopCard);
+		float cardStep = (lastUnlockedUnitShopCard.transform as RectTransform).rect.width + CARDS_SPACING;
+		float x = cardStep * (index - 1);
 		scroll.content.anchoredPosition = new Vector2(0f - x, scroll.content.anchoredPosition.y);
 	}
 
