@@ -166,8 +166,8 @@ public class BattleController : VelravexBehaviour {
     }
 
     private void CreateUI() {
-        var battleUI = GameService.AssetFactory.GetAsset("battle", "Battle UI");
-        this.battleUI = InstantiateSame(battleUI, battleUIContainer).GetComponent<BattleUI>();
+        var battleUIPrefab = GameService.AssetFactory.GetAsset("battle", "Battle UI");
+        this.battleUI = InstantiateSame(battleUIPrefab, battleUIContainer).GetComponent<BattleUI>();
         unitsBar = this.battleUI.unitsBar;
         
         this.battleUI.shop.CreateUnitShop();

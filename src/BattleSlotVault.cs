@@ -59,10 +59,10 @@ public class BattleSlotVault
 		// Both slots must be unlocked; otherwise nothing changes and no event fires.
 		if (IsSlotUnlocked(firstSlotId) && IsSlotUnlocked(secondSlotId))
 		{
-			BattleSlot slot = slots[firstSlotId];
-			BattleSlot slot2 = slots[secondSlotId];
-			slots[firstSlotId].SwapContent(slot2);
-			slots[secondSlotId].SwapContent(slot);
+			BattleSlot firstSlot = slots[firstSlotId];
+			BattleSlot secondSlot = slots[secondSlotId];
+			slots[firstSlotId].SwapContent(secondSlot);
+			slots[secondSlotId].SwapContent(firstSlot);
 			onSlotSwapped?.Invoke(firstSlotId, secondSlotId);
 		}
 	}
@@ -295,12 +295,12 @@ public class BattleSlotVault
 
 	public int GetLowestMergeLevel()
 	{
-		var list = slots.FindAll(s => s.HasUnit());
+		var unitSlots = slots.FindAll(s => s.HasUnit());
 		
-		if (!list.IsNullOrEmpty())
+		if (!unitSlots.IsNullOrEmpty())
 		{
 			// The smallest merge level among slots holding units; 0 when no slot holds one.
-			return list.Select(s=> GameService.UnitVault.GetMergeLevel(s.unitId)).Min();
+			return unitSlots.Select(s=> GameService.UnitVault.GetMergeLevel(s.unitId)).Min();
 		}
 		
 		return 0;
@@ -308,21 +308,21 @@ public class BattleSlotVault
 
 	public BattleSlot GetMergeReadyUnitSlot()
 	{
-		List<BattleSlot> list = slots.FindAll(s => s.HasUnit());
+		List<BattleSlot> unitSlots = slots.FindAll(s => s.HasUnit());
 
-		if (list.IsNullOrEmpty())
+		if (unitSlots.IsNullOrEmpty())
 		{
 			return null;
 		}
 
 		// Groups the unit slots by unit id and takes the first id held by two or more slots, then
 		// returns the first slot holding it.
-		var duplicatedUnitId = list.GroupBy(s => s.unitId)
+		var duplicatedUnitId = unitSlots.GroupBy(s => s.unitId)
 			.Where(u => u.Count() > 1)
 			.Select(u => u.Key)
 			.FirstOrDefault();
 
-		return list.Find(s => s.unitId == duplicatedUnitId);
+		return unitSlots.Find(s => s.unitId == duplicatedUnitId);
 	}
 	
 	public void FixSlots()

@@ -3,8 +3,8 @@ using UnityEngine;
 public class BattleUnitSpawnPoint : MonoBehaviour {
     private const float SPAWN_POSITION_MAX_VARIATION = 0.5f;
 
-    public void Spawn(EnemyUnitType waveType, string waveId) {
-        EnemyUnit enemyUnit = GetUnit(waveType);
+    public void Spawn(EnemyUnitType enemyType, string waveId) {
+        EnemyUnit enemyUnit = GetUnit(enemyType);
         
         Vector3 position = transform.position + Vector3.right * Random.Range(-SPAWN_POSITION_MAX_VARIATION, SPAWN_POSITION_MAX_VARIATION);
         BattleService.UnitSpawner.SpawnEnemyUnit(enemyUnit, position, waveId);

@@ -118,10 +118,10 @@ public class BattleUnitSpawner : VelravexBehaviour
 
     private void SpawnUnit(string waveId)
     {
-        var animation = (EnemyUnitType) Random.Range(0, Enum.GetNames(typeof(EnemyUnitType)).Length);
+        var enemyType = (EnemyUnitType) Random.Range(0, Enum.GetNames(typeof(EnemyUnitType)).Length);
         
         var nextSpawnPoint = enemySpawnPoints.GetRandomElement();
-        nextSpawnPoint.Spawn(animation, waveId);
+        nextSpawnPoint.Spawn(enemyType, waveId);
     }
 
     private bool IsWaveFull(string waveId)
@@ -142,11 +142,11 @@ public class BattleUnitSpawner : VelravexBehaviour
 
     public void SpawnPlayerUnit(Unit unit, Vector3 pos, int slotId)
     {
-        var u = SpawnUnit(unit.GetUnitPrefab(), OUR_TEAM, pos) as UnitAI;
-        u.Setup(groundDestination, unit, DEFAULT_PLAYER_ANIMATION, slotId);
-        DecorateWithBuff(u);
+        var unitAI = SpawnUnit(unit.GetUnitPrefab(), OUR_TEAM, pos) as UnitAI;
+        unitAI.Setup(groundDestination, unit, DEFAULT_PLAYER_ANIMATION, slotId);
+        DecorateWithBuff(unitAI);
         
-        SpawnedUnits.Add(u);
+        SpawnedUnits.Add(unitAI);
     }
 
     private void DecorateWithBuff(BattleAI battleAI)
@@ -165,11 +165,11 @@ public class BattleUnitSpawner : VelravexBehaviour
         var destination = groundDestination;
 
         enemy.UpdateHpStat();
-        var u = (UnitAI) SpawnUnit(enemy.enemyPrefab, ENEMY_TEAM, position, enemy.stats.Clone());
-        u.Setup(destination, enemy, enemy.unitSize, DEFAULT_ENEMY_ANIMATION);
-        u.WaveId = waveId;
+        var unitAI = (UnitAI) SpawnUnit(enemy.enemyPrefab, ENEMY_TEAM, position, enemy.stats.Clone());
+        unitAI.Setup(destination, enemy, enemy.unitSize, DEFAULT_ENEMY_ANIMATION);
+        unitAI.WaveId = waveId;
         
-        SpawnedEnemies.Add(u);
+        SpawnedEnemies.Add(unitAI);
     }
 
     private BattleAI SpawnUnit(GameObject unit, string team, Vector3 pos, UnitStats stats = null)

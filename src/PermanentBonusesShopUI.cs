@@ -44,8 +44,8 @@ public class PermanentBonusesShopUI : MonoBehaviour
     {
         var lastCard = bonusesCards.FindLast(c => !c.IsLocked());
         int lastCardIndex = bonusesCards.FindIndex(c => c == lastCard);
-        float val = ((lastCard.transform as RectTransform).rect.width + CARDS_SPACING) * (lastCardIndex - 1);
+        float scrollX = ((lastCard.transform as RectTransform).rect.width + CARDS_SPACING) * (lastCardIndex - 1);
 
-        scroll.content.anchoredPosition = new Vector2(-val, scroll.content.anchoredPosition.y);
+        scroll.content.anchoredPosition = new Vector2(-scrollX, scroll.content.anchoredPosition.y);
     }
 }

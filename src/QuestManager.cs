@@ -56,8 +56,8 @@ public class QuestManager : MonoBehaviour
 	{
 		// A null snapshot adds no ids, and ids already in the set stay because the set is only
 		// ever added to.
-		var list = (questsSnapshot == null) ? new List<string>() :  questsSnapshot.GetCompletedQuests();
-		list.ForEach(delegate(string q)
+		var completedIds = (questsSnapshot == null) ? new List<string>() :  questsSnapshot.GetCompletedQuests();
+		completedIds.ForEach(delegate(string q)
 		{
 			completedQuests.Add(q);
 		});

@@ -41,9 +41,9 @@ public class UnitShop : MonoBehaviour
 	{
 		foreach (Unit unit in GameService.UnitVault.units)
 		{
-			UnitShopCard component = UnityEngine.Object.Instantiate(shopCardPrefab, container, false).GetComponent<UnitShopCard>();
-			component.Init(unit);
-			cards.Add(component);
+			UnitShopCard card = UnityEngine.Object.Instantiate(shopCardPrefab, container, false).GetComponent<UnitShopCard>();
+			card.Init(unit);
+			cards.Add(card);
 		}
 	}
 

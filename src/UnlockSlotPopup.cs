@@ -9,8 +9,8 @@ public class UnlockSlotPopup : Popup
 
     public static UnlockSlotPopup CreateUnlockSlotPopup()
     {
-        GameObject waitingPopupAsset = GameService.AssetFactory.GetAsset("logic", "Unlock Slot Popup");
-        return GameService.PopupsManager.InstantiatePopup<UnlockSlotPopup>(waitingPopupAsset);
+        GameObject unlockSlotPopupAsset = GameService.AssetFactory.GetAsset("logic", "Unlock Slot Popup");
+        return GameService.PopupsManager.InstantiatePopup<UnlockSlotPopup>(unlockSlotPopupAsset);
     }
 
     protected override void Start()

@@ -145,21 +145,21 @@ namespace uframework {
 			}
 
 			// 弹窗栈里去除已存在的同prefab界面
-			var pendingDialogsCopy = new List<DialogStateInterface>(dialogStack.list);
-			foreach(var tempDialog in pendingDialogsCopy){
+			var stackedDialogs = new List<DialogStateInterface>(dialogStack.list);
+			foreach(var tempDialog in stackedDialogs){
 				if(tempDialog.PrefabPath == dialogPath){
 					tempDialog.ChangeState(null);
 				}
 			}
 
 			// 剔除重复的等待队列
-			var pendingDialogsNewCopy = new List<WrapDialogState>(pendingDialogs);
+			var remainingPending = new List<WrapDialogState>(pendingDialogs);
 			foreach(var tempDialog in pendingDialogs){
 				if(tempDialog.dialogState.PrefabPath == dialogPath){
-					pendingDialogsNewCopy.Remove(tempDialog);
+					remainingPending.Remove(tempDialog);
 				}
 			}
-			pendingDialogs = pendingDialogsNewCopy;
+			pendingDialogs = remainingPending;
 
 			pendingDialogs.Add(new WrapDialogState(dialog, data));
 		}
@@ -227,7 +227,7 @@ namespace uframework {
 				cavansPool.DespawnDelay(CurrentState.GetBelongCavans(), 2f);
 				currentCavans = null;
 
-				DialogStateInterface temp = _CurrentState;
+				DialogStateInterface closingState = _CurrentState;
 
 				_CurrentState = null;
 
@@ -237,7 +237,7 @@ namespace uframework {
 					CurrentState.OnResume(data);
 				}
 
-				temp.OnExit();
+				closingState.OnExit();
 			} else {
 
 				if(CurrentState != null && CurrentState.IsBlockOther()) {
