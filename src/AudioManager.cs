@@ -47,8 +47,8 @@ public class AudioManager : MonoBehaviour
             musicsDict.Add(s.name, s);
         }
         
-        masterMixer.audioMixer.SetFloat("MUSIC_VOLUME_KEY", PlayerPrefs.GetFloat("MUSIC_VOLUME_KEY", -10f));
-        masterMixer.audioMixer.SetFloat("MAIN_SOUNDS_VOLUME_KEY", PlayerPrefs.GetFloat("MAIN_SOUNDS_VOLUME_KEY", -10f));
+        masterMixer.audioMixer.SetFloat("MUSIC_VOLUME_KEY", PlayerPrefs.GetFloat("MUSIC_VOLUME_KEY", SettingsPopup.defaultVolume));
+        masterMixer.audioMixer.SetFloat("MAIN_SOUNDS_VOLUME_KEY", PlayerPrefs.GetFloat("MAIN_SOUNDS_VOLUME_KEY", SettingsPopup.defaultVolume));
     }
 
     private void Update()

@@ -47,8 +47,8 @@ public class BattleChestSpawner : MonoBehaviour {
     }
 
     private void CalculateOfflineChests(float offlineTime) {
-        int numNormalChests = (int) Mathf.RoundToInt(offlineTime / GetCommonChestCooldown());
-        int numLegendaryChests = (int) Mathf.RoundToInt(offlineTime / GameService.GameConfig.premiumChestSpawnFreq);
+        int numNormalChests = Mathf.RoundToInt(offlineTime / GetCommonChestCooldown());
+        int numLegendaryChests = Mathf.RoundToInt(offlineTime / GameService.GameConfig.premiumChestSpawnFreq);
         if (numLegendaryChests >= 1 && IsPremiumChestMinUnitLevelReached()) {
             AddChest(ChestType.LEGENDARY);
         }

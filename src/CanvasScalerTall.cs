@@ -12,7 +12,7 @@ public class CanvasScalerTall : MonoBehaviour
     {
         var canvasScaler = GetComponent<CanvasScaler>();
 
-        if ((float)Screen.width / (float)Screen.height < (float).5625)
+        if ((float)Screen.width / Screen.height < GameConfig.TALL_SCREEN_RATIO_LIMIT)
             canvasScaler.matchWidthOrHeight = 0.33f;
         else
             canvasScaler.matchWidthOrHeight = 1;

@@ -33,7 +33,7 @@ public class LandCamera : MonoBehaviour
         cameraTarget = target.GetComponent<CameraTarget>();
 
         // For example, 1080x2340 gives about 0.46, below the 0.5625 of 9:16.
-        if ((float)Screen.width / (float)Screen.height < (float).5625)
+        if ((float)Screen.width / Screen.height < GameConfig.TALL_SCREEN_RATIO_LIMIT)
             zOffset += 3;
     }
 

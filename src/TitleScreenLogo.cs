@@ -20,7 +20,7 @@ public class TitleScreenLogo : MonoBehaviour
 	IEnumerator Start () {
 		SceneManager.SetActiveScene(gameObject.scene);
 
-		var volume = (PlayerPrefs.GetFloat("MAIN_SOUNDS_VOLUME_KEY", -10) + minVolume) / minVolume;
+		var volume = (PlayerPrefs.GetFloat("MAIN_SOUNDS_VOLUME_KEY", SettingsPopup.defaultVolume) + minVolume) / minVolume;
 		if (volume > 0f)
 		{
 			sound.volume = volume;

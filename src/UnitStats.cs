@@ -69,10 +69,9 @@ public class UnitStats
 
 	private void UpdateStatsWithBonuses()
 	{
-		float num = 1f;
-		dps = baseDamage / (double)attackSpeed * (double)GameService.DpsBonusController.GetCurrentDpsBonus();
-		maxHp = (hp = baseHp * (double)num);
-		damage = dps * (double)attackSpeed;
+		dps = baseDamage / attackSpeed * GameService.DpsBonusController.GetCurrentDpsBonus();
+		maxHp = (hp = baseHp);
+		damage = dps * attackSpeed;
 	}
 
 	public UnitStats Clone()
