@@ -688,7 +688,7 @@ namespace Torvator
         static readonly string filePath;
         static AutoResetEvent aEvent = new AutoResetEvent(false);
         static bool autoResetEventFlag = false;
-        static bool flag = true;
+        static bool isWriterRunning = true;
         static bool enableLog2File = false;
         static bool enableLog = true;
 
@@ -701,14 +701,14 @@ namespace Torvator
             writeThread.Start();
         }
 
-        public static void EnableLogWriter(bool flag)
+        public static void EnableLogWriter(bool enable)
         {
-            enableLog2File = flag;
+            enableLog2File = enable;
         }
 
-        public static void EnableLog(bool flag)
+        public static void EnableLog(bool enable)
         {
-            enableLog = flag;
+            enableLog = enable;
         }
 
         /// <summary>
@@ -716,7 +716,7 @@ namespace Torvator
         /// </summary>
         public static void ExitThread()
         {
-            flag = false;
+            isWriterRunning = false;
             aEvent.Set();
         }
 
@@ -769,7 +769,7 @@ namespace Torvator
         {
             
 
-            while (flag)
+            while (isWriterRunning)
             {
                 if (enableLog2File) //open writer
                 {
