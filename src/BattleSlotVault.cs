@@ -138,7 +138,7 @@ public class BattleSlotVault
 		return slots[slotIndex].isUnlocked;
 	}
 
-	public bool IsPremiumSot(int id)
+	public bool IsPremiumSlot(int id)
 	{
 		// This matches by slotId rather than by list index.
 		return slots.Find((BattleSlot s) => s.slotId == id).isPremiumSlot;

@@ -14,11 +14,11 @@ public class EnemyUnitsView : MonoBehaviour {
     
     private class BattleAvatar {
         public EnemyUnit unit;
-        public string objeciveText;
+        public string objectiveText;
 
-        public BattleAvatar(EnemyUnit unit, string objeciveText) {
+        public BattleAvatar(EnemyUnit unit, string objectiveText) {
             this.unit = unit;
-            this.objeciveText = objeciveText;
+            this.objectiveText = objectiveText;
         }
     }
 
@@ -33,7 +33,7 @@ public class EnemyUnitsView : MonoBehaviour {
     private IEnumerator ShowEnemies() {
         yield return new WaitForSeconds(delayBeforeStartup);
         BattleAvatar ava = GetEnemyAvatarDescription();
-        AddAvatar(ava.unit, ava.objeciveText, enemiesContainer.transform);
+        AddAvatar(ava.unit, ava.objectiveText, enemiesContainer.transform);
 
         enemiesContainer.DOFade(1, containerShowDuration);
     }

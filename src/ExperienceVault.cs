@@ -80,13 +80,13 @@ public class ExperienceVault : MonoBehaviour {
     }
 
     public int CalculateKingdomLevel(int experience) {
-        if (levelExpMap[KingdomLevel] <= experience && (IsMaxLevel() || IsLevelUnchaged())) {
+        if (levelExpMap[KingdomLevel] <= experience && (IsMaxLevel() || IsLevelUnchanged())) {
             return KingdomLevel;
         }
         return levelExpMap.FindLastIndex(el => el <= experience);
     }
 
-    private bool IsLevelUnchaged() {
+    private bool IsLevelUnchanged() {
         return levelExpMap[KingdomLevel + 1] > Experience;
     }
 

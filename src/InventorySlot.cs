@@ -76,7 +76,7 @@ public class InventorySlot : MonoBehaviour, IDropHandler
 
     private bool IsPremiumSlot()
     {
-        return GameService.BattleSlotScratchVault.IsPremiumSot(id);
+        return GameService.BattleSlotScratchVault.IsPremiumSlot(id);
     }
 
     public void UpdateView()

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public abstract class ProductionCoefficientManager
 {
     private double globalCache;
-    public Action<object> OnMulitplierChanged { get; set; }
+    public Action<object> OnMultiplierChanged { get; set; }
 
     protected abstract double GetDefaultCacheValue();
     protected abstract double JoinMultipliers(double multiplier,double cacheValue);
@@ -28,8 +28,8 @@ public abstract class ProductionCoefficientManager
 
         AddMultiplierToProducer(producer, multiplier);
 
-        if (OnMulitplierChanged != null)
-            OnMulitplierChanged(producer);
+        if (OnMultiplierChanged != null)
+            OnMultiplierChanged(producer);
     }
 
     public void RemoveLocalMultiplier(object producer, IProductionMultiplier multiplier)
@@ -44,8 +44,8 @@ public abstract class ProductionCoefficientManager
                 UpdateLocalCache(producer);
             }
 
-            if (OnMulitplierChanged != null)
-                OnMulitplierChanged(producer);
+            if (OnMultiplierChanged != null)
+                OnMultiplierChanged(producer);
         }
     }
 
@@ -79,11 +79,11 @@ public abstract class ProductionCoefficientManager
 
     private void AddMultiplierToProducer(object producer, IProductionMultiplier multiplier)
     {
-        var matipliers = localMultipliers[producer];
+        var multipliers = localMultipliers[producer];
 
-        if (!matipliers.Contains(multiplier))
+        if (!multipliers.Contains(multiplier))
         {
-            matipliers.Add(multiplier);
+            multipliers.Add(multiplier);
             UpdateLocalCache(producer);
         }
     }

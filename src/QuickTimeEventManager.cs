@@ -58,11 +58,11 @@ public class QuickTimeEventManager : VelravexBehaviour
 
         var randomValue = UnityEngine.Random.Range(0, rewardList.Sum(r => r.probability));
 
-        var acumValue = 0d;
+        var cumulativeProbability = 0d;
         foreach (var reward in rewardList)
         {
-            acumValue += reward.probability;
-            if (randomValue < acumValue)
+            cumulativeProbability += reward.probability;
+            if (randomValue < cumulativeProbability)
             {
                 rewardItem = GetRewardByType(reward);
                 break;

@@ -13,7 +13,7 @@ public class TypeTool
         var types = Assembly.GetAssembly(typeof(T)).GetTypes();
 
         var rootType = typeof(T);
-        var tmpList = new List<Type>();
+        var subclasses = new List<Type>();
 
         foreach (var type in types)
         {
@@ -24,11 +24,11 @@ public class TypeTool
                 if (parent.Name == rootType.Name)
                 {
                     var tmpType = type;
-                    tmpList.Add(tmpType);
+                    subclasses.Add(tmpType);
                     break;
                 }
             }
         }
-        return tmpList;
+        return subclasses;
     }
 }

@@ -37,7 +37,7 @@ public abstract class UnitAI : BattleAI
             secondarySkeleton = unit.secondarySkeleton,
             projectile = unit.projectile,
             scale = unit.GetVisualScale(),
-            isStatonaryBoss = false
+            isStationaryBoss = false
         });
         ai.pickNextWaypointDist = .4f;
         cardSlotId = slotId;
@@ -80,7 +80,7 @@ public abstract class UnitAI : BattleAI
         }
 
 
-        this.isStationaryBoss = data.isStatonaryBoss;
+        this.isStationaryBoss = data.isStationaryBoss;
         this.IsBoss = data.isBoss;
         ai.whenCloseToDestination = isStationaryBoss ? Pathfinding.CloseToDestinationMode.ContinueToExactDestination : Pathfinding.CloseToDestinationMode.Stop;
 
@@ -238,10 +238,10 @@ public abstract class UnitAI : BattleAI
             return;
         }
 
-        StartCoroutine(Resurect());
+        StartCoroutine(Resurrect());
     }
 
-    private IEnumerator Resurect()
+    private IEnumerator Resurrect()
     {
         yield return new WaitForSeconds(GameService.GameConfig.battleUnitRespawnDelaySeconds);
         animation.AnimationState.TimeScale = -1;
@@ -307,7 +307,7 @@ public abstract class UnitAI : BattleAI
         public Vector3 scale;
         public string startAnimation;
         public Spine.Unity.SkeletonDataAsset secondarySkeleton;
-        public bool isStatonaryBoss;
+        public bool isStationaryBoss;
         public bool isBoss;
     }
 }

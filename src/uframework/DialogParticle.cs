@@ -9,8 +9,8 @@ namespace uframework{
 	public class DialogParticle:MonoBehaviour
 	{
 		public void Awake(){
-			var sorts = gameObject.GetComponentsInChildren<ParticleSystemRenderer>();
-			foreach (var s in sorts) {
+			var renderers = gameObject.GetComponentsInChildren<ParticleSystemRenderer>();
+			foreach (var s in renderers) {
 				s.sortingOrder += DialogStateManager.Instance.currentCavans.sortingOrder + 1;
 			}
 		}
