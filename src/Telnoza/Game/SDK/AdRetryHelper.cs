@@ -33,7 +33,7 @@ public class AdRetryHelper{
     {
 
         //广告请求过热处理
-        double lastTime = AdvertisementHelper.lastRewardAdTime > 0 ? AdvertisementHelper.lastRewardAdTime : PlayerPrefs.GetFloat("AD_COLD_REWARD_TIME", 0);
+        double lastTime = AdvertisementHelper.GetLastRewardAdTime();
         Debug.Log("cold time：" + lastTime + " need cold time: "+ AdvertisementHelper.AD_COLD_REWARD_TIME +" current time: "+ TimeUtils.GetSecondTimeStamp());
         // lastTime above 1 skips the check when no time was ever stored, since the default is 0.
         // Example: stored 1000, cooldown 30 and now 1012.4 leave ceil(17.6) = 18 seconds shown in

@@ -8,7 +8,13 @@ namespace Telnoza.Game.SDK {
 
         public static float AD_COLD_REWARD_TIME = 1;
 
-        public static double lastRewardAdTime = 0;
+        private static double lastRewardAdTime = 0;
+
+        // The last reward ad's time: this session's exact value, else the one saved as a float.
+        public static double GetLastRewardAdTime()
+        {
+            return lastRewardAdTime > 0 ? lastRewardAdTime : PlayerPrefs.GetFloat("AD_COLD_REWARD_TIME", 0);
+        }
         
         
         public static void SetColdRewardTime(float cd)
@@ -67,7 +73,7 @@ namespace Telnoza.Game.SDK {
             bool recordShouldShow = true, bool skipColdTime = false, int preferAdSpace = 0, bool addEnegy = true,
             int energyCount = 1,EnergyType energyType=EnergyType.ads_normal)
         {
-            double lastTimer = lastRewardAdTime > 0 ? lastRewardAdTime : PlayerPrefs.GetFloat("AD_COLD_REWARD_TIME", 0);
+            double lastTimer = GetLastRewardAdTime();
             double nowTime = TimeUtils.GetSecondTimeStamp();
             Debug.Log("cold time：" + lastTimer + " need cold time: " + AD_COLD_REWARD_TIME + " current time: " + nowTime);
             if (!skipColdTime && nowTime < lastTimer + AD_COLD_REWARD_TIME && lastTimer>1) {
@@ -82,7 +88,7 @@ namespace Telnoza.Game.SDK {
             //如果成功弹出则更新最后弹出的时间
             if (result) {
                 lastRewardAdTime = TimeUtils.GetSecondTimeStamp();
-                PlayerPrefs.SetFloat("AD_COLD_REWARD_TIME", TimeUtils.GetSecondTimeStamp());
+                PlayerPrefs.SetFloat("AD_COLD_REWARD_TIME", (float)lastRewardAdTime);
                 return result;
             }
             //失败情况隐藏界面
