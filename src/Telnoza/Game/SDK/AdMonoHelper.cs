@@ -94,19 +94,23 @@ public class AdMonoHelper : MonoSingletonBase<AdMonoHelper>
         // logged once; for two types worth 3 and 5, the second reply logs 8.
         var index = 0;
         var energyCount = 0;
+        void CountReply()
+        {
+            index += 1;
+            if (index >= energyTypeList.Count)
+            {
+                var dd = new Dictionary<string, object>();
+                dd.Add("number", energyCount);
+                Torvator.UBase.Instance.Usage.Record(UsageConst.v_number_nageTaskFinish, dd);
+            }
+        }
         foreach(var type in energyTypeList)
         {
             TSingleton<WithDrawManager>.Instance.action.AddEnergy((AddEnergyResult data) => {
                 DlgWithDrawNewState.TryRecordLimitAchieve(RecordWithdrawLimitType.ore, 1);
                 var c = TSingleton<WithDrawManager>.Instance.info.GetDailyEnergyReward(GetEnergyType(type));
                 energyCount += c;
-                index += 1;
-                if (index >= energyTypeList.Count)
-                {
-                    var dd = new Dictionary<string, object>();
-                    dd.Add("number", energyCount);
-                    Torvator.UBase.Instance.Usage.Record(UsageConst.v_number_nageTaskFinish, dd);
-                }
+                CountReply();
 
                 var dic = new Dictionary<string, object>();
                 dic.Add("number", c);
@@ -115,13 +119,7 @@ public class AdMonoHelper : MonoSingletonBase<AdMonoHelper>
                 
             }, (int errorcode) =>
             {
-                index += 1;
-                if (index >= energyTypeList.Count)
-                {
-                    var dd = new Dictionary<string, object>();
-                    dd.Add("number", energyCount);
-                    Torvator.UBase.Instance.Usage.Record(UsageConst.v_number_nageTaskFinish, dd);
-                }
+                CountReply();
             }, GetEnergyType(type), adName, userActionData);
         }
         // Passes false so the coroutine grants no extra energy, and null for the action data since
