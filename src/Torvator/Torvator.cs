@@ -687,7 +687,6 @@ namespace Torvator
         static readonly Queue<string> msgQueue;
         static readonly string filePath;
         static AutoResetEvent aEvent = new AutoResetEvent(false);
-        static bool autoResetEventFlag = false;
         static bool isWriterRunning = true;
         static bool enableLog2File = false;
         static bool enableLog = true;
@@ -773,7 +772,6 @@ namespace Torvator
             {
                 if (enableLog2File) //open writer
                 {
-                    autoResetEventFlag = false;
                     if (!Directory.Exists(filePath))
                     {
                         Directory.CreateDirectory(filePath);
@@ -802,12 +800,10 @@ namespace Torvator
 
                     sw.Flush();
                     sw.Close();
-                    autoResetEventFlag = true;
                     aEvent.WaitOne();
                 }
                 else
                 {
-                    autoResetEventFlag = true;
                     aEvent.WaitOne();
                 }
 
