@@ -148,7 +148,8 @@ namespace uframework {
 			var stackedDialogs = new List<DialogStateInterface>(dialogStack.list);
 			foreach(var tempDialog in stackedDialogs){
 				if(tempDialog.PrefabPath == dialogPath){
-					tempDialog.ChangeState(null);
+					tempDialog.ChangeState(null, null, false, true);
+					dialogStack.list.Remove(tempDialog);
 				}
 			}
 

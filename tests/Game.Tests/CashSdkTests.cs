@@ -266,6 +266,11 @@ public class CashSdkTests : IClassFixture<CashServer>, IDisposable
 		var token = Start();
 		Tap("\"Red Packet Button\"");
 		Assert.Contains("后可领取", Screen);
+		Tap("\"Coupon Center Button\"");
+		Player.Run("tap BtnLimitRedPacket.OnClick");                          // again, under the coupon centre: the one below goes
+		Player.Wait(2f);
+		Assert.True(Open<DlgCouponCenterState>());
+		Assert.Contains("后可领取", Close("DlgCouponCenter"));                   // then opens again
 		Player.Run("tap DailyRedPacketDlgController.GetOnlineReward");          // too early: nothing
 		Tap("BtnClose");
 		Player.FrameSleepMs = 0;
