@@ -1,8 +1,8 @@
 /*
  * Drives rewarded videos through CTAdManager. Listener events only set the adSuccess or adFail
  * flag, and Update turns a set flag into OnSuccess or OnFailure and then requests the next ad.
- * Both a click and a close set the success flag, while a show failure sets the fail flag. Update
- * also asks for a new ad every timeToRefreshAd seconds.
+ * The reward sets the success flag, while a close without a reward or a show failure sets the fail
+ * flag. Update also asks for a new ad every timeToRefreshAd seconds.
  */
 using Torvator;
 using UnityEngine;
@@ -13,6 +13,7 @@ public class TelnozaSdkAdsManager : AdsManager
 
     private bool adSuccess;
     private bool adFail;
+    private bool adRewarded;
     private float adRefreshTimer;
 
     private TelnozaRewardAd ad = new TelnozaRewardAd();
@@ -22,15 +23,15 @@ public class TelnozaSdkAdsManager : AdsManager
     {
         base.Start();
         RequestNewAd();
-        ad.OnAdClick += OnRewardGranted;
-        ad.OnAdClose += OnRewardGranted;
+        ad.OnAdRewarded += OnRewardGranted;
+        ad.OnAdClose += OnAdClosed;
         ad.OnAdShowFail += OnShowFail;
     }
 
     private void OnDestroy()
     {
-        ad.OnAdClick -= OnRewardGranted;
-        ad.OnAdClose -= OnRewardGranted;
+        ad.OnAdRewarded -= OnRewardGranted;
+        ad.OnAdClose -= OnAdClosed;
         ad.OnAdShowFail -= OnShowFail;
     }
 
@@ -88,8 +89,18 @@ public class TelnozaSdkAdsManager : AdsManager
         adSuccess = false;
     }
 
+    private void OnAdClosed()
+    {
+        if (!adRewarded)
+        {
+            OnShowFail();
+        }
+        adRewarded = false;
+    }
+
     private void OnRewardGranted()
     {
+        adRewarded = true;
         adFail = false;
         adSuccess = true;
     }

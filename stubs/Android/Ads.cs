@@ -13,6 +13,7 @@ namespace AndroidStandIn
 	{
 		public static bool Fill = true;                 // false: no ad anywhere (loads fail, shows report onShowFailed(2))
 		public static float LoadSeconds = 0.2f, PlaySeconds = 1f;
+		public static bool WatchToEnd = true;           // false: the user closes a video before its end (no onReward)
 		public static readonly List<string> Events = new List<string>();   // "rewarded 101 onReward", … in the order reported
 		static readonly CTAdManager s_Instance = new CTAdManager();
 		static readonly HashSet<int> s_Loaded = new HashSet<int>();   // the spaces holding an ad not shown yet
@@ -36,7 +37,7 @@ namespace AndroidStandIn
 			Player.After(0f, () => Report(listener, kind, adSpace, "onShown"));
 			Player.After(PlaySeconds, () =>
 			{
-				if (kind == "rewarded") Report(listener, kind, adSpace, "onReward");
+				if (kind == "rewarded" && WatchToEnd) Report(listener, kind, adSpace, "onReward");
 				Report(listener, kind, adSpace, "onClose");
 			});
 		}

@@ -18,7 +18,7 @@ public class BonusesAndAdsTests
 
 	static void Battle(string save = null)
 	{
-		CTAdManager.Fill = true;
+		CTAdManager.Fill = CTAdManager.WatchToEnd = true;
 		CTAdManager.Events.Clear();
 		if (save == null) GameService.GameStats = new GameStats();   // a fresh process's (GameRun resets only GameState)
 		GameRun.ToBattle(save);
@@ -43,12 +43,19 @@ public class BonusesAndAdsTests
 		Assert.EndsWith("x2\n", GameService.BonusPeriodsManager.GetAllBonusPeriodsString());
 		Assert.InRange(Enumerable.Range(0, 30).Max(_ => { Player.Frame(); return BattleService.UnitSpawner.SpawnedEnemies.Count(e => e.IsAlive); }), 12, 16);
 
+		CTAdManager.WatchToEnd = false;   // closed before its end: no reward, and the ad is over
+		Player.Wait(0.5f);
+		Tap("Timed Bonuses Shop/Ad Button");
+		Player.Wait(1.5f);
+		Assert.False(GameService.AdsManager.IsShowingAd);
+		Assert.Equal(1, GameService.GameStats.numberOfAdsWatched);
+
 		CTAdManager.Fill = false;   // no ad to show: the button is not clickable and no ad starts
 		Player.Wait(0.5f);
 		Tap("Timed Bonuses Shop/Ad Button");
 		Player.Wait(1.5f);
 		Assert.Equal(1, GameService.GameStats.numberOfAdsWatched);
-		Assert.Equal(3, CTAdManager.Events.Count(e => e.StartsWith("rewarded")));
+		Assert.Equal(5, CTAdManager.Events.Count(e => e.StartsWith("rewarded")));
 	}
 
 	[Fact]
