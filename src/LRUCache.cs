@@ -1,10 +1,11 @@
 /*
  * Keeps string-keyed items in a Dictionary for lookup and in a LinkedList for recency. The most
- * recently put or read item sits at the front, and eviction takes the back node once the list
- * reaches capacity. Capacity is never below 10. Values returns either the dictionary's values or
+ * recently put or read item sits at the front, and eviction takes the back node and its key once
+ * the list reaches capacity. Capacity is never below 10. Values returns either the dictionary's values or
  * the recency list, chosen by the constructor flag.
  */
 using System.Collections.Generic;
+using System.Linq;
 
 public class LRUCache<T>
 {
@@ -48,6 +49,7 @@ public class LRUCache<T>
         }
         if (list.Count == size)
         {
+            dict.Remove(dict.First(pair => EqualityComparer<T>.Default.Equals(pair.Value, list.Last.Value)).Key);
             list.RemoveLast();
         }
 

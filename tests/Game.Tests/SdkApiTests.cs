@@ -194,6 +194,11 @@ public class SdkApiTests : IClassFixture<CashServer>
 
 		TelnozaGameSDK.EmailFeedBack();
 		Assert.StartsWith(TextConst.FEED_BACK_EMAIL, BBaseHelper.Mails.Last());
+
+		var prefabs = new LRUCache<string>(10);                                 // the dialogs' prefab cache keeps the last ten
+		for (int i = 0; i <= 10; i++) prefabs.Put("Prefabs/Dialogs/" + i, "prefab " + i);
+		Assert.Null(prefabs.Get("Prefabs/Dialogs/0"));
+		Assert.Equal(10, prefabs.Values.Count);
 	}
 
 	[Fact]
