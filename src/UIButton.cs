@@ -30,8 +30,8 @@ public class UIButton : UnityEngine.UI.Button
         get => isClickable;
         set
         {
-            ChangeButtonState(value);
             isClickable = value;
+            ChangeButtonState(value);
         }
     }
     
