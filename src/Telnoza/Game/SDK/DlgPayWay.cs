@@ -93,7 +93,7 @@ namespace Telnoza.Game.SDK
                               break;
                           case "yun_alipay":
                               btnChooseZFB.interactable = !item.disable;
-                              hadBindZFB = item.need_user_verify;
+                              hadBindZFB = !item.need_user_verify;
                               if (item.select) { 
 
                                   ChooseZFBPay();
@@ -101,7 +101,7 @@ namespace Telnoza.Game.SDK
                               break;
                           case "yun_wxpay":
                               btnChooseWeChat.interactable = !item.disable;
-                              hadBindZFB = item.need_user_verify;
+                              hadBindZFB = !item.need_user_verify;
                               if (item.select) {
                                   ChooseWechatPay();
                               };
@@ -125,10 +125,10 @@ namespace Telnoza.Game.SDK
             btnChooseWeChat.image.sprite = chooseBg[0];
             btnChooseZFB.image.sprite = chooseBg[1];
 
+            selectedPlatform = platformDatas["yun_alipay"];
+            hadBindZFB = !selectedPlatform.need_user_verify;
             btnBindZFB.gameObject.SetActive(!hadBindZFB);
             btnWithDraw.gameObject.SetActive(hadBindZFB);
-
-            selectedPlatform = platformDatas["yun_alipay"];
         }
 
         public void ChooseWechatPay()
@@ -136,13 +136,13 @@ namespace Telnoza.Game.SDK
             btnChooseZFB.image.sprite = chooseBg[0];
             btnChooseWeChat.image.sprite = chooseBg[1];
 
-            btnBindZFB.gameObject.SetActive(!hadBindZFB);
-            btnWithDraw.gameObject.SetActive(hadBindZFB);
-
             if (!platformDatas.TryGetValue("wxpay", out selectedPlatform))
             {
                 platformDatas.TryGetValue("yun_wxpay", out selectedPlatform);
             }
+            hadBindZFB = !selectedPlatform.need_user_verify;
+            btnBindZFB.gameObject.SetActive(!hadBindZFB);
+            btnWithDraw.gameObject.SetActive(hadBindZFB);
         }
 
         public void OnWithDrawClick()
