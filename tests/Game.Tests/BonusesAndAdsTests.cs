@@ -49,6 +49,7 @@ public class BonusesAndAdsTests
 		Player.Wait(1.5f);
 		Assert.False(GameService.AdsManager.IsShowingAd);
 		Assert.Equal(1, GameService.GameStats.numberOfAdsWatched);
+		CTAdManager.WatchToEnd = true;
 
 		CTAdManager.Fill = false;   // no ad to show: the button is not clickable and no ad starts
 		Player.Wait(0.5f);
