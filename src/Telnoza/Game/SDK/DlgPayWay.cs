@@ -85,7 +85,6 @@ namespace Telnoza.Game.SDK
                       {
                           case "wxpay":
                               btnChooseWeChat.interactable = !item.disable;
-                              hadBindZFB = false;
                               if (item.select)
                               {   
                                   ChooseWechatPay();
@@ -93,7 +92,6 @@ namespace Telnoza.Game.SDK
                               break;
                           case "yun_alipay":
                               btnChooseZFB.interactable = !item.disable;
-                              hadBindZFB = !item.need_user_verify;
                               if (item.select) { 
 
                                   ChooseZFBPay();
@@ -101,7 +99,6 @@ namespace Telnoza.Game.SDK
                               break;
                           case "yun_wxpay":
                               btnChooseWeChat.interactable = !item.disable;
-                              hadBindZFB = !item.need_user_verify;
                               if (item.select) {
                                   ChooseWechatPay();
                               };
